@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ValuesAndPrices
+{
+	public float[] ValuesForUpgrade;
+	public int[] PriceOfUpgrade;
+}
