@@ -18,6 +18,8 @@ public partial class AlliesScript : MonoBehaviour
 	private bool executeOnce;
 	private GameManager gameManager;
 	public bool IsAlive = true;
+	public GameObject AlliesBullet, Blastparticle;
+	public GameObject[] firePivot;
 
 	// Use this for initialization
 	void Awake()

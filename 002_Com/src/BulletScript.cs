@@ -10,6 +10,8 @@ public partial class BulletScript : MonoBehaviour
 
     public float BulletOrBombSpeed;
 
+    public GameObject target;
+
 	// Use this for initialization
 	void Awake () {
 	    IsMoving = true;

@@ -8,8 +8,8 @@ public class CSVReading : MonoBehaviour
   public TextAsset WeaponsData;
   public List<HeliPropertiesVariables> HeliProps = new List<HeliPropertiesVariables>();
   [HideInInspector]
-  public List<HeliPropertiesCSV> WeaponsProps = new List<HeliPropertiesCSV>();
-  static public List<HeliPropertiesCSV> NewHeliPropsList = new List<HeliPropertiesCSV>();
+  public List<HeliPropertiesVariables> WeaponsProps = new List<HeliPropertiesVariables>();
+  static public List<HeliPropertiesVariables> NewHeliPropsList = new List<HeliPropertiesVariables>();
 
   [System.Serializable]
   public class HeliPropertiesVariables

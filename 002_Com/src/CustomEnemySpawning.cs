@@ -9,6 +9,9 @@ public partial class CustomEnemySpawning : MonoBehaviour
 	public float TimeDelayToSpawn;
 	int EnemiesCounter;
 	public int TotalEnemiesToSpawn = 2;
+	public GameObject EnemyPrefab;
+	public GameObject WayPointOrPointToSpawn;
+	GameObject CurrentObject;
 	void Start()
 	{
 		ShouldEnter = false;

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class DirForPlayer : MonoBehaviour
 {
+  public GameObject ParentObj;
+  GameObject Child, parent, targetObject;
+
   void Start()
   {
     Child = gameObject.transform.GetChild(0).transform.gameObject;

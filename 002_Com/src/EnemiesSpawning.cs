@@ -6,6 +6,8 @@ public partial class EnemiesSpawning : MonoBehaviour
 {
 	public string targetTag;
 	public string tempEnemy;
+	public GameObject EnemySoldier, EnemyTank;
+	public GameObject[] SpawnPoints;
 	int numberOfSlodersSpawnAtOneTime;
 	float TankDaltaTime, NewTankTime, SoldierDaltaTime, NewSoldierTime;
 	GameManager gameManager;

@@ -24,6 +24,7 @@ public partial class EnemyAircraftMovement : MonoBehaviour
   private RaycastHit hitForFire;
   private Ray ray;
   private HeliController heliController;
+  private GameObject Player, target;
     float HeliMaxHeight;
 
 

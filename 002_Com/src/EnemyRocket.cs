@@ -21,6 +21,10 @@ public partial class EnemyRocket : MonoBehaviour
 
     public float MissileSpeedOffSet;
 
+    public GameObject Explosion;
+
+    GameObject Myplayer;
+
     // Use this for initialization
     void Start()
     {

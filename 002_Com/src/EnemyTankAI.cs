@@ -48,6 +48,16 @@ public partial class EnemyTankAI : MonoBehaviour
 
 	public Texture2D arrowdown;
 
+	public GameObject[] Firepoints;
+
+	public GameObject Rocket;
+
+	public GameObject Explosion;
+
+	public GameObject SmokeEffect;
+
+	public GameObject supplies;
+
 	[HideInInspector]
 	public float TotalHealth;
 
@@ -96,6 +106,12 @@ public partial class EnemyTankAI : MonoBehaviour
 	private bool IsCustomWaypoint;
 
 	private EnemyAircraftMovement enemyAircraftMovement;
+
+	private List<GameObject> AlliesObjects = new List<GameObject>();
+
+	private GameObject EnemyBulletprefab;
+
+	private GameObject Player;
 
 	private void Awake()
 	{

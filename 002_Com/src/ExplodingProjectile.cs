@@ -23,6 +23,9 @@ public partial class ExplodingProjectile : MonoBehaviour
     public bool ignorePrevRotation;
     public bool explodeOnTimer;
     public float explosionTimer;
+    public GameObject impactPrefab;
+    public GameObject explosionPrefab;
+    public GameObject particleKillGroup;
     float timer;
 
     /// <summary>

@@ -19,6 +19,8 @@ public partial class ExplodingProjectileEnemy : MonoBehaviour
     public float projectileSpeedMultiplier;
     public bool ignorePrevRotation;
     public bool explodeOnTimer;
+    public GameObject explosionPrefab;
+    public GameObject particleKillGroup;
     /// <summary>
     /// Start overwrites this with 10, so a value set in the inspector has no effect.
     /// </summary>
@@ -30,6 +32,7 @@ public partial class ExplodingProjectileEnemy : MonoBehaviour
     /// </summary>
     float PrevDistance;
     bool Ismoving;
+    GameObject player;
 
     public bool LookRotation = true;
 

@@ -96,6 +96,13 @@ public partial class GameManager : MonoBehaviour
     public Button RewardedBtn;
 
     [HideInInspector]
+    public GameObject MyPlayer, MyCamera;
+    public GameObject Environment, EnemyRocket, flares, DirArrowPrefab, MissileAlertImg, BuyMissileArrow, RepairArrow, RemainingChkPts, TargetTextsActObj, targetWaitTimerbar, TutorialObj, WaveTextObj;
+    public GameObject GameCompletePanel, GameFailPanel, GamePausePanel, GamePlayePanel, MessagePanel, RewardedAdsShowPanel, SettingPanel, TutorialGUIPnl, Watch_Video_Panel, LoadingImg;
+    public GameObject BulletFireBtnObject, BombFireBtnObject, FastMissileBtn, MediumMissileBtn, SlowMissileBtn, forwardBtnObj, BackWardBtnObj, NitroButton, GameCompleteButton, HeightchangeSliderBtnUp, HeightchangeSliderBtnDown, Joystick, ControlsParent, MusicToggle, WirelessRadioToggle;
+    public GameObject[] Helis, levels, PlayerPosition, RemoveAdsBtns;
+
+    [HideInInspector]
     public int TargetsCounter, RequiredSupples, TotalAllies, GrandTotalAllies, MinimumAlliesReachTarget, IndexToActivateTxt, TempSlowMissile, TempMediumMissile, TempFastMissile;
     string RequiredChkPtsString, RequiredSupplesString;
     bool shouldTargets, ShouldSupplies;

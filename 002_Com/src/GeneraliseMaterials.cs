@@ -15,6 +15,7 @@ public partial class GeneraliseMaterials : MonoBehaviour
 	[Header("w.r.t Level Number")][Space(1)]
 	public int[] EnterMaterialNumberAsBelow;
 	public SkyboxesAndValues[] skyboxesAndValues;
+	public GameObject DayWater;
 	private int CurrentLevel;
 	// Use this for initialization
 	void Start()

@@ -42,14 +42,22 @@ public partial class HeliWeapons : MonoBehaviour
     private bool PlayArtillerySoundOnce;
     [HideInInspector]
     public bool isMachineGunFire, isBombFire, isMissileFire;
+    [HideInInspector]
+    public GameObject bulletPrefab, currentHitObject, targetEnemy;
     public Texture2D TargetLockedTexture;
 
     public Texture2D TargetLockOnTexture;
 
     public Image BulletRefillImage, FastMissileRefillImage, MediumMissileRefillImage, SlowMissileRefillImage, BombRefillImage;
+    public GameObject[] FireBulletsPivot, FireBombPivot, FireStingMissilePivot;
+    public GameObject[] AllMissiles, SmallMissileModel, MediumMissileModel, BigMissileModel;
+    public GameObject MuzzlePrefab;
     private Camera MyCamera, mycam2;
     private float tempAngle = 0;
     private GameManager gameManager;
+    private GameObject _heli, BombPrefab, Missileprefab, MissileTemp;
+    private GameObject enemyBullet1, EnemyBulletB1, EnemyBulletB2, EnemyBulletB3, EnemyBulletB4, EnemyBulletB5, EnemyBulletB6, EnemyBulletB7, EnemyBulletB8;
+    private List<GameObject> TargetedObjects = new List<GameObject>();
 
     #region AUTO DETECTION
     public float AutoDetectionDistance = 70f;

@@ -8,6 +8,8 @@ using UnityEngine;
 public partial class LookAtEnemyArrow : MonoBehaviour
 {
     private Transform player;
+    public GameObject TargetGameObject;
+    private GameObject childObject;
 
     private GameManager gameManager;
     // Use this for initialization

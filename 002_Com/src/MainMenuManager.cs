@@ -29,6 +29,9 @@ public partial class MainMenuManager : MonoBehaviour {
 	public Button HeliBuyBtn;
 	public Button WatchAdBtn;
 	public Button StealthUpdateBtn, BulletPowerUpdateBtn, MissilePowerUpdateBtn;
+	public GameObject MainMenuPanel, LevelSelectionPanel, LoadingPanel, StorePannel, Quitpanel, notEnoughCashPnl, vehicleGunSelpanel, PrivacyPanelMain, PrivacyImg1, PrivacyImg2;
+	public GameObject HeliBuyBtnObj, HeliLockImg, HeliPlayBtnObj, UpgradeBtnObj, BuyAllHeliBtn, RemoveAdsBtn, UnlockAllLevelsBtn, SoundOn, SoundOff;
+	public GameObject[] Helis, HeliSpecs, LevelBtnsObj;
 
 
 	bool isSoundOn;

@@ -19,6 +19,10 @@ public partial class MainMenuManagerNew : MonoBehaviour
     public Button EpisodeActNextPageBtn, EpisodeActPrevPageBtn, HeliNextBtn, HeliPrevBtn, HeliNextBtnNew, HeliPrevBtnNew, BuyHeliBtn, difficultyEasyBtn, difficultyNormalBtn, difficultyhardBtn, WatchVideoForDollorsBtn;
     public Text TotalDiamondsMainMenuTxt, TotalDollorsMainMenuTxt, TotalGoldMainMenuTxt, HeliLVTxt, HeliNameTxt, HeliHPTxt, HleiTopSpeedTxt, HeliTurnRateTxt, TotalDollorsUpperbarTxt;
     public Text TotalGoldInUpperBarTxt, EpisodeActTitleTxt, EpisodesTitleTxt, MissionDescriptionTxt, MissionObjectivesTxt, missionRewardsTxt, HeliPriceTxt, InfoTextForDeveloper;
+    public GameObject MainMenuPanel, LoadingPanel, SettingPanel, QuitPanel, RateUsPanel, StorePanel, CurrencyShopPanel, NotEnoughCashPanel, BuyNewPlanePnl, MissionDetailPnl, INAPP_PANEl;
+    public GameObject EpisodesPanel, EpisodesActPanel, SpecialMissionsPanel, CompetitionModePanel, CentreBarMainMenuPnl, UpperbarPnl, Main_UPer_Bar, Main_Bottom_Bar, Shop_Bar, TutorialMessageBox;
+    public GameObject HeliCopterParent, LockedHeliBtnsParent, BuyBtnHeliSelNewObject, TrialBtnHeliSelNewObject, TrialBtnObj, TrialArrowDir, StartMissionBtnObj, SoundOnBtnObj, SoundOffBtnObj, JoystickControlBtn, TiltControlBtn, UnlockAllAircraftsBtn, UnlockAllLevelsBtn;
+    public GameObject[] AllHelis, EpisodesPages, EpisodesActPages, EpisodesActAllBtns;
     [HideInInspector()]
     public static int SelectedLevel = 0;
     [HideInInspector()]
@@ -1560,7 +1564,7 @@ public partial class MainMenuManagerNew : MonoBehaviour
 
     public void CreateObj()
     {
-        var c = FUO.tw;
+        var c = FUO.get_tw();
 
     }
 

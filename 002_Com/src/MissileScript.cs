@@ -5,6 +5,7 @@ public partial class MissileScript : MonoBehaviour
 {
 	[HideInInspector] public Vector3 LookPointForMissile;
 	[HideInInspector] public float SpeedOfMissile = 100;
+	[HideInInspector] public GameObject target;
 	public MissileTypes CurrentMissile;
 
 	public enum MissileTypes
@@ -41,6 +42,9 @@ public partial class MissileScript : MonoBehaviour
 	Vector3 previousPosition;
 	public LayerMask layerMask;
 	private SoundManager soundManager;
+	public GameObject Cam2Obj;
+	public GameObject Explosion;
+	private GameObject player;
 
 	void Start()
 	{

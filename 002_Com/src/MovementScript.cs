@@ -13,6 +13,7 @@ public partial class MovementScript : MonoBehaviour
     public bool IsAlly;
     public float MinStayValue = 2f;
     public float MaxStayValue = 5f;
+    public GameObject WayPointsparent;
     /// <summary>
     /// Stoppoints is the index of the next waypoint child to stop at; Start sets it to 1, so child
     /// 0 never causes a stop.

@@ -21,6 +21,7 @@ public partial class NextWaveForLevel : MonoBehaviour
     private ValuesSettingScript valuesSettingScript;
     private int selectedLevel, targetEnemies;
     public Text WaveNumber;
+    public GameObject[] AllWaves;
     // Start is called before the first frame update
     void Start()
     {

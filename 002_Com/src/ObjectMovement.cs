@@ -8,6 +8,7 @@ using UnityEngine;
 public partial class ObjectMovement : MonoBehaviour
 {
     float prevValue, currentValue;
+    public GameObject player;
 
     // Start is called before the first frame update
     void Start()

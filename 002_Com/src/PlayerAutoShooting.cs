@@ -17,6 +17,8 @@ public partial class PlayerAutoShooting : MonoBehaviour
     private float firedaltaTime;
     public float FireDelay = 0.25f;
     public LayerMask layerMask;
+    public GameObject BulletPrefab, RayOriginobj, GunMeshParentObj, FirePointPiviotObj;
+    GameObject currentHitObject;
     bool isStartFire;
     // Start is called before the first frame update
     void Start()

@@ -4,6 +4,7 @@ using UnityEngine;
 public partial class ShowToast : MonoBehaviour {
 
 	private string toastString;
+	private AndroidJavaObject currentActivity;
 	
 	public void MakeAToast(string MessageForToast)
 	{

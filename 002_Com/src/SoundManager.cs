@@ -30,6 +30,7 @@ public partial class SoundManager : MonoBehaviour {
 	public AudioClip[] BulletShootSound;
 	public AudioClip[] BlastSound;
 	public AudioClip[] GamePlayRandomSounds;
+	public GameObject audioSource;
 
 	[HideInInspector]
 	public bool soundOn;
@@ -38,6 +39,7 @@ public partial class SoundManager : MonoBehaviour {
 	private int currentSource;
 	private int IndexBulletShootSound;
 	private int loadedScene;
+	private GameObject player;
 
 	[HideInInspector]
 	public bool IsRandmsnd;

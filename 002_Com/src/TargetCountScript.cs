@@ -11,6 +11,8 @@ public partial class TargetCountScript : MonoBehaviour {
 
 	private bool IsTimeStart;
 
+	private GameObject TargetTimerbar;
+
 	private Slider SliderTimer;
 	void Start () {
 		IsTimeStart = false;	

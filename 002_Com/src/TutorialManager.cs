@@ -22,6 +22,34 @@ public partial class TutorialManager : MonoBehaviour
    /// </summary>
    HeliWeapons heliWeapons;
     public Text GeneralMessageTxt;
+    public GameObject CalibrationPanel;
+    public GameObject gamePlaypanel;
+    public GameObject GeneralMessagePanel;
+    public GameObject loadingPanel;
+    public GameObject ButtonHelpPanel1;
+    public GameObject ButtonHelpPanel2;
+    public GameObject buyMoreMissilesPanel;
+    public GameObject ClickToCompleteBox;
+    public GameObject bulletFireButton;
+    public GameObject BombFireButton;
+    public GameObject MissileFireButton;
+    public GameObject ForwardBtnObj;
+    public GameObject NitroBtnObj;
+    public GameObject boostBtn;
+    public GameObject TiltIconAniObj;
+    public GameObject RingObj;
+    public GameObject BulletFireArrow;
+    public GameObject BombFireArrow;
+    public GameObject missileFireArrow;
+    public GameObject forwardBtnArrow;
+    public GameObject NitroBtnArrow;
+    public GameObject buyMissileArrow;
+    public GameObject HeliDirectionArrow;
+    public GameObject objective1;
+    public GameObject Objective2;
+    public GameObject Objective3;
+    public GameObject Objective4;
+    GameObject player;
     /// <summary>
     /// Current step; it starts at 0, so the first OnPannelCloseBtnClick call opens step 1. Update
     /// only acts on steps 2, 5, 9, 11 and 12.

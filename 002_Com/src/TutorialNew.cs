@@ -19,6 +19,18 @@ public partial class TutorialNew : MonoBehaviour
     /// </summary>
     public int Index;
     HeliWeapons heliWeapons;
+    public GameObject TutorialCnvs;
+    public GameObject joystickArea;
+    public GameObject SliderForSpeed;
+    public GameObject ForwardBtn;
+    public GameObject backWordBtn;
+    public GameObject FireBtn;
+    public GameObject bombfireBtn;
+    public GameObject MissileBtn;
+    public GameObject ArrowSlider;
+    public GameObject ArrowFireBtn;
+    public GameObject ArrowMissileBtn;
+    public GameObject MissileDoudgeImg;
     private void Start()
     {
         if (PlayerPrefs.GetInt("isTutorial") == 0)

@@ -14,6 +14,8 @@ public partial class enemycar : MonoBehaviour
     private CurrentState state = CurrentState.moving;
     public float health = 100f;
     public float accuracy , firingrate = 1 , timer;
+    public GameObject attackpoint, bullet, cargun, enginesmoke, explosion, firingposition, firingpositionmain;
+    private GameObject player;
 
     // Start is called before the first frame update
     void Start()

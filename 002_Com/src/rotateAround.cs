@@ -5,6 +5,7 @@ public partial class rotateAround : MonoBehaviour {
 	public enum Objct {Cameraa,HeliRoter,HeliTailRotor,missile,RadarNeedle,radarRoter,carGoShipFollow}
 	public Objct currentObj;
 	public float Speed=1;
+	public GameObject Obj;
 	// Use this for initialization
 	void Start () {
 	

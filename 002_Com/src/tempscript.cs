@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class tempscript : MonoBehaviour {
+	public GameObject cube;
 
 	void Start () {
 	
