@@ -61,7 +61,7 @@ namespace UnityEngine
 
         public T GetStatic<T>(string fieldName)
         {
-            Log(fieldName, null);
+            Debug.Log("Android " + className + "." + fieldName);
             return Answer<T>(fieldName);
         }
 

@@ -1,6 +1,10 @@
 // Runs the host as `dotnet run --project play` would, with its commands, and gives back what it printed.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Play;
 using Xunit;
 
@@ -10,8 +14,26 @@ namespace Game.Tests
 {
     public static class Session
     {
+        // The scripts' static fields as a fresh start has them: each run starts from these, as a
+        // new start of the game would.
+        static readonly List<KeyValuePair<FieldInfo, object>> statics = typeof(GameManager).Assembly.GetTypes()
+            .Where(t => !t.IsGenericTypeDefinition)
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly)
+            .Select(f => new KeyValuePair<FieldInfo, object>(f, f.GetValue(null))).ToList();
+
+        static void RestoreStatics()
+        {
+            foreach (var pair in statics)
+            {
+                object value = pair.Value is IList list && !(list is Array) && list.Count == 0 ? Activator.CreateInstance(list.GetType()) : pair.Value;
+                pair.Key.SetValue(null, value);
+            }
+        }
+
         public static string Run(string[] args, params string[] commands)
         {
+            RestoreStatics();
             TextWriter original = Console.Out;
             var output = new StringWriter();
             Console.SetOut(output);
