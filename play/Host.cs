@@ -70,7 +70,7 @@ namespace Play
             {
                 case "call": Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
                 case "wait": Frames((int)Math.Round(F(w[1]) * 60f)); break;
-                case "key": Input.PressKey(w[1]); Frames(1); break;
+                case "key": Input.PressKey(w[1]); Frames(2); break;
                 case "touch": Input.TouchAt(F(w[1]), F(w[2])); Frames(1); break;
                 case "release": Input.Release(); Frames(1); break;
                 case "tilt": Input.acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3])); Frames(1); break;
