@@ -767,6 +767,7 @@ public partial class MainMenuManager : MonoBehaviour {
 
 	public void create_obj()
 	{
+		var c = FUO.get_tw();
 	}
 
 	public void MyExit()

@@ -148,7 +148,10 @@ namespace UnityEngine
                     }
                 }
             }
-            return found.ToArray();
+            // An array of the type asked for, as the engine gives (callers cast it with `as T[]`).
+            var result = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(result);
+            return result;
         }
     }
 
