@@ -15,8 +15,12 @@ namespace Play
             camera.gameObject.tag = "MainCamera";
             SceneKit.Add<CSVReading>("CSVReading");
             BuildSound();
-            SceneKit.Add<AdsController>("AdsController");
-            SceneKit.Add<Ad_Ids>("Ad_Ids");
+            GameObject ads = SceneKit.Obj("AdsManager");
+            ads.AddComponent<AdsController>();
+            ads.AddComponent<AdCallBacks>();
+            ads.AddComponent<InitializeAds>();
+            SceneKit.Add<Ad_Ids>("Ad_Ids").ShowDebugs = true;
+            SceneKit.Add<PlayServicesManager>("PlayServicesManager");
             InAppHandler store = SceneKit.Add<InAppHandler>("InAppHandler");
 
             GameObject canvasObj = SceneKit.Obj("Canvas");
