@@ -7,7 +7,8 @@ namespace Play
     {
         public static void Register(Host host)
         {
-            EngineHost.RegisterScene(1, "MainMenu", () => MenuScene.Build(host));
+            EngineHost.RegisterScene(1, "MainMenu", host.OldMenu ? () => OldMenuScene.Build(host) : () => MenuScene.Build(host));
+            EngineHost.RegisterScene(2, "GamePlay", () => GameplayScene.Build(host));
         }
     }
 }

@@ -40,7 +40,10 @@ namespace Game.Tests
             try
             {
                 var host = new Host(args);
-                host.PrefsPath = null;
+                if (Array.IndexOf(args, "--prefs") < 0)
+                {
+                    host.PrefsPath = null;
+                }
                 host.Start();
                 foreach (string line in commands)
                 {
@@ -55,6 +58,14 @@ namespace Game.Tests
                 Console.SetOut(original);
             }
             return output.ToString();
+        }
+
+        // Host options with a prefs file holding these saved ints, as an earlier play leaves them.
+        public static string[] Saved(string[] args, params string[] intPrefs)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllLines(path, intPrefs.Select(p => p.Split('=')[0] + "\tint\t" + p.Split('=')[1]));
+            return args.Concat(new[] { "--prefs", path }).ToArray();
         }
 
         public static string Run(params string[] commands)
