@@ -44,6 +44,7 @@ namespace Play
             {
                 MainMenuManagerNew.SelectedLevel = Level;
                 MainMenuManagerNew.currentSelectedheli = Heli;
+                MainMenuManagerNew.ControlIndex = PlayerPrefs.HasKey("control") ? PlayerPrefs.GetInt("control") : 2;
                 PlayerPrefs.SetInt("currentheli", Heli);
             }
             EngineHost.LoadSceneNow(Scene);

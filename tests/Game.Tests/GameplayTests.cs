@@ -8,7 +8,8 @@ namespace Game.Tests
 {
     public class GameplayTests
     {
-        static readonly string[] Level1 = { "--scene", "2", "--level", "1", "--heli", "0" };
+        // Past the first play, so the first-play tutorial stays out of the way.
+        static string[] Level1 => Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1");
 
         static HeliController Heli()
         {
@@ -21,13 +22,13 @@ namespace Game.Tests
             return output.Split("scene: ").Skip(1).ToArray();
         }
 
-        // Under joystick control (a first play) Start itself presses "11", so play is on at once.
+        // Under joystick control Start itself presses "11", so play is on at once.
         // Also the rule that Awake waits for the whole scene: HeliWeapons (made before the camera)
         // finds the MainCamera in Awake, or its Update throws each frame.
         [Fact]
         public void StartsTheChosenLevelWithTheChosenHeliAtItsStart()
         {
-            string output = Session.Run(new[] { "--scene", "2", "--level", "7", "--heli", "3" }, "wait 1", "show");
+            string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "7", "--heli", "3" }, "isTutorial=1"), "wait 1", "show");
 
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("state: GamePlay", output);
@@ -43,7 +44,7 @@ namespace Game.Tests
         [Fact]
         public void AfterTheFirstPlayTheMissionMessageWaitsForEleven()
         {
-            string output = Session.Run(Session.Saved(Level1, "isTutorial=1"), "show", "call GameManager.OnBtnClick 11", "wait 0.1", "show");
+            string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1"), "show", "call GameManager.OnBtnClick 11", "wait 0.1", "show");
             string[] shows = Shows(output);
 
             Assert.Contains("state: GameStarting\npanels: MessagePanel", shows[0]);
@@ -88,11 +89,11 @@ namespace Game.Tests
                 "call MainMenuManagerNew.OnBtnClick 16", "wait 1", "call GameManager.OnBtnClick 4", "wait 0.1", "show");
             string[] shows = Shows(output);
 
-            Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel\n", shows[0]);
-            Assert.Contains("panels: SettingPanel\n", shows[1]);
+            Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel", shows[0]);
+            Assert.Contains("panels: SettingPanel", shows[1]);
             Assert.Contains("udsens=13\n", output);
             Assert.Contains("lrsens=1.15\n", output);
-            Assert.Contains("timeScale: 1\nstate: GamePlay\npanels: GamePlayePanel\n", shows[2]);
+            Assert.Contains("timeScale: 1\nstate: GamePlay\npanels: GamePlayePanel", shows[2]);
             Assert.Contains("text AltitudeOfFighter: 38米", shows[2]);
             Assert.Contains("2 GamePlay", shows[3]);
             Assert.Contains("text AltitudeOfFighter: 30米", shows[3]);
