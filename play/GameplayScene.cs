@@ -47,6 +47,9 @@ namespace Play
             BuildLevels();
             BuildCamera();
             BuildResources();
+            BuildCombat();
+            BuildPaths();
+            BuildEffects();
         }
 
         // GameManager's object also holds ValuesSettingScript (woken after GameManager, so it reads
