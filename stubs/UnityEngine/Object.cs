@@ -554,7 +554,7 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(type);
             }
-            if (type.IsClass && !typeof(Object).IsAssignableFrom(type) && type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type)
+            if (type.IsClass && !typeof(Object).IsAssignableFrom(type) && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type)
                 && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 return Activator.CreateInstance(type);

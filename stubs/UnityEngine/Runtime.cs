@@ -92,7 +92,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal int sceneIndex = -1;
-        internal bool started;
 
         public bool allowSceneActivation { get; set; } = true;
 

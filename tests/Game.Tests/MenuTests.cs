@@ -82,6 +82,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StartingAMissionLoadsTheGameplaySceneWithItsChoices()
+        {
+            string output = Session.Run(Menu + "9", Menu + "603", Menu + "24", Menu + "16", "wait 0.5", "show", "wait 0.5", "show");
+            string loading = output.Substring(0, output.LastIndexOf("scene: "));
+
+            Assert.Contains("scene: 1 MainMenu", loading);
+            Assert.Contains("LoadingPanel", loading);
+            Assert.Contains("text missionRewardsTxt: 6,000", loading);
+            Assert.Contains("scene: 2 GamePlay", output);
+            Assert.Contains("text CurrentLevelTxt: Level: 3", output);
+            Assert.Equal(2f, MainMenuManagerNew.LevelDifficulty);
+            Assert.Equal(6000, MainMenuManagerNew.LevelReward);
+
+            Session.Run("call MainMenuManagerNew.GoToTutorialScene 1");
+            Assert.False(UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>().TutorialMessageBox.activeSelf);
+        }
+
+        [Fact]
         public void SettingsSaveSoundAndControlsAndResetSeedsAgain()
         {
             string output = Session.Run(Menu + "54", Menu + "51", Menu + "49", "prefs", Menu + "26", "wait 0.1", "prefs", Menu + "55", "wait 0.1", "prefs");
