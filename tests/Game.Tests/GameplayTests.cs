@@ -110,16 +110,21 @@ namespace Game.Tests
             Assert.True(game.GamePausePanel.activeSelf);
         }
 
-        // The wave text's WaitForSeconds(2) holds while the pause sets timeScale to 0.
+        // The wave text's WaitForSeconds(2) and the Invoke that removes the other levels (0.7 s)
+        // hold while the pause sets timeScale to 0.
         [Fact]
-        public void WaitForSecondsHoldsWhilePaused()
+        public void TimersHoldWhilePaused()
         {
+            Session.Run(Level1, "call GameManager.OnBtnClick 1", "wait 3");
+            Assert.True(Play.GameplayScene.Levels[1]);
             string output = Session.Run(Level1, "call GameManager.CallWaveText Wave 1", "call GameManager.OnBtnClick 1", "wait 3",
                 "call GameManager.OnBtnClick 5", "wait 0.1", "show", "wait 2.5", "show");
             string[] shows = Shows(output);
 
             Assert.Contains("text WaveTextObj: Wave 1", shows[0]);
             Assert.DoesNotContain("WaveTextObj", shows[1]);
+            Assert.False(Play.GameplayScene.Levels[1]);
+            Assert.True(Play.GameplayScene.Levels[0]);
         }
 
         [Fact]
