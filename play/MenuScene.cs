@@ -141,7 +141,8 @@ namespace Play
             return SceneKit.Button(name, parent, () => m.OnBtnClick(number));
         }
 
-        static void BuildSound()
+        // The menu's SoundManager (the older menu uses the same).
+        internal static void BuildSound()
         {
             GameObject go = SceneKit.Obj("SoundManager");
             go.tag = "soundmanager";

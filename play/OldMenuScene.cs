@@ -11,7 +11,7 @@ namespace Play
 
         public static void Build(Host host)
         {
-            BuildSound();
+            MenuScene.BuildSound();
             GameObject canvasObj = SceneKit.Obj("Canvas");
             canvasObj.AddComponent<Canvas>();
             MainMenuManager m = canvasObj.AddComponent<MainMenuManager>();
@@ -137,29 +137,6 @@ namespace Play
             Slider slider = SceneKit.Add<Slider>(name, parent);
             slider.maxValue = steps.Length - 1;
             return slider;
-        }
-
-        static void BuildSound()
-        {
-            GameObject go = SceneKit.Obj("SoundManager");
-            go.tag = "soundmanager";
-            SoundManager sound = go.AddComponent<SoundManager>();
-            sound.BgMusic = Source("BgMusic", go.transform, SceneKit.Clip("MenuMusic", 60f), true);
-            sound.buttonclick = Source("buttonclick", go.transform, SceneKit.Clip("ButtonClick", 0.2f), false);
-            sound.audioSource = SceneKit.Prefab("SoundSource", p =>
-            {
-                p.AddComponent<AudioSource>();
-                p.AddComponent<AutoDestroySoundSource>();
-            });
-            SceneKit.Wire(sound, go.transform);
-        }
-
-        static AudioSource Source(string name, Transform parent, AudioClip clip, bool loop)
-        {
-            AudioSource source = SceneKit.Add<AudioSource>(name, parent);
-            source.clip = clip;
-            source.loop = loop;
-            return source;
         }
     }
 }
