@@ -9,7 +9,8 @@ namespace Play
 {
     public static partial class GameplayScene
     {
-        public const int HeliCount = 8, LevelCount = 20;
+        // Helis 0..14: the trial helis 8 and 14 included (the menu's list gives HP for 0..7 only).
+        public const int HeliCount = 15, LevelCount = 20;
 
         // Shared with the other parts; set anew on each load.
         public static GameManager Manager;
@@ -61,9 +62,10 @@ namespace Play
             Manager.CurrentLvl = 1;
             Manager.ControlIndex = 1;
             ValuesSettingScript values = go.AddComponent<ValuesSettingScript>();
-            foreach (float health in HeliHealth)
+            for (int h = 0; h < HeliCount; h++)
             {
-                values.playerParameters.Add(new PlayerParameters { PlayerHealth = health, BombPower = 60 });
+                // Helis past the list keep PlayerParameters' default health.
+                values.playerParameters.Add(new PlayerParameters { PlayerHealth = h < HeliHealth.Length ? HeliHealth[h] : 1200, BombPower = 60 });
             }
             for (int l = 0; l < LevelCount; l++)
             {
@@ -265,7 +267,7 @@ namespace Play
 
             // Rays ahead, ahead and down, and down: obstacles within reach lower the ceiling.
             PlayerHeightSetting height = SceneKit.Add<PlayerHeightSetting>("PlayerHeightSetting", heli.transform);
-            height.layerMask = -1;
+            height.layerMask = ~(1 << 2); // all but "Ignore Raycast": shots and checkpoints are no obstacles
             Pivots(height.transform, "Dir", new Vector3(0f, 0f, 10f), new Vector3(0f, -7f, 7f), new Vector3(0f, -10f, 0f));
         }
 
