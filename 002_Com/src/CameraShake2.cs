@@ -33,6 +33,7 @@ public class CameraShake2: MonoBehaviour
     if (shakeDuration > 0)
     {
       camTransform.localPosition = originalPos + UnityEngine.Random.insideUnitSphere * shakeAmount;
+      shakeDuration -= Time.deltaTime * decreaseFactor;
     }
     else
     {

@@ -275,9 +275,10 @@ namespace UnityEngine
         }
     }
 
-    // Plays from Play until Stop or Pause or, unless looping, until the clip has run out in scaled
-    // time (at |pitch| speed). A disabled or inactive source does not play; a copy made by
-    // Instantiate does not play until told (the play state is kept with the instance id).
+    // Plays from Play until Stop or Pause or, unless looping, until the clip has run out (at |pitch|
+    // speed) in unscaled time: as in the engine, timeScale 0 does not hold a sound. A disabled or
+    // inactive source does not play; a copy made by Instantiate does not play until told (the play
+    // state is kept with the instance id).
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -300,7 +301,7 @@ namespace UnityEngine
 
         private float Position()
         {
-            return position + (Time.time - resumedAt) * System.Math.Abs(pitch);
+            return position + (Time.unscaledTime - resumedAt) * System.Math.Abs(pitch);
         }
 
         // Resumes a paused source; otherwise starts from the beginning.
@@ -316,7 +317,7 @@ namespace UnityEngine
             }
             playingId = GetInstanceID();
             paused = false;
-            resumedAt = Time.time;
+            resumedAt = Time.unscaledTime;
         }
 
         public void Pause()
