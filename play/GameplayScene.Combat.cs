@@ -178,7 +178,7 @@ namespace Play
 
         // EnemyTankAI with its fire points (outside its box, so a rocket leaves it), a wreck's
         // explosion and smoke (shown on death), a kinematic body (50) until destroyed, the "enemy" layer.
-        static GameObject Arm(GameObject e, string name, EnemyTankAI.Weapon weapon, bool guided)
+        internal static GameObject Arm(GameObject e, string name, EnemyTankAI.Weapon weapon, bool guided)
         {
             e.name = name;
             e.layer = LayerMask.NameToLayer("enemy");

@@ -51,6 +51,7 @@ namespace Play
             BuildCombat();
             BuildPaths();
             BuildEffects();
+            BuildTutorial();
         }
 
         // GameManager's object also holds ValuesSettingScript (woken after GameManager, so it reads
@@ -261,6 +262,7 @@ namespace Play
             Weapons.TargetLockOnTexture = new Texture2D(2, 2) { name = "TargetLockOn" };
             Weapons.layerMask = 1 << LayerMask.NameToLayer("enemy");
             Weapons.maxDistance = 300f;
+            Weapons.AutoDetectEnemies = true; // locks on to enemies ahead: missiles home on them
             Weapons.BulletReloadTime = 0.1f;
             Weapons.BombReloadTime = 1f;
             Weapons.RocketReloadTime = 1f;

@@ -9,6 +9,7 @@ namespace Play
         {
             EngineHost.RegisterScene(1, "MainMenu", host.OldMenu ? () => OldMenuScene.Build(host) : () => MenuScene.Build(host));
             EngineHost.RegisterScene(2, "GamePlay", () => GameplayScene.Build(host));
+            EngineHost.RegisterScene(3, "GamePlayTutorial", () => TutorialScene.Build(host));
         }
     }
 }

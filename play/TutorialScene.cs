@@ -1,0 +1,119 @@
+// Scene 3, "GamePlayTutorial": the gameplay scene at level 1 (GameManager counts the tutorial's
+// targets there by the scene's name) with TutorialManager's panels, arrows and objectives, and
+// its course ahead of the start: rings to fly through, the spot the check-post step starts from,
+// three watchtowers, five tanks, and a warship carrying the enemy heli.
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Play
+{
+    // A ring to fly through: no script of the first commit takes one, so the scene's own part
+    // does: the ring is gone once the player enters it.
+    public class Ring : MonoBehaviour
+    {
+        void OnTriggerEnter(Collider other)
+        {
+            if (other.CompareTag("Player"))
+            {
+                Destroy(gameObject);
+            }
+        }
+    }
+
+    public static class TutorialScene
+    {
+        public static void Build(Host host)
+        {
+            MainMenuManagerNew.SelectedLevel = 1;
+            GameplayScene.Build(host);
+            GameManager m = GameplayScene.Manager;
+            Transform level = GameplayScene.Levels[0].transform;
+            Transform ui = SceneKit.Obj("Tutorial", GameplayScene.Canvas).transform;
+            TutorialManager t = SceneKit.Add<TutorialManager>("TutorialManager");
+            t.gameManager = m;
+            t.valuesSettingScript = m.GetComponent<ValuesSettingScript>();
+
+            // The player's crosshair, which TutorialManager shows with the gameplay panel.
+            if (GameplayScene.Heli != null)
+            {
+                GameplayScene.MainCamera.GetComponent<Crosshair>().enabled = false;
+                GameplayScene.Heli.AddComponent<Crosshair>();
+            }
+
+            // Panels, each with the button that takes the next step; GameManager's own panel,
+            // buttons and arrow where it has them.
+            t.CalibrationPanel = Panel("CalibrationPanel", ui, true, () =>
+            {
+                t.CalibrationPanel.SetActive(false);
+                m.OnBtnClick(11);
+                t.OnPannelCloseBtnClick();
+            });
+            t.GeneralMessagePanel = Panel("GeneralMessagePanel", ui, true, t.OnPannelCloseBtnClick);
+            t.GeneralMessageTxt = SceneKit.Text("GeneralMessageTxt", t.GeneralMessagePanel.transform);
+            t.ButtonHelpPanel1 = Panel("ButtonHelpPanel1", ui, true, t.OnPannelCloseBtnClick);
+            t.ButtonHelpPanel2 = Panel("ButtonHelpPanel2", ui, true, t.OnPannelCloseBtnClick);
+            t.buyMoreMissilesPanel = Panel("buyMoreMissilesPanel", ui, false, t.buyMoreMissiles);
+            t.ClickToCompleteBox = SceneKit.Obj("ClickToCompleteBox", ui);
+            t.gamePlaypanel = m.GamePlayePanel;
+            t.loadingPanel = m.LoadingImg;
+            t.bulletFireButton = m.BulletFireBtnObject;
+            t.BombFireButton = m.BombFireBtnObject;
+            t.MissileFireButton = m.MediumMissileBtn;
+            t.ForwardBtnObj = m.forwardBtnObj;
+            t.NitroBtnObj = m.NitroButton;
+            t.buyMissileArrow = m.BuyMissileArrow;
+            t.TiltIconAniObj = SceneKit.Obj("TiltIconAniObj", ui, false);
+            t.Objective3 = SceneKit.Obj("Objective3", ui, false);
+
+            // The course, along the start's heading: rings, then the spot ahead of the towers.
+            t.RingObj = SceneKit.Obj("Rings", level);
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject ring = SceneKit.Obj("Ring" + (i + 1), t.RingObj.transform);
+                ring.layer = 2; // "Ignore Raycast": no obstacle to the height rays
+                ring.transform.localPosition = new Vector3(0f, 30f, 50f + 50f * i);
+                BoxCollider box = ring.AddComponent<BoxCollider>();
+                box.size = new Vector3(20f, 20f, 2f);
+                box.isTrigger = true;
+                ring.AddComponent<Ring>();
+            }
+            t.PositionToCheckPosts = SceneKit.Obj("PositionToCheckPosts", level).transform;
+            t.PositionToCheckPosts.localPosition = new Vector3(0f, 30f, 600f);
+
+            // Each zone is out of the last one's firing range. A tower's child 0 is the top its
+            // fall hides.
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject tower = GameplayScene.Enemy(level, "WatchTower", "watchtower", new Vector3(40f * i - 40f, 10f, 700f));
+                tower.GetComponent<BoxCollider>().size = new Vector3(6f, 20f, 6f);
+                SceneKit.Obj("Top", tower.transform);
+                GameplayScene.Arm(tower, "WatchTower " + (i + 1), EnemyTankAI.Weapon.bullets, false);
+            }
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject tank = GameplayScene.Enemy(level, "Tank", "tank", new Vector3(40f * i - 80f, 0f, 1000f));
+                GameplayScene.Arm(tank, "Heavy Tank " + (i + 1), EnemyTankAI.Weapon.Rocket, false);
+            }
+
+            // Level 1's first heli waits on the warship until the ship is hit (IsHaveHeli); the
+            // tutorial counts one heli, so the second stays out.
+            GameObject ship = GameplayScene.Enemy(level, "Warship", "warship", new Vector3(0f, 0f, 1400f));
+            GameplayScene.Arm(ship, "Warship Aircraft 1", EnemyTankAI.Weapon.bullets, false).GetComponent<EnemyTankAI>().IsHaveHeli = true;
+            GameObject heli = level.Find("Enemy Heli 1").gameObject;
+            heli.transform.SetParent(ship.transform, false);
+            heli.transform.localPosition = new Vector3(0f, 12f, 0f);
+            heli.GetComponent<EnemyTankAI>().enabled = false;
+            heli.GetComponent<EnemyAircraftMovement>().enabled = false;
+            heli.GetComponent<BoxCollider>().enabled = false;
+            level.Find("Enemy Heli 2").gameObject.SetActive(false);
+            SceneKit.Wire(t, ui); // the arrows, objectives and boost button
+        }
+
+        static GameObject Panel(string name, Transform parent, bool active, System.Action onClick)
+        {
+            GameObject panel = SceneKit.Obj(name, parent, active);
+            SceneKit.Button("OkBtn", panel.transform, onClick);
+            return panel;
+        }
+    }
+}

@@ -1,0 +1,237 @@
+// The tutorials: the first play's hints in scene 2 (G14, TutorialNew) and the tutorial scene,
+// scene 3 (G15, TutorialManager), reached from the menu too; and the rules they rest on.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    public class TutorialTests
+    {
+        static readonly string[] Level1 = { "--scene", "2", "--level", "1", "--heli", "0" };
+        static readonly string[] Scene3 = { "--scene", "3" };
+
+        static GameManager Game => Object.FindObjectOfType<GameManager>();
+        static TutorialManager Tutor => Object.FindObjectOfType<TutorialManager>();
+
+        static void Wait(float seconds)
+        {
+            for (int i = 0; i < Math.Round(seconds * 60f); i++)
+            {
+                EngineHost.Step();
+            }
+        }
+
+        // The button on the object (or in the active panel of that name), as a tap makes it.
+        static void Press(GameObject go) => go.GetComponentInChildren<Button>().onClick.Invoke();
+        static void Press(string panel) => Press(GameObject.Find(panel));
+
+        static void Kill(string name)
+        {
+            foreach (EnemyTankAI e in Object.FindObjectsOfType<EnemyTankAI>().Where(e => e.name.StartsWith(name)))
+            {
+                e.ApplyDamage(100000f);
+                e.OnHit();
+            }
+        }
+
+        static string Message => Tutor.GeneralMessageTxt.text;
+
+        [Fact]
+        public void FirstPlayFreezesOnEachHintUntilItsButton()
+        {
+            string output = Session.Run(Level1, "wait 1", "prefs");
+            TutorialNew t = Object.FindObjectOfType<TutorialNew>();
+            Assert.Contains("isTutorial=1\n", output);
+            Assert.True(t.TutorialCnvs.activeSelf);
+            Assert.All(new[] { t.joystickArea, t.FireBtn, t.MissileBtn, t.bombfireBtn, t.SliderForSpeed, t.ForwardBtn, t.ArrowMissileBtn, t.MissileDoudgeImg },
+                g => Assert.False(g.activeSelf));
+            Assert.Equal(1f, Time.timeScale);
+
+            Wait(1.1f);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(t.joystickArea.activeSelf);
+            Press(t.joystickArea); // onBtnClick 1, then IndexCount
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(t.joystickArea.activeSelf);
+            Assert.True(t.MissileBtn.activeSelf);
+
+            // A heli comes into the lock-on cone: freeze on the missile arrow; it is in the gun's
+            // sights already, so the next frame freezes on the fire arrow with the gun back.
+            for (int i = 0; i < 900 && t.Index < 2; i++)
+            {
+                EngineHost.Step();
+            }
+            Assert.Equal(2, t.Index);
+            Assert.NotNull(Game.heliWeapons.targetEnemy);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(t.ArrowMissileBtn.activeSelf);
+            EngineHost.Step();
+            Assert.Equal(3, t.Index);
+            Assert.True(t.ArrowFireBtn.activeSelf);
+            Assert.True(t.FireBtn.activeSelf);
+            Assert.False(t.MissileBtn.activeSelf);
+
+            // The dodge hint counts played time only: frozen seconds do not bring it.
+            Wait(9f);
+            Assert.False(t.MissileDoudgeImg.activeSelf);
+            Press(t.ArrowMissileBtn);
+            Press(t.ArrowFireBtn);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(t.ArrowFireBtn.activeSelf || t.ArrowMissileBtn.activeSelf);
+            Assert.True(t.MissileBtn.activeSelf);
+            Wait(7.8f);
+            Assert.False(t.MissileDoudgeImg.activeSelf);
+            Wait(0.3f);
+            Assert.True(t.MissileDoudgeImg.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+
+            Press(t.MissileDoudgeImg);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.False(t.TutorialCnvs.activeSelf);
+            Assert.False(t.gameObject.activeSelf);
+        }
+
+        // A first play also forces joystick control, so play starts at once; a second play skips
+        // the tutorial and keeps every button.
+        [Fact]
+        public void OnlyTheFirstPlayRunsIt()
+        {
+            Session.Run(Session.Saved(Level1, "control=1"), "wait 0.1");
+            Assert.Equal(2, Game.ControlIndex);
+            Assert.Equal(GameManager.GameState.GamePlay, Game.CurrentGameState);
+
+            string output = Session.Run(Session.Saved(Level1, "isTutorial=1"), "wait 3", "show");
+            Assert.Contains("timeScale: 1\nstate: GamePlay\npanels: GamePlayePanel\n", output);
+            Assert.Null(Object.FindObjectOfType<TutorialNew>());
+            Assert.True(Game.BulletFireBtnObject.activeSelf && Game.BombFireBtnObject.activeSelf && Game.FastMissileBtn.activeSelf);
+        }
+
+        [Fact]
+        public void TutorialSceneWalksFromCalibrationToTheMenu()
+        {
+            string output = Session.Run(Scene3, "wait 0.5", "show");
+            Assert.Contains("scene: 3 GamePlayTutorial\ntimeScale: 1\nstate: GameStarting\npanels: CalibrationPanel\n", output);
+            Press("CalibrationPanel");
+            Assert.Equal("Try to move and get all stars, Arrow will help you.", Message);
+            Assert.False(Tutor.bulletFireButton.activeSelf);
+            Press("GeneralMessagePanel");
+            Assert.Equal(GameManager.GameState.GamePlay, Game.CurrentGameState);
+            Assert.True(Tutor.TiltIconAniObj.activeSelf);
+
+            // Through the three rings: the check-post step starts from its spot.
+            Game.IsForward(1);
+            Wait(6f);
+            Assert.Equal(0, Tutor.RingObj.transform.childCount);
+            Assert.True(Tutor.ButtonHelpPanel2.activeSelf);
+            Assert.InRange(Vector3.Distance(Tutor.PositionToCheckPosts.position, Game.MyPlayer.transform.position), 0f, 10f);
+            Assert.False(Game.MyPlayer.GetComponent<HeliController>().IsForward);
+            Wait(1.1f);
+            Assert.False(Tutor.TiltIconAniObj.activeSelf);
+            Assert.True(Tutor.ForwardBtnObj.activeSelf);
+            Tutor.OnHideBtn(1);
+            Assert.True(Tutor.HeliDirectionArrow.activeSelf);
+            Press("ButtonHelpPanel2");
+            Assert.StartsWith("Tapping the attack button", Message);
+            Press("GeneralMessagePanel");
+            Assert.True(Tutor.objective1.activeSelf);
+
+            // The watchtowers down, 1.5 s on: steps 6 and 7 pass straight to 8.
+            Kill("WatchTower");
+            Wait(1.6f);
+            Assert.False(Tutor.objective1.activeSelf);
+            Assert.StartsWith("Lets go to the battle field", Message);
+            Press("GeneralMessagePanel");
+            Assert.Equal(3, Game.heliWeapons.RocketsMedium);
+            Assert.True(Tutor.MissileFireButton.activeSelf);
+
+            // Three missiles fired, one a press after each 2 s reload: 2 s later the buy panel,
+            // which refills eight.
+            for (int i = 0; i < 3; i++)
+            {
+                Wait(2.1f);
+                Game.OnBtnClick(20);
+            }
+            Wait(0.1f);
+            Assert.Equal(0, Game.heliWeapons.RocketsMedium);
+            Assert.False(Tutor.buyMoreMissilesPanel.activeSelf);
+            Wait(2f);
+            Assert.True(Tutor.buyMoreMissilesPanel.activeSelf);
+            Assert.False(Tutor.gamePlaypanel.activeSelf);
+            Press("buyMoreMissilesPanel");
+            Assert.Equal(8, Game.heliWeapons.RocketsMedium);
+            Assert.True(Tutor.gamePlaypanel.activeSelf);
+
+            Kill("Heavy Tank");
+            Wait(2.1f);
+            Assert.StartsWith("Excellent!", Message);
+            Press("GeneralMessagePanel");
+            Assert.True(Tutor.Objective3.activeSelf);
+            Wait(1.1f); // no supplies to bring here
+            Assert.True(Tutor.Objective4.activeSelf);
+
+            // The warship's first hit launches its heli; both down, the training ends.
+            Kill("Warship");
+            Wait(0.1f);
+            Assert.Null(Object.FindObjectsOfType<EnemyTankAI>().Single(e => e.name == "Enemy Heli 1").transform.parent);
+            Kill("Enemy Heli");
+            Wait(1.6f);
+            Assert.Equal("Your training is complete. Lets get back to game.", Message);
+            Assert.Equal(1, PlayerPrefs.GetInt("tutorial"));
+            Press("GeneralMessagePanel");
+            Wait(0.1f);
+            Assert.Equal(1, EngineHost.ActiveSceneIndex);
+            Assert.NotNull(Object.FindObjectOfType<MainMenuManagerNew>());
+        }
+
+        // The gun pressed while its arrow shows (and only then) brings the bomb hint 8 s later:
+        // the gun gives way to the bomb button and its arrow, and is back 8 s after.
+        [Fact]
+        public void TheGunUnderItsArrowBringsTheBombHintOnce()
+        {
+            string next = "call TutorialManager.OnPannelCloseBtnClick";
+            Session.Run(Scene3, "wait 0.1", next, next, next, next, next, "call TutorialManager.OnHideBtn 3", "wait 4", "call TutorialManager.OnHideBtn 3", "wait 4.1");
+            TutorialManager t = Tutor;
+            Assert.False(t.BulletFireArrow.activeSelf);
+            Assert.False(t.bulletFireButton.activeSelf);
+            Assert.True(t.BombFireButton.activeSelf && t.BombFireArrow.activeSelf);
+            t.OnHideBtn(4);
+            Wait(4.1f);
+            Assert.False(t.BombFireArrow.activeSelf);
+            Assert.False(t.bulletFireButton.activeSelf);
+            Wait(4f);
+            Assert.True(t.bulletFireButton.activeSelf);
+        }
+
+        // GameManager knows the scene by its name and index: the tutorial's targets, no play
+        // until the tutorial starts it, "19" without pay or unlock, home ("4") saving the
+        // tutorial done and going back two scenes, to the menu.
+        [Fact]
+        public void GameManagerTreatsTheTutorialSceneApart()
+        {
+            string output = Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1", "control=1"), "call GameManager.OnBtnClick 11", "wait 0.1", "show");
+            Assert.Contains("state: GameStarting\npanels: CalibrationPanel\n", output);
+            Assert.Equal((3, 5, 1, 1), (Game.totalCheckPosts, Game.totalTanks, Game.TotalWarships, Game.TotalEnemiesHeli));
+
+            output = Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1"), "wait 0.1", "call TutorialManager.OnPannelCloseBtnClick",
+                "call TutorialManager.OnPannelCloseBtnClick", "call GameManager.OnBtnClick 19", "wait 0.5", "show", "call GameManager.OnBtnClick 4", "wait 0.1", "show", "prefs");
+            Assert.Contains("state: GameComplete\n", output);
+            Assert.DoesNotContain("GameCompletePanel", output);
+            Assert.Contains("scene: 1 MainMenu", output);
+            Assert.Contains("dollor=1000\n", output);
+            Assert.Contains("unlockLevels=1\n", output);
+            Assert.Contains("tutorial=1\n", output);
+        }
+
+        [Fact]
+        public void TheMenuOpensTheTutorialScene()
+        {
+            string output = Session.Run("call MainMenuManagerNew.GoToTutorialScene 0", "wait 0.1", "show");
+            Assert.Contains("scene: 3 GamePlayTutorial\ntimeScale: 1\nstate: GameStarting\npanels: CalibrationPanel\n", output);
+            Assert.Equal("Heli0", Game.MyPlayer.name);
+        }
+    }
+}
