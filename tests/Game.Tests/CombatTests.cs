@@ -29,7 +29,6 @@ namespace Game.Tests
         // A button press, as the button's onClick makes it.
         static string B(int number) => "call GameManager.OnBtnClick " + number;
 
-        static string[] Shows(string output) => output.Split("scene: ").Skip(1).ToArray();
 
         // Level 1's second heli flies into the gun's sights: each shot is two bullets, one bullet's
         // price, and the refill bar shows what is left of the clip.
@@ -46,7 +45,7 @@ namespace Game.Tests
 
             // Held on, the clip runs out and the gun stops; it refills to 50 before it fires again.
             output = Session.Run(Level(1), B(7), "wait 7", B(8), "show", "wait 3", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             Assert.Equal(50f, Cost);
             Assert.DoesNotContain("CurrentBulletsTxt: 50\n", shows[0]);
             Assert.Contains("text CurrentBulletsTxt: 50\n", shows[1]);
@@ -103,7 +102,7 @@ namespace Game.Tests
         public void DestroyingLevelOnesHelisCompletesTheMission()
         {
             string output = Session.Run(Level(1), B(7), "wait 15", B(8), "wait 0.1", "show", B(19), "wait 0.5", "show", "prefs");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             int cost = (int)Cost;
             Assert.Contains("text Target1Txt: 歼敌: 2/2\n", shows[0]);
             Assert.True(Game.GameCompleteButton.activeSelf);
@@ -125,7 +124,7 @@ namespace Game.Tests
         {
             string output = Session.Run(Level(1), B(7), "wait 1", B(8),
                 Hurt + "990", "wait 1", "show", "wait 2.5", "show", "prefs");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             int cost = (int)Cost;
             Assert.Contains("state: GameFail\n", shows[0]);
             Assert.DoesNotContain("GameFailPanel", shows[0]);
@@ -146,7 +145,7 @@ namespace Game.Tests
         {
             string output = Session.Run(Level(1), B(24), "wait 0.1", "show", B(9), "wait 0.1", B(25), "wait 0.1", "show",
                 B(26), "wait 0.1", "show", B(28), B(14), B(35), B(13), "wait 0.1", "show", "prefs");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             Assert.Contains("text RemainingFastMissilesTxt: 32\n", shows[0]);
             Assert.Contains("text RemainingFastMissilesTxt: 30\n", shows[1]);
             Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel, Watch_Video_Panel", shows[2]);

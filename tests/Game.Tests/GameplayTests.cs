@@ -16,12 +16,6 @@ namespace Game.Tests
             return Object.FindObjectOfType<HeliController>();
         }
 
-        // What each `show` printed, in order.
-        static string[] Shows(string output)
-        {
-            return output.Split("scene: ").Skip(1).ToArray();
-        }
-
         // Under joystick control Start itself presses "11", so play is on at once.
         // Also the rule that Awake waits for the whole scene: HeliWeapons (made before the camera)
         // finds the MainCamera in Awake, or its Update throws each frame.
@@ -45,7 +39,7 @@ namespace Game.Tests
         public void AfterTheFirstPlayTheMissionMessageWaitsForEleven()
         {
             string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1"), "show", "call GameManager.OnBtnClick 11", "wait 0.1", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
 
             Assert.Contains("state: GameStarting\npanels: MessagePanel", shows[0]);
             Assert.Contains("state: GamePlay\npanels: GamePlayePanel", shows[1]);
@@ -69,7 +63,7 @@ namespace Game.Tests
             // button raises the heli 8 a second, the hold button keeps it there.
             string output = Session.Run(Level1, "call GameManager.IsNitro 1", "call GameManager.IsRight 1", "wait 1", "show", "call GameManager.IsRight 0",
                 "call GameManager.OnBtnClick 37", "wait 5", "show", "call GameManager.OnBtnClick 38", "wait 1", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             Assert.Contains("text SpeedOfFighter: 108时速", shows[0]);
             Assert.Contains("text AltitudeOfFighter: 30米", shows[0]);
             Assert.Contains("text SpeedOfFighter: 162时速", shows[1]);
@@ -87,7 +81,7 @@ namespace Game.Tests
                 "call GameManager.OnBtnClick 16", "prefs", "call GameManager.OnBtnClick 5", "call GameManager.OnBtnClick 37", "wait 1", "show",
                 "call GameManager.OnBtnClick 2", "wait 0.1", "show", "call GameManager.OnBtnClick 3", "wait 0.1", "show",
                 "call MainMenuManagerNew.OnBtnClick 16", "wait 1", "call GameManager.OnBtnClick 4", "wait 0.1", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
 
             Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel", shows[0]);
             Assert.Contains("panels: SettingPanel", shows[1]);
@@ -119,7 +113,7 @@ namespace Game.Tests
             Assert.True(Play.GameplayScene.Levels[1]);
             string output = Session.Run(Level1, "call GameManager.CallWaveText Wave 1", "call GameManager.OnBtnClick 1", "wait 3",
                 "call GameManager.OnBtnClick 5", "wait 0.1", "show", "wait 2.5", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
 
             Assert.Contains("text WaveTextObj: Wave 1", shows[0]);
             Assert.DoesNotContain("WaveTextObj", shows[1]);

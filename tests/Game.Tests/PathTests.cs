@@ -12,7 +12,6 @@ namespace Game.Tests
     {
         static string[] Level(int level) => Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", "0" }, "isTutorial=1");
 
-        static string[] Shows(string output) => output.Split("scene: ").Skip(1).ToArray();
 
         static GameManager Game() => Object.FindObjectOfType<GameManager>();
 
@@ -33,7 +32,7 @@ namespace Game.Tests
         {
             string kill = "call ValuesSettingScript.setNumberOfHelis";
             string output = Session.Run(Level(2), "wait 0.1", "show", "wait 2", kill, "wait 0.5", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             Assert.Contains("text WaveTextObj: Wave 1", shows[0]);
             Assert.DoesNotContain("WaveTextObj", shows[1]);
             Assert.Equal(2, Active("enemyheli"));
@@ -59,7 +58,7 @@ namespace Game.Tests
         {
             string tank = "call ValuesSettingScript.setNumberOfTanks";
             string output = Session.Run(Level(7), "wait 0.5", "show", tank, "wait 0.1", "show", tank, "wait 0.1");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             NextWaveForLevel waves = GameObject.Find("Waves").GetComponent<NextWaveForLevel>();
             Assert.DoesNotContain("WaveTextObj", shows[0]);
             Assert.Contains("text WaveTextObj: Wave 1", shows[1]);
@@ -217,7 +216,7 @@ namespace Game.Tests
             Steps(30f);
             Assert.True(game.MinimumAlliesReachTarget < 4);
 
-            string[] shows = Shows(Session.Run(Level(16), "wait 1", "show", "wait 35", "show"));
+            string[] shows = Session.Shows(Session.Run(Level(16), "wait 1", "show", "wait 35", "show"));
             Vector3 end = GameObject.Find("TruckRoad").transform.GetChild(2).position;
             Assert.Contains("text Target1Txt: Trucks: 0/5", shows[0]);
             Assert.Contains("state: GameFail", shows[1]);
@@ -230,7 +229,7 @@ namespace Game.Tests
         public void CameraDemoWaitsForUp()
         {
             string output = Session.Run(Level(20), "wait 1", "show", "key up", "wait 1", "show");
-            string[] shows = Shows(output);
+            string[] shows = Session.Shows(output);
             GameObject rig = GameObject.Find("CameraDemo");
             Assert.Contains("gui: Welcome to this customized input example", shows[0]);
             Assert.DoesNotContain("Welcome", shows[1]);

@@ -68,6 +68,12 @@ namespace Game.Tests
             return args.Concat(new[] { "--prefs", path }).ToArray();
         }
 
+        // What each `show` printed, in order.
+        public static string[] Shows(string output)
+        {
+            return output.Split("scene: ").Skip(1).ToArray();
+        }
+
         public static string Run(params string[] commands)
         {
             return Run(new string[0], commands);
