@@ -49,7 +49,11 @@ namespace Play
             Rocket(Manager.EnemyRocket);
             Manager.flares.AddComponent<SelfDestroy>().timeDelay = 3f;
             EngineHost.BuildingPrefab = false;
-            SceneKit.Resource("Supplies", SceneKit.Prefab("Supplies", p => p.AddComponent<BoxCollider>().isTrigger = true));
+            SceneKit.Resource("Supplies", SceneKit.Prefab("Supplies", p =>
+            {
+                p.tag = "supplies";
+                p.AddComponent<BoxCollider>().isTrigger = true;
+            }));
 
             // TargetCountScript fills the checkpoint timer bar's child 0 slider.
             Manager.targetWaitTimerbar.transform.GetChild(0).gameObject.AddComponent<Slider>();

@@ -15,7 +15,7 @@
  *   ValuesSettingScript.HeliMinMaxHeight and HeliMaxHeight. While PlayerHeightSetting reports
  *   ground close ahead (IsChangingHeightDuringLowerCollider), the heli climbs to MaxHeight.
  * Enemy bullets (EnemyBulletHitToPlayer) and rockets tagged "enemymissile" damage the player
- * through ValuesSettingScript. GameManager calls ExplodeTheHeli when health reaches 0.
+ * through ValuesSettingScript; dropped supplies are collected on touch (GameManager.RequiredSupples). GameManager calls ExplodeTheHeli when health reaches 0.
  */
 using UnityEngine;
 
@@ -240,6 +240,12 @@ public class HeliController : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         RocketHit(other.gameObject);
+        // Supplies an enemy dropped (tag "supplies") are collected by flying into them.
+        if (other.CompareTag("supplies"))
+        {
+            gameManager.RequiredSupples--;
+            Destroy(other.gameObject);
+        }
     }
 
     void OnCollisionEnter(Collision collision)

@@ -217,9 +217,10 @@ namespace Game.Tests
             Assert.Equal(0f, Bar.value);
         }
 
-        // Level 19's first oil rig carries supplies: destroyed, it drops them a little above itself.
+        // Level 19's first oil rig carries supplies: destroyed, it drops them a little above itself,
+        // and the heli collects them by flying into them.
         [Fact]
-        public void DestroyedEnemyWithSuppliesDropsThem()
+        public void DestroyedEnemyWithSuppliesDropsThemForTheHeliToCollect()
         {
             string output = Session.Run(Level(19), "wait 0.1", "call EnemyTankAI.ApplyDamage 500", "call EnemyTankAI.OnHit", "wait 0.1", "show");
             Assert.Contains("text Target1Txt: Oil Rig: 1/4\n", output);
@@ -227,6 +228,11 @@ namespace Game.Tests
             GameObject supplies = GameObject.Find("Supplies(Clone)");
             Vector3 rig = Enemy("OilRig1").transform.position;
             Assert.Equal(new Vector3(rig.x, 14f, rig.z), supplies.transform.position);
+
+            GameObject.FindGameObjectWithTag("Player").transform.position = supplies.transform.position;
+            Session.Frames(5);
+            Assert.Equal(0, Game.RequiredSupples);
+            Assert.False(supplies);
         }
 
         // Trial heli 8: each completed mission counts in trial8; the third locks it again and

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Play;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -66,6 +67,15 @@ namespace Game.Tests
             string path = Path.GetTempFileName();
             File.WriteAllLines(path, intPrefs.Select(p => p.Split('=')[0] + "\tint\t" + p.Split('=')[1]));
             return args.Concat(new[] { "--prefs", path }).ToArray();
+        }
+
+        // Runs frames of the last run's scene (its output is not kept).
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                EngineHost.Step();
+            }
         }
 
         // What each `show` printed, in order.
