@@ -82,8 +82,11 @@ namespace Play
                 p.AddComponent<LookAtEnemyArrow>();
                 SceneKit.Obj("Arrow", p.transform);
             });
-            SceneKit.Add<AdsController>("AdsController");
-            SceneKit.Add<Ad_Ids>("Ad_Ids");
+            GameObject ads = SceneKit.Obj("AdsManager");
+            ads.AddComponent<AdsController>();
+            ads.AddComponent<AdCallBacks>();
+            ads.AddComponent<InitializeAds>();
+            SceneKit.Add<Ad_Ids>("Ad_Ids").ShowDebugs = true;
         }
 
         static void BuildSound()
@@ -175,6 +178,9 @@ namespace Play
             Fields(m.GameFailPanel.transform, "DestroyRewardGameOverTxt AmmoCostGameOvrTxt TotalLevelRewardFailTxt",
                 "TotalGoldGameOvrTxt TotalDollorGameOvrTxt TotalRewardGameCompleteTxt");
             Fields(m.RewardedAdsShowPanel.transform, "RewardedBtn");
+            // An interstitial each time the complete or the fail panel shows.
+            m.GameCompletePanel.AddComponent<LevelInter>();
+            m.GameFailPanel.AddComponent<LevelInter>();
 
             // Settings: the sensitivity sliders, the control buttons (child 0 shown under joystick
             // control, child 1 under tilt), music and radio toggles.

@@ -20,6 +20,19 @@ namespace Game.Tests
             Assert.True(kept[0].GetInstanceID() < UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>().GetInstanceID());
         }
 
+        // InitializeAds starts the ads with the scene; LevelInter asks for one more interstitial
+        // when the fail panel shows.
+        [Fact]
+        public void TheFailPanelAsksForAnInterstitial()
+        {
+            string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1"),
+                "wait 0.5", "call ValuesSettingScript.SetPlayerDamage 990", "wait 3.5", "show");
+            string afterStart = output.Substring(output.IndexOf("Ads Initialized"));
+
+            Assert.Contains("panels: GameFailPanel", afterStart);
+            Assert.Equal(2, afterStart.Split("Calling :- ShowAdMobInterstial").Length);
+        }
+
         [Fact]
         public void ResetStatusDeletesEveryPref()
         {
