@@ -96,11 +96,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, position, rotation, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, null, parent);
-        }
-
         public static void Destroy(Object obj, float t = 0f)
         {
             EngineHost.QueueDestroy(obj, t);
@@ -176,14 +171,6 @@ namespace UnityEngine
             live = !EngineHost.BuildingPrefab;
             Attach(new Transform());
             EngineHost.Register(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
         public Transform transform { get; internal set; }
@@ -285,11 +272,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
         public T[] GetComponents<T>()
         {
             return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
@@ -351,11 +333,6 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return EngineHost.ActiveObjects().Where(g => g.tag == tag).ToArray();
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            EngineHost.Send(this, methodName, value);
         }
     }
 
@@ -419,11 +396,6 @@ namespace UnityEngine
         {
             return owner.GetComponentInParent<T>();
         }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            owner.SendMessage(methodName, value);
-        }
     }
 
     public class Behaviour : Component
@@ -469,21 +441,6 @@ namespace UnityEngine
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            EngineHost.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            EngineHost.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.IsInvoking(this, methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineHost.StartCoroutine(this, routine);
@@ -494,26 +451,6 @@ namespace UnityEngine
             MethodInfo m = EngineHost.FindMethod(GetType(), methodName);
             object result = m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             return EngineHost.StartCoroutine(this, (IEnumerator)result);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            EngineHost.StopCoroutines(this, c => c == routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            EngineHost.StopCoroutines(this, c => c.Routine == routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            EngineHost.StopCoroutines(this, c => c.MethodName == methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(this, c => true);
         }
     }
 

@@ -15,16 +15,6 @@ namespace UnityEngine
             EngineHost.Log(message == null ? "Null" : message.ToString());
         }
 
-        public static void LogWarning(object message)
-        {
-            Log(message);
-        }
-
-        public static void LogError(object message)
-        {
-            Log(message);
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color))
         {
         }
@@ -204,19 +194,9 @@ namespace UnityEngine
             return down.Contains(NameOf(key));
         }
 
-        public static bool GetKeyDown(string name)
-        {
-            return down.Contains(name.ToLowerInvariant());
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return up.Contains(NameOf(key));
-        }
-
-        public static bool GetKeyUp(string name)
-        {
-            return up.Contains(name.ToLowerInvariant());
         }
     }
 

@@ -27,11 +27,6 @@ namespace UnityEngine
             get { return inFixed ? fixedDeltaTime : EngineHost.FrameStep * scale; }
         }
 
-        public static float unscaledDeltaTime
-        {
-            get { return EngineHost.FrameStep; }
-        }
-
         public static float fixedDeltaTime
         {
             get { return EngineHost.FixedStep; }
@@ -73,15 +68,9 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour Owner;
-        internal IEnumerator Routine;
-        internal string MethodName;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
         internal float ResumeAt;
         internal int LastFrame;
@@ -583,16 +572,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { Owner = b, Method = method, Due = Time.now + time, Repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour b, string method)
-        {
-            invokes.RemoveAll(i => i.Owner == b && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return invokes.Any(i => i.Owner == b && i.Method == method);
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry entry in invokes.ToArray())
@@ -615,13 +594,12 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { Owner = owner, Routine = routine };
+            var co = new Coroutine { Owner = owner };
             if (routine == null)
             {
                 co.Done = true;
                 return co;
             }
-            co.MethodName = MethodNameOf(routine);
             co.Stack.Push(routine);
             Advance(co);
             if (!co.Done)
@@ -629,21 +607,6 @@ namespace UnityEngine
                 coroutines.Add(co);
             }
             return co;
-        }
-
-        static string MethodNameOf(IEnumerator routine)
-        {
-            string n = routine.GetType().Name;
-            return n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
-        {
-            foreach (Coroutine co in coroutines.Where(c => c.Owner == owner && which(c)).ToArray())
-            {
-                co.Done = true;
-                coroutines.Remove(co);
-            }
         }
 
         static void RunCoroutines()

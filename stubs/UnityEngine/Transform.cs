@@ -61,23 +61,6 @@ namespace UnityEngine
             return children.ToArray().GetEnumerator();
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == other)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
         public void SetParent(Transform newParent)
         {
             SetParent(newParent, true);
@@ -135,11 +118,6 @@ namespace UnityEngine
         {
             get { return localRot.eulerAngles; }
             set { localRot = Quaternion.Euler(value); }
-        }
-
-        public Vector3 lossyScale
-        {
-            get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
         }
 
         public Vector3 position
