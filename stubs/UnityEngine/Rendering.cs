@@ -170,7 +170,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public float intensity = 1f;
     }
 
     public static class RenderSettings
@@ -249,12 +248,6 @@ namespace UnityEngine
                 floats = new Dictionary<string, float>();
             }
             floats[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return ints != null && ints.TryGetValue(name, out value) ? value : 0;
         }
 
         public float GetFloat(string name)
