@@ -176,7 +176,7 @@ namespace Play
             SceneKit.Add<DecalDestroyer>("Scorch", e.attackpoint.transform);
             SceneKit.Add<MobileUtilsScript>("FpsMeter", g);
             PanelDeactive panel = SceneKit.Add<PanelDeactive>("InfoPanel", g);
-            SceneKit.Button("CloseBtn", panel.transform, panel.Exit);
+            SceneKit.Button("CloseBtn", panel.transform, () => panel.Exit());
             return g.gameObject;
         }
 

@@ -29,11 +29,7 @@ namespace Play
             t.SliderForSpeed = heightSlider;
             t.ArrowSlider = SceneKit.Obj("ArrowSlider", c);
             // The joystick hint's button also starts the target steps (IndexCount).
-            t.joystickArea = SceneKit.Button("joystickArea", c, () =>
-            {
-                t.onBtnClick(1);
-                t.IndexCount();
-            }).gameObject;
+            t.joystickArea = SceneKit.Button("joystickArea", c, () => t.onBtnClick(1), () => t.IndexCount()).gameObject;
             t.ArrowMissileBtn = SceneKit.Button("ArrowMissileBtn", c, () => t.onBtnClick(2)).gameObject;
             t.ArrowFireBtn = SceneKit.Button("ArrowFireBtn", c, () => t.onBtnClick(3)).gameObject;
             t.MissileDoudgeImg = SceneKit.Button("MissileDoudgeImg", c, () => t.onBtnClick(4)).gameObject;

@@ -136,6 +136,7 @@ namespace Play
             Fields(Canvas, "MessagePanel GamePlayePanel GamePausePanel SettingPanel GameCompletePanel GameFailPanel",
                 "RewardedAdsShowPanel Watch_Video_Panel LoadingImg TutorialObj TutorialGUIPnl");
             Fields(m.MessagePanel.transform, "messageTxt");
+            Btn("NextBtn", m.MessagePanel.transform, 11);
 
             Transform play = m.GamePlayePanel.transform;
             Fields(play, "CurrentLevelTxt SpeedOfFighter AltitudeOfFighter CurrentBulletsTxt RemainingFastMissilesTxt",
@@ -149,6 +150,18 @@ namespace Play
             SceneKit.Obj("Fill", m.targetWaitTimerbar.transform);
             m.GameCompleteButton = Btn("GameCompleteButton", play, 19);
             m.GameCompleteButton.SetActive(false);
+            Btn("PauseBtn", play, 1);
+            Btn("FlareBtn", play, 12);
+            Btn("RepairBtn", play, 29);
+            Btn("BuyFastMissilesBtn", play, 24);
+            Btn("BuyMediumMissilesBtn", play, 25);
+            Btn("BuySlowMissilesBtn", play, 26);
+            // The hold buttons: pointer down and up.
+            SceneKit.Hold(m.forwardBtnObj, () => Manager.IsForward(1), () => Manager.IsForward(0));
+            SceneKit.Hold(m.BackWardBtnObj, () => Manager.IsBackword(1), () => Manager.IsBackword(0));
+            SceneKit.Hold(m.NitroButton, () => Manager.IsNitro(1), () => Manager.IsNitro(0));
+            SceneKit.Hold(SceneKit.Obj("LeftBtn", play), () => Manager.IsLeft(1), () => Manager.IsLeft(0));
+            SceneKit.Hold(SceneKit.Obj("RightBtn", play), () => Manager.IsRight(1), () => Manager.IsRight(0));
 
             // Slot i shows the i-th target GameManager lists, its text as child 0.
             string[] targets = { "AlliesTxt", "checkpostsTxt", "TanksTxt", "enemiesTxt", "EnemyHeliTxt", "warshipsTxt", "AntinasTxt", "TrucksTxt", "TurretsTxt" };
@@ -160,24 +173,30 @@ namespace Play
 
             // Fire buttons in their slots (rt), each with child 0's child 0 its refill image.
             refills = new Image[5];
-            m.BulletFireBtnObject = FireButton("BulletFireBtn", play, 0);
-            m.BombFireBtnObject = FireButton("BombFireBtn", play, 1);
-            m.MediumMissileBtn = FireButton("MediumMissileBtn", play, 2);
-            m.FastMissileBtn = FireButton("FastMissileBtn", play, 3);
-            m.SlowMissileBtn = FireButton("SlowMissileBtn", play, 4);
+            m.BulletFireBtnObject = FireButton("BulletFireBtn", play, 0, 7);
+            m.BombFireBtnObject = FireButton("BombFireBtn", play, 1, 17);
+            m.MediumMissileBtn = FireButton("MediumMissileBtn", play, 2, 20);
+            m.FastMissileBtn = FireButton("FastMissileBtn", play, 3, 9);
+            m.SlowMissileBtn = FireButton("SlowMissileBtn", play, 4, 22);
 
             // The heli's height slider (joystick control) with its climb and hold buttons.
             heightSlider = SceneKit.Obj("HeightChangeSlider", play);
             heightSlider.AddComponent<Slider>();
+            SceneKit.Hold(heightSlider, () => Manager.IsHeightChange(1), () => Manager.IsHeightChange(0));
             m.HeightchangeSliderBtnUp = Btn("HeightchangeSliderBtnUp", heightSlider.transform, 37);
             m.HeightchangeSliderBtnDown = Btn("HeightchangeSliderBtnDown", heightSlider.transform, 38);
 
             Fields(m.GamePausePanel.transform, "TotalGoldGamePauseTxt TotalDollorGamePauseTxt");
+            Buttons(m.GamePausePanel.transform, ("ResumeBtn", 5), ("RestartBtn", 2), ("HomeBtn", 4), ("SettingsBtn", 15), ("WatchVideoBtn", 14));
+            Buttons(m.GameCompletePanel.transform, ("NextLevelBtn", 3), ("RestartBtn", 2), ("HomeBtn", 4));
+            Buttons(m.GameFailPanel.transform, ("RestartBtn", 2), ("HomeBtn", 4), ("SkipLevelBtn", 35));
+            Buttons(m.Watch_Video_Panel.transform, ("NoVideoBtn", 27), ("WatchVideoBtn", 28));
             Fields(m.GameCompletePanel.transform, "RewardGoldTxt DestroyRewardTxtLevComp AmmoCostTxt TotalLevelRewardCompleteTxt",
                 "TotalGoldGameCmpltTxt TotalDollorGameCmpltTxt");
             Fields(m.GameFailPanel.transform, "DestroyRewardGameOverTxt AmmoCostGameOvrTxt TotalLevelRewardFailTxt",
                 "TotalGoldGameOvrTxt TotalDollorGameOvrTxt TotalRewardGameCompleteTxt");
             Fields(m.RewardedAdsShowPanel.transform, "RewardedBtn");
+            Btn("SkipBtn", m.RewardedAdsShowPanel.transform, 13);
             // An interstitial each time the complete or the fail panel shows.
             m.GameCompletePanel.AddComponent<LevelInter>();
             m.GameFailPanel.AddComponent<LevelInter>();
@@ -192,8 +211,9 @@ namespace Play
             m.LeftRightSlider.maxValue = 3f;
             Btn("TiltControlBtn", m.ControlsParent.transform, 31);
             Btn("JoystickControlBtn", m.ControlsParent.transform, 32);
-            m.MusicToggle.AddComponent<Toggle>().isOn = true;
-            m.WirelessRadioToggle.AddComponent<Toggle>();
+            SceneKit.Toggle(m.MusicToggle, () => Manager.OnBtnClick(34), true);
+            SceneKit.Toggle(m.WirelessRadioToggle, () => Manager.OnBtnClick(33));
+            Btn("SaveBtn", settings, 16);
         }
 
         // For each named field of GameManager: an object of that name under parent, with the
@@ -216,9 +236,19 @@ namespace Play
             return SceneKit.Button(name, parent, () => Manager.OnBtnClick(number)).gameObject;
         }
 
-        static GameObject FireButton(string name, Transform parent, int slot)
+        static void Buttons(Transform parent, params (string name, int number)[] buttons)
+        {
+            foreach (var b in buttons)
+            {
+                Btn(b.name, parent, b.number);
+            }
+        }
+
+        // A fire button: held down it fires (number), let go it stops (number + 1).
+        static GameObject FireButton(string name, Transform parent, int slot, int number)
         {
             GameObject go = SceneKit.Obj(name, parent);
+            SceneKit.Hold(go, () => Manager.OnBtnClick(number), () => Manager.OnBtnClick(number + 1));
             Manager.rt[slot] = go.AddComponent<RectTransform>();
             refills[slot] = SceneKit.Add<Image>("Fill", SceneKit.Obj("Refill", go.transform).transform);
             return go;

@@ -32,9 +32,13 @@ namespace Play
             }
         }
 
-        public void Start()
+        // Loads the first scene; false (with the reason printed, nothing saved) when the saved prefs
+        // keep the heli or the level of a direct start locked. Every start goes through the overlay
+        // the menus make.
+        public bool Start()
         {
             EngineHost.Reset();
+            SceneKit.Wired.Clear();
             if (PrefsPath != null)
             {
                 PlayerPrefs.Load(PrefsPath);
@@ -42,13 +46,25 @@ namespace Play
             Scenes.Register(this);
             if (Scene != 1)
             {
+                if (PlayerPrefs.GetString(Heli + "isLocked", Heli == 0 ? "no" : "yes") != "no")
+                {
+                    Console.WriteLine("start refused: heli " + Heli + " is locked");
+                    return false;
+                }
+                if (Level > Math.Max(1, PlayerPrefs.GetInt("unlockLevels")))
+                {
+                    Console.WriteLine("start refused: level " + Level + " is locked");
+                    return false;
+                }
                 MainMenuManagerNew.SelectedLevel = Level;
                 MainMenuManagerNew.currentSelectedheli = Heli;
                 MainMenuManagerNew.ControlIndex = PlayerPrefs.HasKey("control") ? PlayerPrefs.GetInt("control") : 2;
                 PlayerPrefs.SetInt("currentheli", Heli);
+                FUO.get_tw();
             }
             EngineHost.LoadSceneNow(Scene);
             EngineHost.Step();
+            return true;
         }
 
         public void Frames(int count)
@@ -67,19 +83,28 @@ namespace Play
             {
                 return true;
             }
-            switch (w[0])
+            try
             {
-                case "call": Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null); break;
-                case "wait": Frames((int)Math.Round(F(w[1]) * 60f)); break;
-                case "key": Input.PressKey(w[1]); Frames(2); break;
-                case "touch": Input.TouchAt(F(w[1]), F(w[2])); Frames(1); break;
-                case "release": Input.Release(); Frames(1); break;
-                case "tilt": Input.acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3])); Frames(1); break;
-                case "click": GUI.PendingClick = new Vector2(F(w[1]), F(w[2])); Frames(1); break;
-                case "show": Show(); break;
-                case "prefs": Prefs(); break;
-                case "quit": EngineHost.QuitRequested = true; break;
-                default: Console.WriteLine("unknown command: " + w[0]); break;
+                switch (w[0])
+                {
+                    case "call": Call(w[1], w.Skip(2).ToArray()); break;
+                    case "wait": Frames((int)Math.Round(F(w[1]) * 60f)); break;
+                    case "key": Input.PressKey(w[1]); Frames(2); break;
+                    case "touch": Input.TouchAt(F(w[1]), F(w[2])); Frames(1); break;
+                    case "release": Input.Release(); Frames(1); break;
+                    case "tilt": Input.acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3])); Frames(1); break;
+                    case "click": GUI.PendingClick = new Vector2(F(w[1]), F(w[2])); Frames(1); break;
+                    case "slide": Slide(w[1], F(w[2])); break;
+                    case "app": AppPause(w[1] == "pause" ? true : w[1] == "resume" ? false : throw new FormatException("pause or resume")); break;
+                    case "show": Show(); break;
+                    case "prefs": Prefs(); break;
+                    case "quit": EngineHost.QuitRequested = true; break;
+                    default: Console.WriteLine("unknown command: " + w[0]); break;
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+            {
+                Console.WriteLine(w[0] + ": cannot carry out '" + line.Trim() + "' (" + e.Message + ")");
             }
             if (EngineHost.QuitRequested)
             {
@@ -94,26 +119,69 @@ namespace Play
             return float.Parse(s, CultureInfo.InvariantCulture);
         }
 
-        // Calls the public method of the active instance of the type, as a button's onClick would.
-        public void Call(string target, string arg)
+        // A payment's callbacks: only a real store or the device sends them, never a command.
+        static readonly string[] Payments =
         {
+            "MainMenuManagerNew.OnSuccessfulPayment", "InAppHandler.OnInitialized", "InAppHandler.ProcessPurchase",
+            "InAppHandler.OnPurchaseFailed", "FUO.aG", "FUO.ADDCOINS", "FUO.ADDCASH", "FUO.addC",
+        };
+
+        // A handler that a scene's element is wired to is reached through that element (named by a
+        // last word "@Name", else the first wired with these arguments), only while it is on screen.
+        // Other public methods are called on the active instance of the type, arguments in order.
+        public void Call(string target, string[] words)
+        {
+            if (Array.IndexOf(Payments, target) >= 0)
+            {
+                Console.WriteLine("call: " + target + " is a payment's callback: only a real store or device sends it");
+                return;
+            }
+            string element = words.Length > 0 && words[words.Length - 1].StartsWith("@") ? words[words.Length - 1].Substring(1) : null;
+            string args = string.Join(" ", element == null ? words : words.Take(words.Length - 1));
+            Wiring[] wired = SceneKit.Wired.Where(x => x.Element != null && x.Handler == target).ToArray();
+            if (wired.Length > 0)
+            {
+                Wiring[] fit = wired.Where(x => string.Join(" ", x.Args.Select(a => System.Convert.ToString(a, CultureInfo.InvariantCulture))) == args
+                    && (element == null || x.Element.name == element)).ToArray();
+                Wiring press = fit.FirstOrDefault(x => OnScreen(x.Element));
+                if (press != null)
+                {
+                    press.Press();
+                }
+                else
+                {
+                    Console.WriteLine("call: " + (fit.Length == 0 ? "no element calls " + target + " " + args : fit[0].Element.name + " is not on screen"));
+                }
+                return;
+            }
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
             Component instance = EngineHost.LiveObjects.Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
             Type type = instance != null ? instance.GetType() : typeof(GameManager).Assembly.GetType(typeName);
-            MethodInfo m = type?.GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
-                ?? type?.GetMethods().FirstOrDefault(x => x.Name == method);
+            MethodInfo[] named = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
+            MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == words.Length)
+                ?? named.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(string));
             if (m == null || (instance == null && !m.IsStatic))
             {
-                Console.WriteLine("call: no active " + target);
+                Console.WriteLine(named.Length > 0 && instance != null ? "call: " + target + " takes " + named[0].GetParameters().Length + " arguments" : "call: no active " + target);
                 return;
             }
             ParameterInfo[] ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) };
+            object[] values;
             try
             {
-                m.Invoke(m.IsStatic ? null : instance, args);
+                values = ps.Length == words.Length ? ps.Select((p, i) => Convert(words[i], p.ParameterType)).ToArray() : new object[] { string.Join(" ", words) };
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException
+                || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("call: " + target + " cannot take '" + string.Join(" ", words) + "' (" + e.Message + ")");
+                return;
+            }
+            try
+            {
+                m.Invoke(m.IsStatic ? null : instance, values);
             }
             catch (TargetInvocationException e)
             {
@@ -121,15 +189,43 @@ namespace Play
             }
         }
 
+        static bool OnScreen(Component element)
+        {
+            return element.gameObject.activeInHierarchy && (!(element is Selectable s) || (s.enabled && s.interactable));
+        }
+
+        // Sets the named slider on screen to a value, as a drag does.
+        void Slide(string name, float value)
+        {
+            Slider slider = EngineHost.LiveObjects.Where(g => g.name == name).Select(g => g.GetComponent<Slider>()).FirstOrDefault(x => x != null);
+            if (slider == null || !OnScreen(slider))
+            {
+                Console.WriteLine("slide: " + (slider == null ? "no slider " + name : name + " is not on screen"));
+                return;
+            }
+            slider.value = value;
+        }
+
+        // The app goes to the background (true) or comes back (false).
+        void AppPause(bool paused)
+        {
+            foreach (GameObject go in EngineHost.LiveObjects.Where(g => g.activeInHierarchy))
+            {
+                EngineHost.Send(go, "OnApplicationPause", paused);
+            }
+            Frames(1);
+        }
+
         static object Convert(string arg, Type type)
         {
-            if (arg == null)
-            {
-                return type.IsValueType ? Activator.CreateInstance(type) : null;
-            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, arg, true);
+            }
+            if (type == typeof(Vector3))
+            {
+                float[] v = arg.Split(',').Select(F).ToArray();
+                return new Vector3(v[0], v[1], v[2]);
             }
             return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
         }
@@ -146,6 +242,10 @@ namespace Play
             GameObject[] active = EngineHost.LiveObjects.Where(g => g.activeInHierarchy).ToArray();
             Console.WriteLine("panels: " + string.Join(", ", active.Select(g => g.name)
                 .Where(n => n.IndexOf("panel", StringComparison.OrdinalIgnoreCase) >= 0 || n.EndsWith("Pnl") || n.EndsWith("Pannel"))));
+            // What the screen shows: every element under the canvases, the sliders' values and the
+            // texts; the cameras and the player's heli; the sounds playing.
+            Console.WriteLine("shown: " + string.Join(", ", active.Where(g => g.GetComponent<Canvas>() == null && g.GetComponentInParent<Canvas>() != null)
+                .Select(g => g.name + (g.GetComponent<Selectable>() is Selectable s && !s.interactable ? " (off)" : ""))));
             foreach (GameObject go in active)
             {
                 Text t = go.GetComponent<Text>();
@@ -153,11 +253,40 @@ namespace Play
                 {
                     Console.WriteLine("text " + go.name + ": " + t.text);
                 }
+                Slider slider = go.GetComponent<Slider>();
+                if (slider != null)
+                {
+                    Console.WriteLine("slider " + go.name + ": " + N(slider.value) + " of " + N(slider.maxValue));
+                }
+                Camera camera = go.GetComponent<Camera>();
+                if (camera != null && camera.enabled)
+                {
+                    Console.WriteLine("camera " + go.name + ": " + Place(go.transform) + " fov " + N(camera.fieldOfView));
+                }
+                if (go.CompareTag("Player") && go.transform.parent == null)
+                {
+                    Console.WriteLine("player " + go.name + ": " + Place(go.transform));
+                }
+                foreach (AudioSource a in go.GetComponents<AudioSource>().Where(a => a.isPlaying && a.volume > 0f))
+                {
+                    Console.WriteLine("sound " + go.name + ": " + a.clip.name);
+                }
             }
             foreach (string drawn in GUI.Drawn)
             {
                 Console.WriteLine("gui: " + drawn);
             }
+        }
+
+        static string N(float v)
+        {
+            return v.ToString("0.##", CultureInfo.InvariantCulture);
+        }
+
+        static string Place(Transform t)
+        {
+            Vector3 p = t.position;
+            return "at " + N(p.x) + "," + N(p.y) + "," + N(p.z) + " heading " + N(t.eulerAngles.y);
         }
 
         public void Prefs()

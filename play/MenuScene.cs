@@ -43,6 +43,16 @@ namespace Play
             m.TotalGoldMainMenuTxt = SceneKit.Text("TotalGoldMainMenuTxt", m.Main_UPer_Bar.transform);
             m.TotalDiamondsMainMenuTxt = SceneKit.Text("TotalDiamondsMainMenuTxt", m.Main_UPer_Bar.transform);
             m.Main_Bottom_Bar = SceneKit.Obj("Main_Bottom_Bar", menu);
+            Btn("StoreBtn", m.Main_UPer_Bar.transform, m, "7");
+            Transform bottom = m.Main_Bottom_Bar.transform;
+            Btn("MissionsBtn", bottom, m, "9");
+            Btn("GunshipsBtn", bottom, m, "32");
+            Btn("ExclusiveMissionsBtn", bottom, m, "8");
+            Btn("CompetitionBtn", bottom, m, "10");
+            Btn("SettingsBtn", bottom, m, "54");
+            Btn("RateUsBtn", bottom, m, "37");
+            Btn("MoreGamesBtn", bottom, m, "1");
+            Btn("ExitBtn", bottom, m, "29");
             Transform stats = SceneKit.Obj("HeliStats", menu).transform;
             m.HeliNameTxt = SceneKit.Text("HeliNameTxt", stats);
             m.HeliLVTxt = SceneKit.Text("HeliLVTxt", stats);
@@ -67,6 +77,7 @@ namespace Play
             m.difficultyEasyBtn = Btn("difficultyEasyBtn", detail, m, "22");
             m.difficultyNormalBtn = Btn("difficultyNormalBtn", detail, m, "23");
             m.difficultyhardBtn = Btn("difficultyhardBtn", detail, m, "24");
+            Btn("NextBtn", detail, m, "32");
 
             m.UpperbarPnl = SceneKit.Obj("UpperbarPnl", canvas);
             m.EpisodesTitleTxt = SceneKit.Text("EpisodesTitleTxt", m.UpperbarPnl.transform);
@@ -98,6 +109,10 @@ namespace Play
             m.SoundOffBtnObj = Btn("SoundOffBtn", settings, m, "52").gameObject;
             m.JoystickControlBtn = Btn("JoystickControlBtn", settings, m, "49").gameObject;
             m.TiltControlBtn = Btn("TiltControlBtn", settings, m, "50").gameObject;
+            Btn("ResetBtn", settings, m, "55");
+            Btn("DeveloperBtn", settings, m, "26");
+            m.NotEnoughCashPanel = SceneKit.Obj("NotEnoughCashPanel", canvas);
+            Btn("OkBtn", m.NotEnoughCashPanel.transform, m, "27");
 
             m.RateUsPanel = SceneKit.Obj("RateUsPanel", canvas);
             Transform stars = SceneKit.Obj("Stars", m.RateUsPanel.transform).transform;
@@ -106,6 +121,7 @@ namespace Play
             {
                 m.StarsBtns[s] = Btn("Star" + (s + 1), stars, m, (40 + s).ToString());
             }
+            Btn("SubmitBtn", m.RateUsPanel.transform, m, "39");
 
             m.QuitPanel = SceneKit.Obj("QuitPanel", canvas, false);
             m.TutorialMessageBox = SceneKit.Obj("TutorialMessageBox", canvas);

@@ -9,7 +9,10 @@ namespace Play
         public static int Main(string[] args)
         {
             var host = new Host(args);
-            host.Start();
+            if (!host.Start())
+            {
+                return 1;
+            }
             string line;
             while ((line = Console.ReadLine()) != null && host.Exec(line))
             {

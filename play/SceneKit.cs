@@ -2,15 +2,30 @@
 // script's scene references the way a saved scene would.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace Play
 {
+    // A call a scene's element makes, as the inspector wires it: the handler ("Type.Method"), its
+    // arguments, and how a user makes the element call it (a click, a hold's down or up, a flip).
+    public class Wiring
+    {
+        public Component Element;
+        public string Handler;
+        public object[] Args;
+        public Action Press;
+    }
+
     public static class SceneKit
     {
+        public static readonly List<Wiring> Wired = new List<Wiring>();
+
         public static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
             var go = new GameObject(name);
@@ -27,17 +42,56 @@ namespace Play
             return Obj(name, parent, active).AddComponent<T>();
         }
 
-        // A UI button whose onClick calls its handler.
-        public static Button Button(string name, Transform parent, Action onClick = null)
+        // A UI button whose onClick makes its calls.
+        public static Button Button(string name, Transform parent, params Expression<Action>[] onClick)
         {
             GameObject go = Obj(name, parent);
             go.AddComponent<Image>();
             Button b = go.AddComponent<Button>();
-            if (onClick != null)
+            foreach (Expression<Action> call in onClick)
             {
-                b.onClick.AddListener(() => onClick());
+                b.onClick.AddListener(Listen(b, call, () => b.onClick.Invoke()));
             }
             return b;
+        }
+
+        // A hold button: its pointer down makes one call, its pointer up the other.
+        public static EventTrigger Hold(GameObject go, Expression<Action> down, Expression<Action> up)
+        {
+            EventTrigger hold = go.AddComponent<EventTrigger>();
+            hold.pointerDown.AddListener(Listen(hold, down, () => hold.pointerDown.Invoke()));
+            hold.pointerUp.AddListener(Listen(hold, up, () => hold.pointerUp.Invoke()));
+            return hold;
+        }
+
+        // A toggle, saved on or off, whose onValueChanged makes the call.
+        public static Toggle Toggle(GameObject go, Expression<Action> onValueChanged, bool isOn = false)
+        {
+            Toggle toggle = go.AddComponent<Toggle>();
+            toggle.isOn = isOn;
+            go.AddComponent<Image>();
+            UnityEngine.Events.UnityAction call = Listen(toggle, onValueChanged, () => toggle.isOn = !toggle.isOn);
+            toggle.onValueChanged.AddListener(on => call());
+            return toggle;
+        }
+
+        static UnityEngine.Events.UnityAction Listen(Component element, Expression<Action> call, Action press)
+        {
+            var m = (MethodCallExpression)call.Body;
+            Wired.Add(new Wiring
+            {
+                Element = element,
+                Handler = m.Method.DeclaringType.Name + "." + m.Method.Name,
+                Args = m.Arguments.Select(Value).ToArray(),
+                Press = press,
+            });
+            Action action = call.Compile(true);
+            return () => action();
+        }
+
+        static object Value(Expression e)
+        {
+            return Expression.Lambda(Expression.Convert(e, typeof(object))).Compile(true).DynamicInvoke();
         }
 
         public static Text Text(string name, Transform parent)

@@ -42,17 +42,14 @@ namespace Play
 
             // Panels, each with the button that takes the next step; GameManager's own panel,
             // buttons and arrow where it has them.
-            t.CalibrationPanel = Panel("CalibrationPanel", ui, true, () =>
-            {
-                t.CalibrationPanel.SetActive(false);
-                m.OnBtnClick(11);
-                t.OnPannelCloseBtnClick();
-            });
-            t.GeneralMessagePanel = Panel("GeneralMessagePanel", ui, true, t.OnPannelCloseBtnClick);
+            t.CalibrationPanel = SceneKit.Obj("CalibrationPanel", ui);
+            SceneKit.Button("OkBtn", t.CalibrationPanel.transform, () => t.CalibrationPanel.SetActive(false), () => m.OnBtnClick(11),
+                () => t.OnPannelCloseBtnClick());
+            t.GeneralMessagePanel = Panel("GeneralMessagePanel", ui, true, () => t.OnPannelCloseBtnClick());
             t.GeneralMessageTxt = SceneKit.Text("GeneralMessageTxt", t.GeneralMessagePanel.transform);
-            t.ButtonHelpPanel1 = Panel("ButtonHelpPanel1", ui, true, t.OnPannelCloseBtnClick);
-            t.ButtonHelpPanel2 = Panel("ButtonHelpPanel2", ui, true, t.OnPannelCloseBtnClick);
-            t.buyMoreMissilesPanel = Panel("buyMoreMissilesPanel", ui, false, t.buyMoreMissiles);
+            t.ButtonHelpPanel1 = Panel("ButtonHelpPanel1", ui, true, () => t.OnPannelCloseBtnClick());
+            t.ButtonHelpPanel2 = Panel("ButtonHelpPanel2", ui, true, () => t.OnPannelCloseBtnClick());
+            t.buyMoreMissilesPanel = Panel("buyMoreMissilesPanel", ui, false, () => t.buyMoreMissiles());
             t.ClickToCompleteBox = SceneKit.Obj("ClickToCompleteBox", ui);
             t.gamePlaypanel = m.GamePlayePanel;
             t.loadingPanel = m.LoadingImg;
@@ -109,7 +106,7 @@ namespace Play
             SceneKit.Wire(t, ui); // the arrows, objectives and boost button
         }
 
-        static GameObject Panel(string name, Transform parent, bool active, System.Action onClick)
+        static GameObject Panel(string name, Transform parent, bool active, System.Linq.Expressions.Expression<System.Action> onClick)
         {
             GameObject panel = SceneKit.Obj(name, parent, active);
             SceneKit.Button("OkBtn", panel.transform, onClick);

@@ -1,9 +1,12 @@
-// Stands in for the engine's UnityEngine.Events: a parameterless callback list (Button.onClick).
+// Stands in for the engine's UnityEngine.Events: callback lists (Button.onClick, a toggle's or a
+// slider's onValueChanged).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
 
     [System.Serializable]
     public class UnityEvent
@@ -26,6 +29,25 @@ namespace UnityEngine.Events
             foreach (UnityAction call in listeners.ToArray())
             {
                 call();
+            }
+        }
+    }
+
+    [System.Serializable]
+    public class UnityEvent<T0>
+    {
+        private List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+            {
+                call(arg0);
             }
         }
     }

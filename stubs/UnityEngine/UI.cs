@@ -35,9 +35,24 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
+    // Setting isOn or value to a new value calls onValueChanged, as the engine's setters do.
     public class Toggle : Selectable
     {
-        public bool isOn;
+        public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
+        private bool on;
+
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on != value)
+                {
+                    on = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
     }
 
     public class InputField : Selectable
@@ -50,6 +65,7 @@ namespace UnityEngine.UI
         private float min = 0f;
         private float max = 1f;
         private float current = 0f;
+        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float minValue
         {
@@ -66,12 +82,29 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set { current = Clamp(value); }
+            set
+            {
+                float v = Clamp(value);
+                if (v != current)
+                {
+                    current = v;
+                    onValueChanged.Invoke(v);
+                }
+            }
         }
 
         private float Clamp(float v)
         {
             return v < min ? min : v > max ? max : v;
         }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    // A hold button's pointer down and up (the engine's EventTrigger entries), for the host to press.
+    public class EventTrigger : MonoBehaviour
+    {
+        public Events.UnityEvent pointerDown = new Events.UnityEvent(), pointerUp = new Events.UnityEvent();
     }
 }
