@@ -137,7 +137,8 @@ namespace UnityEngine
                 }
                 foreach (Component c in go.components)
                 {
-                    if (type.IsInstanceOfType(c) && !(c is Behaviour b && !b.enabled))
+                    // Disabled components count too: the engine skips only those on inactive objects.
+                    if (type.IsInstanceOfType(c))
                     {
                         found.Add(c);
                     }

@@ -121,18 +121,24 @@ namespace Game.Tests
             Assert.True(Play.GameplayScene.Levels[0]);
         }
 
+        // A tilt start (saved control=1) disables the joystick, which the scripts still find;
+        // after "32" it steers.
         [Fact]
         public void ControlSwitchRadioAndMusic()
         {
-            string output = Session.Run(Level1, "call GameManager.OnBtnClick 31", "wait 0.1", "show", "prefs",
-                "call GameManager.OnBtnClick 32", "wait 0.1", "show", "prefs", "call GameManager.OnBtnClick 33", "prefs");
+            string[] tilt = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1");
+            string output = Session.Run(tilt, "call GameManager.OnBtnClick 11", "wait 0.1", "show", "prefs",
+                "call GameManager.OnBtnClick 32", "wait 0.1", "touch 300 400", "touch 270 460", "wait 1", "show", "prefs",
+                "call GameManager.OnBtnClick 33", "prefs");
             string[] parts = output.Split("scene: ");
 
+            Assert.DoesNotContain("Exception", output);
             Assert.Contains("control=1\n", parts[1]);
             Assert.DoesNotContain("gui: BgStatic", parts[1]);
             Assert.Contains("control=2\n", parts[2]);
             Assert.Contains("gui: BgStatic", parts[2]);
             Assert.Contains("isradio=0\n", parts[2]);
+            Assert.InRange(Heli().transform.eulerAngles.y, 180f, 359f);
 
             // The toggles as the player leaves them: radio off, music back on.
             GameManager game = Object.FindObjectOfType<GameManager>();
