@@ -113,6 +113,7 @@ namespace Play
             AudioSource sound = p.AddComponent<AudioSource>();
             sound.clip = SceneKit.Clip("RocketLoop", 2f);
             sound.loop = true;
+            sound.enabled = false; // EnemyRocket enables it (so it plays on awake) when sound is on
             p.AddComponent<EnemyRocket>().Explosion = explosionPrefab;
             SceneKit.Obj("Flame", p.transform);
             SceneKit.Obj("Trail", p.transform);

@@ -105,6 +105,7 @@ namespace Play
             Sound.MissileFireSoundMedium = Source("MissileFireSoundMedium", t, 1f, false);
             Sound.MissileFireSoundSlow = Source("MissileFireSoundSlow", t, 1f, false);
             Sound.RandomSoundSource = SceneKit.Add<AudioSource>("RandomSoundSource", t);
+            Sound.RandomSoundSource.playOnAwake = false;
             Sound.BulletShootSound = new[] { SceneKit.Clip("BulletShoot", 0.3f) };
             Sound.BlastSound = new[] { SceneKit.Clip("Blast", 2f) };
             Sound.bulletPassingSound = new[] { SceneKit.Clip("BulletPassing", 0.5f) };
@@ -117,11 +118,13 @@ namespace Play
             SceneKit.Wire(Sound, t);
         }
 
+        // SoundManager's sources play only when it tells them (not on awake).
         static AudioSource Source(string name, Transform parent, float length, bool loop)
         {
             AudioSource source = SceneKit.Add<AudioSource>(name, parent);
             source.clip = SceneKit.Clip(name, length);
             source.loop = loop;
+            source.playOnAwake = false;
             return source;
         }
 

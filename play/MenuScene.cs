@@ -157,11 +157,13 @@ namespace Play
             SceneKit.Wire(sound, go.transform);
         }
 
+        // SoundManager's sources play only when it tells them (not on awake).
         static AudioSource Source(string name, Transform parent, AudioClip clip, bool loop)
         {
             AudioSource source = SceneKit.Add<AudioSource>(name, parent);
             source.clip = clip;
             source.loop = loop;
+            source.playOnAwake = false;
             return source;
         }
 

@@ -270,14 +270,15 @@ namespace UnityEngine
 
     // Plays from Play until Stop or Pause or, unless looping, until the clip has run out (at |pitch|
     // speed) in unscaled time: as in the engine, timeScale 0 does not hold a sound. A disabled or
-    // inactive source does not play; a copy made by Instantiate does not play until told (the play
-    // state is kept with the instance id).
+    // inactive source does not play; a copy made by Instantiate does not take its original's play
+    // state (kept with the instance id), but plays on awake as any source does.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
+        public bool playOnAwake = true;
         private int playingId;
         private bool paused;
         private float position;
@@ -295,6 +296,16 @@ namespace UnityEngine
         private float Position()
         {
             return position + (Time.unscaledTime - resumedAt) * System.Math.Abs(pitch);
+        }
+
+        // Play on awake: the engine starts the clip each time the source is enabled or its object
+        // becomes active.
+        private void OnEnable()
+        {
+            if (playOnAwake && clip != null)
+            {
+                Play();
+            }
         }
 
         // Resumes a paused source; otherwise starts from the beginning.

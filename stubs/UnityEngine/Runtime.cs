@@ -418,7 +418,7 @@ namespace UnityEngine
                 {
                     AwakeAndEnable(b);
                 }
-                else if (c is ParticleSystem)
+                else if (c is ParticleSystem || c is AudioSource)
                 {
                     Call(c, "OnEnable");
                 }
@@ -454,6 +454,10 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour behaviour)
         {
+            if (behaviour is AudioSource source && source.enabledFlag && source.gameObject.live && buildingScene == 0 && source.gameObject.activeInHierarchy)
+            {
+                Call(source, "OnEnable");
+            }
             if (!(behaviour is MonoBehaviour b) || !b.gameObject.live || b.destroyed || buildingScene > 0 || !b.gameObject.activeInHierarchy)
             {
                 return;

@@ -70,8 +70,9 @@ namespace Game.Tests
         }
 
         // Level 1's helis shoot bursts of bullets (10 each); level 7's tanks fire rockets (100),
-        // the guided ones raising the missile alert. A tank destroyed counts as a tank, pays
-        // 180 / 5 and falls as a wreck.
+        // the guided ones raising the missile alert, each rocket's loop sounding (it plays on
+        // awake once EnemyRocket enables it). A tank destroyed counts as a tank, pays 180 / 5 and
+        // falls as a wreck.
         [Fact]
         public void EnemiesInRangeFireAtTheHeliAndDestroyedOnesCount()
         {
@@ -81,7 +82,9 @@ namespace Game.Tests
             Assert.Equal(Health, Game.playerHealthSlider.value);
 
             Session.Run(Level(7), "wait 6");
-            Assert.Contains(GameObject.FindGameObjectsWithTag("enemymissile"), r => r.GetComponent<EnemyRocket>().IsGuidedMissile);
+            GameObject[] rockets = GameObject.FindGameObjectsWithTag("enemymissile");
+            Assert.Contains(rockets, r => r.GetComponent<EnemyRocket>().IsGuidedMissile);
+            Assert.All(rockets, r => Assert.True(r.GetComponent<AudioSource>().isPlaying));
             Assert.True(Game.MissileAlertImg.activeSelf);
             Session.Run(Level(7), "wait 10");
             Assert.InRange(Health, 100f, 900f);
