@@ -252,7 +252,10 @@ namespace Play
             HeliController c = heli.AddComponent<HeliController>();
             c.HeightChangeSlider = heightSlider;
             c.Explosion = SceneKit.Prefab("HeliExplosion");
-            heli.AddComponent<Rigidbody>().isKinematic = true;
+            // HeliController flies it by its velocity.
+            Rigidbody body = heli.AddComponent<Rigidbody>();
+            body.useGravity = false;
+            body.constraints = RigidbodyConstraints.FreezeRotation;
             heli.AddComponent<BoxCollider>().size = new Vector3(6f, 3f, 10f);
             Transform model = SceneKit.Obj("Model", heli.transform).transform;
 

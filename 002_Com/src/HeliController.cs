@@ -1,5 +1,6 @@
 /*
- * Flies the player's helicopter by moving its transform. Each Update in GamePlay, while
+ * Flies the player's helicopter by setting its Rigidbody's velocity (a body without gravity), so
+ * the body reports the heli's motion; outside play it holds still. Each Update in GamePlay, while
  * EnableControls is on:
  * - Speed eases toward a target: full forward while IsForward, backward while isBackword,
  *   otherwise the joystick's Vertical in joystick mode (ControlIndex 2). IsNitro raises the target
@@ -48,6 +49,7 @@ public class HeliController : MonoBehaviour
     SoundManager soundManager;
     CustomJoyStick joyStick;
     CameraSmoothFollow chaseCamera;
+    Rigidbody body;
     GameObject lastRocket;
     Vector3 tiltZero;
     float speed, minHeight, lastYaw;
@@ -59,6 +61,7 @@ public class HeliController : MonoBehaviour
         soundManager = FindObjectOfType<SoundManager>();
         joyStick = gameManager.GetComponent<CustomJoyStick>();
         chaseCamera = FindObjectOfType<CameraSmoothFollow>();
+        body = GetComponent<Rigidbody>();
         EnableControls = true;
         ControlIndex = MainMenuManagerNew.ControlIndex == 1 ? 1 : 2;
         upDownSens = PlayerPrefs.GetFloat("udsens", 13f);
@@ -83,6 +86,7 @@ public class HeliController : MonoBehaviour
     {
         if (gameManager.CurrentGameState != GameManager.GameState.GamePlay || !EnableControls)
         {
+            body.velocity = Vector3.zero;
             return;
         }
         float dt = Time.deltaTime;
@@ -169,8 +173,9 @@ public class HeliController : MonoBehaviour
         // Positive while descending, so the camera noses the model down on a descent.
         CameraUD = step > 0f ? (y - newY) / step : 0f;
 
-        Vector3 position = transform.position + Quaternion.Euler(0f, yaw, 0f) * Vector3.forward * (speed * dt);
-        transform.position = new Vector3(position.x, newY, position.z);
+        Vector3 velocity = Quaternion.Euler(0f, yaw, 0f) * Vector3.forward * speed;
+        velocity.y = dt > 0f ? (newY - y) / dt : 0f;
+        body.velocity = velocity;
         SpeedOfFighter = Mathf.RoundToInt(Mathf.Abs(speed) * 3.6f);
         AltitudeOfFighter = Mathf.RoundToInt(newY);
     }

@@ -187,20 +187,24 @@ namespace Game.Tests
             Assert.Equal(new[] { 4, 10, 40, 120, 24 }, spun.Select((t, i) => Mathf.RoundToInt(Quaternion.Angle(from[i], t.localRotation))));
 
             // Both SmoothFollows and the missile camera 10 behind and 5 above, Cam2 and Cam2old 20
-            // away and 3 above (height held under 4, 1 lower while slow); Cam2 drifts round the heli
-            // until a first drag is let go.
+            // away and 4 above (their height cap, 1 lower only while slow); Cam2 drifts round the
+            // heli until a first drag is let go. The field of view widens with the heli's speed
+            // (its body's velocity): 50 at rest, 62 at 30 a second.
+            Camera[] views = new[] { main, Live("Cam2"), Live("Cam2old") }.Select(t => t.GetComponent<Camera>()).ToArray();
+            Assert.All(views, c => Assert.Equal(50f, c.fieldOfView));
             Game.IsForward(1);
             Step(3f);
+            Assert.All(views, c => Assert.Equal(62f, c.fieldOfView, 1));
             Near(new Vector3(20f, 0.28f, 20f), Behind(main));
             Near(new Vector3(10f, 5f, 10f), Behind(Live("SmoothFollow")));
             Near(new Vector3(10f, 5f, 10f), Behind(Live("StdSmoothFollow")));
             Near(new Vector3(10f, 5f, 10f), Behind(Live("MissileCam")));
-            Near(new Vector3(20f, 3f, 20f), Behind(Live("Cam2old")));
-            Near(new Vector3(0f, 3f, 20f), Vector3.Scale(Behind(Live("Cam2")), new Vector3(0f, 1f, 1f)));
+            Near(new Vector3(20f, 4f, 20f), Behind(Live("Cam2old")));
+            Near(new Vector3(0f, 4f, 20f), Vector3.Scale(Behind(Live("Cam2")), new Vector3(0f, 1f, 1f)));
 
             // A drag right and up turns Cam2 by 0.15 of half its pixels (7.5 degrees) and lowers it
-            // by a tenth of half the rise (3); Cam2old leaves the sideways drag unused and drops to
-            // its floor of 2 (1 above while slow).
+            // by a tenth of half the rise (3), to 1 above; Cam2old leaves the sideways drag unused
+            // and drops to its floor of 2.
             Transform cam2 = Live("Cam2");
             Input.TouchAt(960f, 540f);
             EngineHost.Step();
@@ -210,8 +214,8 @@ namespace Game.Tests
             Assert.InRange(cam2.eulerAngles.y - yaw, 7.3f, 7.9f);
             Input.Release();
             Step(2f);
-            Assert.InRange(Behind(cam2).y, -0.2f, 0.2f);
-            Assert.InRange(Behind(Live("Cam2old")).y, 0.8f, 1.2f);
+            Assert.InRange(Behind(cam2).y, 0.8f, 1.2f);
+            Assert.InRange(Behind(Live("Cam2old")).y, 1.8f, 2.2f);
         }
 
         // aim2 while HeliWeapons' sphere cast finds something, aim1 otherwise, none outside play.
