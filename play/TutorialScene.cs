@@ -1,25 +1,13 @@
 // Scene 3, "GamePlayTutorial": the gameplay scene at level 1 (GameManager counts the tutorial's
 // targets there by the scene's name) with TutorialManager's panels, arrows and objectives, and
-// its course ahead of the start: rings to fly through, the spot the check-post step starts from,
-// three watchtowers, five tanks, and a warship carrying the enemy heli.
+// its course ahead of the start: rings to fly through (taken by DirForPlayer on the heli's
+// direction arrow), the spot the check-post step starts from, three watchtowers, five tanks, and a
+// warship carrying the enemy heli.
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Play
 {
-    // A ring to fly through: no script of the first commit takes one, so the scene's own part
-    // does: the ring is gone once the player enters it.
-    public class Ring : MonoBehaviour
-    {
-        void OnTriggerEnter(Collider other)
-        {
-            if (other.CompareTag("Player"))
-            {
-                Destroy(gameObject);
-            }
-        }
-    }
-
     public static class TutorialScene
     {
         public static void Build(Host host)
@@ -66,16 +54,18 @@ namespace Play
             t.Objective3 = SceneKit.Obj("Objective3", ui, false);
 
             // The course, along the start's heading: rings, then the spot ahead of the towers.
+            // The heli's direction arrow (shown with the forward button's first press) points its
+            // child at the nearest ring and takes each one the heli passes within 2 of.
             t.RingObj = SceneKit.Obj("Rings", level);
             for (int i = 0; i < 3; i++)
             {
-                GameObject ring = SceneKit.Obj("Ring" + (i + 1), t.RingObj.transform);
-                ring.layer = 2; // "Ignore Raycast": no obstacle to the height rays
-                ring.transform.localPosition = new Vector3(0f, 30f, 50f + 50f * i);
-                BoxCollider box = ring.AddComponent<BoxCollider>();
-                box.size = new Vector3(20f, 20f, 2f);
-                box.isTrigger = true;
-                ring.AddComponent<Ring>();
+                SceneKit.Obj("Ring" + (i + 1), t.RingObj.transform).transform.localPosition = new Vector3(0f, 30f, 50f + 50f * i);
+            }
+            if (GameplayScene.Heli != null)
+            {
+                t.HeliDirectionArrow = SceneKit.Obj("HeliDirectionArrow", GameplayScene.Heli.transform, false);
+                SceneKit.Obj("Arrow", t.HeliDirectionArrow.transform);
+                t.HeliDirectionArrow.AddComponent<DirForPlayer>().ParentObj = t.RingObj;
             }
             t.PositionToCheckPosts = SceneKit.Obj("PositionToCheckPosts", level).transform;
             t.PositionToCheckPosts.localPosition = new Vector3(0f, 30f, 600f);

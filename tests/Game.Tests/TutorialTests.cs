@@ -122,18 +122,35 @@ namespace Game.Tests
             Assert.Equal(GameManager.GameState.GamePlay, Game.CurrentGameState);
             Assert.True(Tutor.TiltIconAniObj.activeSelf);
 
-            // Through the three rings: the check-post step starts from its spot.
-            Game.IsForward(1);
-            Wait(6f);
-            Assert.Equal(0, Tutor.RingObj.transform.childCount);
-            Assert.True(Tutor.ButtonHelpPanel2.activeSelf);
-            Assert.InRange(Vector3.Distance(Tutor.PositionToCheckPosts.position, Game.MyPlayer.transform.position), 0f, 10f);
-            Assert.False(Game.MyPlayer.GetComponent<HeliController>().IsForward);
-            Wait(1.1f);
+            // 7 s on, the forward button and its arrow; its press shows the direction arrow, which
+            // points at the nearest ring. Flown by the arrow, the three rings are taken one by
+            // one, and the check-post step starts from its spot.
+            Wait(7.1f);
             Assert.False(Tutor.TiltIconAniObj.activeSelf);
             Assert.True(Tutor.ForwardBtnObj.activeSelf);
             Tutor.OnHideBtn(1);
-            Assert.True(Tutor.HeliDirectionArrow.activeSelf);
+            Game.IsForward(1);
+            Wait(0.1f);
+            Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0), ring = Tutor.RingObj.transform.GetChild(0);
+            Assert.Equal("Ring1", ring.name);
+            Assert.InRange(Vector3.Angle(arrow.forward, ring.position - arrow.position), 0f, 1f);
+            for (int i = 0; i < 600 && Tutor.RingObj.transform.childCount > 0; i++)
+            {
+                // Turns toward the arrow, as the player's left and right buttons do.
+                Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(arrow.forward);
+                float off = (float)Math.Atan2(to.x, to.z) * Mathf.Rad2Deg;
+                Game.IsLeft(off < -0.2f ? 1 : 0);
+                Game.IsRight(off > 0.2f ? 1 : 0);
+                EngineHost.Step();
+            }
+            Game.IsLeft(0);
+            Game.IsRight(0);
+            Wait(0.1f);
+            Assert.Equal(0, Tutor.RingObj.transform.childCount);
+            Assert.False(Tutor.HeliDirectionArrow.activeSelf);
+            Assert.True(Tutor.ButtonHelpPanel2.activeSelf);
+            Assert.InRange(Vector3.Distance(Tutor.PositionToCheckPosts.position, Game.MyPlayer.transform.position), 0f, 10f);
+            Assert.False(Game.MyPlayer.GetComponent<HeliController>().IsForward);
             Press("ButtonHelpPanel2");
             Assert.StartsWith("Tapping the attack button", Message);
             Press("GeneralMessagePanel");
