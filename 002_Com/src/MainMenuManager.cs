@@ -315,7 +315,7 @@ public partial class MainMenuManager : MonoBehaviour {
 			if (isSoundOn)
 			{
 
-				isSoundOn = false;
+				isSoundOn = soundManager.soundOn = false;
 				SoundOn.SetActive(false);
 				SoundOff.SetActive(true);
 				PlayerPrefs.SetInt("sound", 1);
@@ -326,7 +326,7 @@ public partial class MainMenuManager : MonoBehaviour {
 			else
 			{
 
-				isSoundOn = true;
+				isSoundOn = soundManager.soundOn = true;
 				SoundOn.SetActive(true);
 				SoundOff.SetActive(false);
 				PlayerPrefs.SetInt("sound", 0);
@@ -479,7 +479,7 @@ public partial class MainMenuManager : MonoBehaviour {
 		{
 			if (PlayerPrefs.GetInt("level") >= LevelBtnIndex)
 			{
-				SelectedLevel = LevelBtnIndex + 1;
+				SelectedLevel = MainMenuManagerNew.SelectedLevel = LevelBtnIndex + 1;
 				PlayerPrefs.SetInt("cLevel", SelectedLevel - 1);
 				LoadingPanel.SetActive(true);
 				StartCoroutine(LoadingDelay(0f));
@@ -492,7 +492,7 @@ public partial class MainMenuManager : MonoBehaviour {
 
 			vehicleGunSelpanel.SetActive(false);
 			LevelSelectionPanel.SetActive(true);
-            PlayerPrefs.SetInt("cHeli", SelectedHeli);
+            PlayerPrefs.SetInt("cHeli", MainMenuManagerNew.currentSelectedheli = SelectedHeli);
 
             stealthOfPlayer = plyrs[SelectedHeli].stlth[PlayerPrefs.GetInt(SelectedHeli + "stealth")].values;
             BulletPowerOfPlayer = plyrs[SelectedHeli].bultpwr[PlayerPrefs.GetInt(SelectedHeli + "bulletpower")].values;
@@ -708,7 +708,7 @@ public partial class MainMenuManager : MonoBehaviour {
 		soundManager.PlayButtonSound();
 		if (PlayerPrefs.GetInt("level") >= LevelBtnIndex)
 		{
-			SelectedLevel = LevelBtnIndex + 1;
+			SelectedLevel = MainMenuManagerNew.SelectedLevel = LevelBtnIndex + 1;
 			PlayerPrefs.SetInt("cLevel", SelectedLevel - 1);//cLevel = 0 level 1 selected, cLevel = 1 level 2 selected
 			LoadingPanel.SetActive(true);
 			StartCoroutine(LoadingDelay(0f));

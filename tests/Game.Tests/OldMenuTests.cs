@@ -1,4 +1,5 @@
 // The older main menu (scene 1 with --old-menu): job M12.
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -8,11 +9,12 @@ namespace Game.Tests
         static readonly string[] Old = { "--old-menu" };
         const string Menu = "call MainMenuManager.OnButtonClick ";
 
+        // The level and heli chosen are the ones the gameplay scene plays.
         [Fact]
         public void HeliBoughtWithCoinsThenALevelLoadsTheGameplay()
         {
             string output = Session.Run(Old, Menu + "1", Menu + "9", "wait 0.05", "show", Menu + "14", Menu + "30",
-                Menu + "14", Menu + "13", Menu + "9", Menu + "12", "show", "prefs");
+                Menu + "14", Menu + "13", Menu + "9", Menu + "12", "show", "prefs", "wait 0.1", "show");
 
             Assert.Contains("text TotalCoinsTxt: 0\ntext CurrentHeliPrice: 10000", output.Replace("\r", ""));
             Assert.Contains("panels: LevelSelectionPanel, LoadingPanel", output);
@@ -21,7 +23,9 @@ namespace Game.Tests
             Assert.Contains("cHeli=1", output);
             Assert.Contains("cLevel=1", output);
             Assert.Equal(2, MainMenuManager.SelectedLevel);
-            Assert.False(UnityEngine.Object.FindObjectOfType<MainMenuManager>().lvlnbr.gameObject.activeSelf);
+            Assert.Contains("scene: 2 GamePlay", output);
+            Assert.Contains("text CurrentLevelTxt: Level: 2\n", output);
+            Assert.Equal("Heli1", UnityEngine.GameObject.FindGameObjectsWithTag("Player").Single().name);
         }
 
         [Fact]
@@ -62,7 +66,11 @@ namespace Game.Tests
         [Fact]
         public void SoundToggleAndPrivacyPanel()
         {
-            string output = Session.Run(Old, "show", Menu + "20", Menu + "21", "show", Menu + "2", "prefs", Menu + "2", Menu + "19", Menu + "24");
+            // Sound off keeps the music off; on again, it plays.
+            string output = Session.Run(Old, "show", Menu + "20", Menu + "21", "show", Menu + "2", "wait 0.5", "prefs");
+            Assert.False(UnityEngine.Object.FindObjectOfType<SoundManager>().BgMusic.isPlaying);
+            output += Session.Run(Old, Menu + "2", Menu + "2", "wait 0.5", Menu + "19", Menu + "24");
+            Assert.True(UnityEngine.Object.FindObjectOfType<SoundManager>().BgMusic.isPlaying);
 
             Assert.Contains("panels: MainMenuPanel, PrivacyPanelMain", output);
             Assert.Contains("panels: MainMenuPanel\n", output.Replace("\r", ""));
