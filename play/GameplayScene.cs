@@ -181,9 +181,11 @@ namespace Play
             Fields(m.GameFailPanel.transform, "DestroyRewardGameOverTxt AmmoCostGameOvrTxt TotalLevelRewardFailTxt",
                 "TotalGoldGameOvrTxt TotalDollorGameOvrTxt TotalRewardGameCompleteTxt");
             Fields(m.RewardedAdsShowPanel.transform, "RewardedBtn");
-            // An interstitial each time the complete or the fail panel shows.
+            // An interstitial each time the complete or the fail panel shows; both start hidden.
             m.GameCompletePanel.AddComponent<LevelInter>();
             m.GameFailPanel.AddComponent<LevelInter>();
+            m.GameCompletePanel.SetActive(false);
+            m.GameFailPanel.SetActive(false);
 
             // Settings: the sensitivity sliders, the control buttons (child 0 shown under joystick
             // control, child 1 under tilt), music and radio toggles.

@@ -167,8 +167,9 @@ namespace Play
             return source;
         }
 
-        // Act pages of chapter buttons ("500" + chapter; child 1 a lock, child 2 a done mark), and the
-        // chapters' level pages (level buttons "600" + level; child 1 a lock) under EpisodesPanel's child 0.
+        // Act pages of chapter buttons ("500" + chapter; child 1 a lock, child 2 a done mark, hidden
+        // until the menu marks the chapter done), and the chapters' level pages (level buttons
+        // "600" + level; child 1 a lock) under EpisodesPanel's child 0.
         static void BuildChapters(MainMenuManagerNew m, Transform canvas)
         {
             m.EpisodesActPanel = SceneKit.Obj("EpisodesActPanel", canvas);
@@ -187,7 +188,7 @@ namespace Play
                 Button act = Btn("Chapter" + (c + 1), m.EpisodesActPages[c < 3 ? 0 : 1].transform, m, (500 + c).ToString());
                 SceneKit.Obj("Label", act.transform);
                 SceneKit.Obj("Lock", act.transform);
-                SceneKit.Obj("Done", act.transform);
+                SceneKit.Obj("Done", act.transform, false);
                 m.EpisodesActAllBtns[c] = act.gameObject;
             }
 

@@ -43,6 +43,13 @@ namespace Game.Tests
             var menu = UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>();
             Assert.True(menu.EpisodesPages[0].transform.GetChild(0).GetComponent<Button>().interactable);
             Assert.False(menu.EpisodesPages[0].transform.GetChild(1).GetComponent<Button>().interactable);
+
+            // A chapter reads done only once the next one is unlocked.
+            Assert.False(menu.EpisodesActAllBtns[0].transform.GetChild(2).gameObject.activeSelf);
+            Session.Run(Session.Saved(new string[0], "unlockLevels=7"), Menu + "9");
+            menu = UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>();
+            Assert.True(menu.EpisodesActAllBtns[0].transform.GetChild(2).gameObject.activeSelf);
+            Assert.False(menu.EpisodesActAllBtns[1].transform.GetChild(2).gameObject.activeSelf);
         }
 
         [Fact]

@@ -20,8 +20,8 @@ namespace Game.Tests
             Assert.True(kept[0].GetInstanceID() < UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>().GetInstanceID());
         }
 
-        // InitializeAds starts the ads with the scene; LevelInter asks for one more interstitial
-        // when the fail panel shows.
+        // InitializeAds starts the ads with the scene; LevelInter asks for an interstitial when
+        // the fail panel shows, and only then (the panels start hidden).
         [Fact]
         public void TheFailPanelAsksForAnInterstitial()
         {
@@ -30,7 +30,7 @@ namespace Game.Tests
             string afterStart = output.Substring(output.IndexOf("Ads Initialized"));
 
             Assert.Contains("panels: GameFailPanel", afterStart);
-            Assert.Equal(2, afterStart.Split("Calling :- ShowAdMobInterstial").Length);
+            Assert.Equal(2, output.Split("Calling :- ShowAdMobInterstial").Length);
         }
 
         [Fact]
