@@ -18,7 +18,7 @@ namespace Play
             SceneKit.Resource("HealthBar", new Texture2D(2, 2));
             SceneKit.Resource("arrowdown", new Texture2D(2, 2));
             SceneKit.Resource("BlackMaterial", new Material());
-            explosionPrefab = Effect("Explosion", 2f);
+            explosionPrefab = Explosion("Explosion", 2f);
             impactPrefab = Effect("Impact", 1f);
 
             // The shots' prefabs (the plain ones the scene made get their parts; children made here
@@ -49,9 +49,11 @@ namespace Play
             Rocket(Manager.EnemyRocket);
             Manager.flares.AddComponent<SelfDestroy>().timeDelay = 3f;
             EngineHost.BuildingPrefab = false;
+            // Supplies on "Ignore Raycast" too: no obstacle the heli's height rays climb over.
             SceneKit.Resource("Supplies", SceneKit.Prefab("Supplies", p =>
             {
                 p.tag = "supplies";
+                p.layer = IgnoreRaycast;
                 p.AddComponent<BoxCollider>().isTrigger = true;
             }));
 
@@ -64,10 +66,22 @@ namespace Play
             }
         }
 
-        // A short-lived effect (explosion, impact).
+        // A short-lived effect (a shot's impact).
         static GameObject Effect(string name, float life)
         {
             return SceneKit.Prefab(name, p => p.AddComponent<SelfDestroy>().timeDelay = life);
+        }
+
+        // An explosion: its particles live for life seconds, its flash flickers, and it is gone
+        // once the particles are (CFX_AutoDestructShuriken).
+        internal static GameObject Explosion(string name, float life)
+        {
+            return SceneKit.Prefab(name, p =>
+            {
+                p.AddComponent<ParticleSystem>().duration = life;
+                p.AddComponent<CFX_AutoDestructShuriken>();
+                SceneKit.Add<Light>("Flash", p.transform).gameObject.AddComponent<WFX_LightFlicker>();
+            });
         }
 
         // A bullet or bomb: flies ahead (BulletScript), sweeps for hits (ExplodingProjectile).
@@ -181,8 +195,9 @@ namespace Play
             }
         }
 
-        // EnemyTankAI with its fire points (outside its box, so a rocket leaves it), a wreck's
-        // explosion and smoke (shown on death), a kinematic body (50) until destroyed, the "enemy" layer.
+        // EnemyTankAI with its fire points (outside its box, so a rocket leaves it: a heli's two
+        // under its belly, clear of its box whichever way it aims), a wreck's explosion and smoke
+        // (shown on death), a kinematic body (50) until destroyed, the "enemy" layer.
         internal static GameObject Arm(GameObject e, string name, EnemyTankAI.Weapon weapon, bool guided)
         {
             e.name = name;
@@ -196,7 +211,7 @@ namespace Play
             ai.IsHasGuidedMissile = guided;
             Vector3 size = e.GetComponent<BoxCollider>().size;
             ai.Firepoints = e.CompareTag("enemyheli")
-                ? Pivots(e.transform, "FirePoint", new Vector3(2f, -1f, size.z / 2f + 2f), new Vector3(-2f, -1f, size.z / 2f + 2f))
+                ? Pivots(e.transform, "FirePoint", new Vector3(2f, -size.y / 2f - 2f, 0f), new Vector3(-2f, -size.y / 2f - 2f, 0f))
                 : Pivots(e.transform, "FirePoint", new Vector3(0f, size.y / 2f + 1f, 0f));
             ai.Explosion = SceneKit.Obj("Explosion", e.transform, false);
             ai.SmokeEffect = SceneKit.Obj("Smoke", e.transform, false);

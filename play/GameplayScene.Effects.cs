@@ -166,12 +166,7 @@ namespace Play
                 p.AddComponent<BulletScript>();
                 p.AddComponent<destroyMe>().deathtimer = 2f;
             });
-            e.explosion = SceneKit.Prefab("CarExplosion", p =>
-            {
-                p.AddComponent<ParticleSystem>().duration = 1f;
-                p.AddComponent<CFX_AutoDestructShuriken>();
-                SceneKit.Add<Light>("Flash", p.transform).gameObject.AddComponent<WFX_LightFlicker>();
-            });
+            e.explosion = Explosion("CarExplosion", 1f);
 
             SceneKit.Add<DecalDestroyer>("Scorch", e.attackpoint.transform);
             SceneKit.Add<MobileUtilsScript>("FpsMeter", g);

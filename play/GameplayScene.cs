@@ -253,7 +253,7 @@ namespace Play
             Heli = heli;
             HeliController c = heli.AddComponent<HeliController>();
             c.HeightChangeSlider = heightSlider;
-            c.Explosion = SceneKit.Prefab("HeliExplosion");
+            c.Explosion = Explosion("HeliExplosion", 4f);
             // HeliController flies it by its velocity.
             Rigidbody body = heli.AddComponent<Rigidbody>();
             body.useGravity = false;

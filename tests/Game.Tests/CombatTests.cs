@@ -67,6 +67,15 @@ namespace Game.Tests
             Assert.True(Enemy("Enemy Heli 2").isDestroyed);
             Assert.Contains("text Target1Txt: 歼敌: 1/2\n", output);
             Assert.Contains("text destroyRewardTxt: 36\n", output);
+
+            // The hits' explosions: the flash flickers, and each goes with its particles (2 s).
+            GameObject blast = GameObject.Find("Explosion(Clone)");
+            Light flash = blast.GetComponentInChildren<Light>();
+            bool[] seen = Enumerable.Range(0, 6).Select(i => { Session.Frames(1); return flash.enabled; }).ToArray();
+            Assert.Contains(true, seen);
+            Assert.Contains(false, seen);
+            Session.Frames(150);
+            Assert.False(blast);
         }
 
         // Level 1's helis shoot bursts of bullets (10 each); level 7's tanks fire rockets (100),
@@ -89,6 +98,21 @@ namespace Game.Tests
             Session.Run(Level(7), "wait 10");
             Assert.InRange(Health, 100f, 900f);
             Assert.Equal(0f, Health % 100f);
+
+            // Level 2's rocket helis fire from under their belly: the rocket leaves its shooter
+            // and ends at the heli.
+            Session.Run(Level(2), "wait 10");
+            EnemyRocket rocket = null;
+            for (int i = 0; i < 300 && !rocket; i++, Session.Frames(1))
+            {
+                rocket = Object.FindObjectOfType<EnemyRocket>();
+            }
+            Vector3 end = rocket.transform.position;
+            for (int i = 0; i < 300 && rocket; i++, Session.Frames(1))
+            {
+                end = rocket.transform.position;
+            }
+            Assert.InRange(Vector3.Distance(end, Game.MyPlayer.transform.position), 0f, 10f);
 
             string output = Session.Run(Level(7), "wait 0.5", "call EnemyTankAI.ApplyDamage 180", "call EnemyTankAI.OnHit", "wait 1.5", "show");
             EnemyTankAI tank = Enemy("Heavy Tank 1");
@@ -221,7 +245,7 @@ namespace Game.Tests
         }
 
         // Level 19's first oil rig carries supplies: destroyed, it drops them a little above itself,
-        // and the heli collects them by flying into them.
+        // and the heli collects them by flying straight at them (no obstacle to its height rays).
         [Fact]
         public void DestroyedEnemyWithSuppliesDropsThemForTheHeliToCollect()
         {
@@ -232,8 +256,11 @@ namespace Game.Tests
             Vector3 rig = Enemy("OilRig1").transform.position;
             Assert.Equal(new Vector3(rig.x, 14f, rig.z), supplies.transform.position);
 
-            GameObject.FindGameObjectWithTag("Player").transform.position = supplies.transform.position;
-            Session.Frames(5);
+            Transform heli = GameObject.FindGameObjectWithTag("Player").transform;
+            heli.position = supplies.transform.position - new Vector3(0f, 0f, 12f);
+            heli.rotation = Quaternion.identity;
+            Game.IsForward(1);
+            Session.Frames(120);
             Assert.Equal(0, Game.RequiredSupples);
             Assert.False(supplies);
         }
