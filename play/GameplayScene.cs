@@ -105,6 +105,7 @@ namespace Play
             Sound.MissileFireSoundMedium = Source("MissileFireSoundMedium", t, 1f, false);
             Sound.MissileFireSoundSlow = Source("MissileFireSoundSlow", t, 1f, false);
             Sound.RandomSoundSource = SceneKit.Add<AudioSource>("RandomSoundSource", t);
+            Sound.RandomSoundSource.playOnAwake = false;
             Sound.BulletShootSound = new[] { SceneKit.Clip("BulletShoot", 0.3f) };
             Sound.BlastSound = new[] { SceneKit.Clip("Blast", 2f) };
             Sound.bulletPassingSound = new[] { SceneKit.Clip("BulletPassing", 0.5f) };
@@ -117,11 +118,13 @@ namespace Play
             SceneKit.Wire(Sound, t);
         }
 
+        // SoundManager's sources play only when it tells them (not on awake).
         static AudioSource Source(string name, Transform parent, float length, bool loop)
         {
             AudioSource source = SceneKit.Add<AudioSource>(name, parent);
             source.clip = SceneKit.Clip(name, length);
             source.loop = loop;
+            source.playOnAwake = false;
             return source;
         }
 
@@ -197,9 +200,11 @@ namespace Play
                 "TotalGoldGameOvrTxt TotalDollorGameOvrTxt TotalRewardGameCompleteTxt");
             Fields(m.RewardedAdsShowPanel.transform, "RewardedBtn");
             Btn("SkipBtn", m.RewardedAdsShowPanel.transform, 13);
-            // An interstitial each time the complete or the fail panel shows.
+            // An interstitial each time the complete or the fail panel shows; both start hidden.
             m.GameCompletePanel.AddComponent<LevelInter>();
             m.GameFailPanel.AddComponent<LevelInter>();
+            m.GameCompletePanel.SetActive(false);
+            m.GameFailPanel.SetActive(false);
 
             // Settings: the sensitivity sliders, the control buttons (child 0 shown under joystick
             // control, child 1 under tilt), music and radio toggles.
@@ -278,8 +283,11 @@ namespace Play
             Heli = heli;
             HeliController c = heli.AddComponent<HeliController>();
             c.HeightChangeSlider = heightSlider;
-            c.Explosion = SceneKit.Prefab("HeliExplosion");
-            heli.AddComponent<Rigidbody>().isKinematic = true;
+            c.Explosion = Explosion("HeliExplosion", 4f);
+            // HeliController flies it by its velocity.
+            Rigidbody body = heli.AddComponent<Rigidbody>();
+            body.useGravity = false;
+            body.constraints = RigidbodyConstraints.FreezeRotation;
             heli.AddComponent<BoxCollider>().size = new Vector3(6f, 3f, 10f);
             Transform model = SceneKit.Obj("Model", heli.transform).transform;
 
