@@ -2,12 +2,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using Play;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -45,12 +47,14 @@ namespace Game.Tests
                 {
                     host.PrefsPath = null;
                 }
-                host.Start();
-                foreach (string line in commands)
+                if (host.Start())
                 {
-                    if (!host.Exec(line))
+                    foreach (string line in commands)
                     {
-                        break;
+                        if (line.StartsWith("play ") ? !Play(host, float.Parse(line.Substring(5), CultureInfo.InvariantCulture)) : !host.Exec(line))
+                        {
+                            break;
+                        }
                     }
                 }
             }
@@ -61,11 +65,40 @@ namespace Game.Tests
             return output.ToString();
         }
 
-        // Host options with a prefs file holding these saved ints, as an earlier play leaves them.
-        public static string[] Saved(string[] args, params string[] intPrefs)
+        // "play S": S seconds of game time in play, as a user gets them past the overlay's package
+        // check, which stops time every 5 s: the game's own pause ("1") and resume ("5").
+        static bool Play(Host host, float seconds)
+        {
+            float end = Time.time + seconds;
+            for (int guard = 0; Time.time < end - 0.001f && guard < 10000; guard++)
+            {
+                if (Time.timeScale > 0f)
+                {
+                    float step = Math.Max(1f / 60f, Math.Min(0.1f, end - Time.time));
+                    if (!host.Exec("wait " + step.ToString(CultureInfo.InvariantCulture)))
+                    {
+                        return false;
+                    }
+                }
+                else if (Object.FindObjectOfType<GameManager>()?.CurrentGameState == GameManager.GameState.GamePlay)
+                {
+                    host.Exec("call GameManager.OnBtnClick 1");
+                    host.Exec("wait 0.02");
+                    host.Exec("call GameManager.OnBtnClick 5");
+                }
+                else
+                {
+                    break;
+                }
+            }
+            return true;
+        }
+
+        // Host options with a prefs file holding these saved ints (or strings), as an earlier play leaves them.
+        public static string[] Saved(string[] args, params string[] prefs)
         {
             string path = Path.GetTempFileName();
-            File.WriteAllLines(path, intPrefs.Select(p => p.Split('=')[0] + "\tint\t" + p.Split('=')[1]));
+            File.WriteAllLines(path, prefs.Select(p => p.Split('=')[0] + (int.TryParse(p.Split('=')[1], out _) ? "\tint\t" : "\tstring\t") + p.Split('=')[1]));
             return args.Concat(new[] { "--prefs", path }).ToArray();
         }
 
