@@ -128,7 +128,8 @@ namespace Play
 
         // A handler that a scene's element is wired to is reached through that element (named by a
         // last word "@Name", else the first wired with these arguments), only while it is on screen.
-        // Other public methods are called on the active instance of the type, arguments in order.
+        // Other public methods are called on the active instance of the type (on the object "@Name"
+        // names), arguments in order.
         public void Call(string target, string[] words)
         {
             if (Array.IndexOf(Payments, target) >= 0)
@@ -156,10 +157,11 @@ namespace Play
             }
             int dot = target.LastIndexOf('.');
             string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
-            Component instance = EngineHost.LiveObjects.Where(g => g.activeInHierarchy)
+            Component instance = EngineHost.LiveObjects.Where(g => g.activeInHierarchy && (element == null || g.name == element))
                 .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
             Type type = instance != null ? instance.GetType() : typeof(GameManager).Assembly.GetType(typeName);
             MethodInfo[] named = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
+            words = element == null ? words : words.Take(words.Length - 1).ToArray();
             MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == words.Length)
                 ?? named.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(string));
             if (m == null || (instance == null && !m.IsStatic))

@@ -188,9 +188,16 @@ namespace Play
         // "600" + level; child 1 a lock) under EpisodesPanel's child 0.
         static void BuildChapters(MainMenuManagerNew m, Transform canvas)
         {
+            m.EpisodesPanel = SceneKit.Obj("EpisodesPanel", canvas);
+            Transform content = SceneKit.Obj("Content", m.EpisodesPanel.transform).transform;
+            Transform pages = SceneKit.Obj("LevelPages", content).transform;
+            SceneKit.Obj("Background", content);
+            SceneKit.Obj("Header", content);
+            Btn("BackBtn", content, m, "15");
             m.EpisodesActPanel = SceneKit.Obj("EpisodesActPanel", canvas);
-            Transform acts = m.EpisodesActPanel.transform;
-            m.EpisodeActTitleTxt = SceneKit.Text("EpisodeActTitleTxt", acts);
+            m.EpisodeActTitleTxt = SceneKit.Text("EpisodeActTitleTxt", m.EpisodesActPanel.transform);
+            // The act pages of chapter buttons stand beside the level pages, as chapter tabs.
+            Transform acts = SceneKit.Obj("Chapters", content).transform;
             m.EpisodeActPrevPageBtn = Btn("EpisodeActPrevPageBtn", acts, m, "14");
             m.EpisodeActNextPageBtn = Btn("EpisodeActNextPageBtn", acts, m, "13");
             m.EpisodesActPages = new GameObject[2];
@@ -208,12 +215,6 @@ namespace Play
                 m.EpisodesActAllBtns[c] = act.gameObject;
             }
 
-            m.EpisodesPanel = SceneKit.Obj("EpisodesPanel", canvas);
-            Transform content = SceneKit.Obj("Content", m.EpisodesPanel.transform).transform;
-            Transform pages = SceneKit.Obj("LevelPages", content).transform;
-            SceneKit.Obj("Background", content);
-            SceneKit.Obj("Header", content);
-            Btn("BackBtn", content, m, "15");
             m.EpisodesPages = new GameObject[Chapters];
             for (int c = 0; c < Chapters; c++)
             {

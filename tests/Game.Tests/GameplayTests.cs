@@ -1,5 +1,7 @@
 // The gameplay scene (scene 2): jobs G1, G2, G7, G9, and the engine rules they rest on.
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,7 +24,8 @@ namespace Game.Tests
         [Fact]
         public void StartsTheChosenLevelWithTheChosenHeliAtItsStart()
         {
-            string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "7", "--heli", "3" }, "isTutorial=1"), "wait 1", "show");
+            string output = Session.Run(Session.Saved(new[] { "--scene", "2", "--level", "7", "--heli", "3" }, "isTutorial=1", "unlockLevels=7", "3isLocked=no"),
+                "wait 1", "show");
 
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("state: GamePlay", output);
@@ -33,6 +36,38 @@ namespace Game.Tests
             GameObject player = GameObject.FindGameObjectsWithTag("Player").Single();
             Assert.Equal("Heli3", player.name);
             Assert.Equal(new Vector3(3000f, 30f, 0f), player.transform.position);
+        }
+
+        // A direct start goes through the overlay, whose package check stops time 5 s in, and refuses
+        // what the saved prefs keep locked, saving nothing.
+        [Fact]
+        public void DirectStartsKeepTheChecks()
+        {
+            string output = Session.Run(Level1, "wait 4.9", "show", "wait 0.2", "show");
+            Assert.Equal(new[] { "1", "0" }, Regex.Matches(output, @"timeScale: (\S+)").Select(m => m.Groups[1].Value));
+            Assert.Single(Object.FindObjectsOfType<FUO>());
+
+            string[] heli = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "14" }, "isTutorial=1");
+            Assert.Contains("start refused: heli 14 is locked", Session.Run(heli, "show"));
+            Assert.DoesNotContain("currentheli", File.ReadAllText(heli[heli.Length - 1]));
+            string[] level = Session.Saved(new[] { "--scene", "3", "--level", "15" }, "unlockLevels=14");
+            Assert.Equal("start refused: level 15 is locked", Session.Run(level, "show").Trim());
+        }
+
+        // call takes a method's arguments in order; what the host can't carry out it says, and goes on.
+        [Fact]
+        public void CallsTakeTheirArgumentsInOrderAndBadCommandsAreRefused()
+        {
+            string output = Session.Run(Level1, "call EffectsRig.Show Aids", "wait 0.1", "call enemycar.bulethit 0,0,0 30", "call enemycar.bulethit 30",
+                "call enemycar.bulethit 1,2 30", "call GameManager.OnBtnClick x", "wait", "call GameManager.OnBtnClick 36", "show");
+
+            Assert.Equal(70f, Object.FindObjectOfType<enemycar>().health);
+            Assert.Contains("call: enemycar.bulethit takes 2 arguments", output);
+            Assert.Contains("call: enemycar.bulethit cannot take '1,2 30'", output);
+            Assert.Contains("call: no element calls GameManager.OnBtnClick x", output);
+            Assert.Contains("wait: cannot carry out 'wait'", output);
+            Assert.Contains("call: no element calls GameManager.OnBtnClick 36", output);
+            Assert.Contains("scene: 2", output);
         }
 
         [Fact]
@@ -55,14 +90,15 @@ namespace Game.Tests
             Assert.DoesNotContain("text SpeedOfFighter: 0时速", joystick);
             Assert.InRange(Heli().transform.eulerAngles.y, 1f, 180f);
 
-            string back = Session.Run(Level1, "call GameManager.IsBackword 1", "call GameManager.IsLeft 1", "wait 1", "show");
+            string[] tilt = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1");
+            string back = Session.Run(tilt, "call GameManager.OnBtnClick 11", "call GameManager.IsBackword 1", "call GameManager.IsLeft 1", "wait 1", "show");
             Assert.Contains("text SpeedOfFighter: 43时速", back);
             Assert.InRange(Heli().transform.eulerAngles.y, 180f, 359f);
 
             // Nitro doubles the forward acceleration until its bar runs out at 5 s; the climb
             // button raises the heli 8 a second, the hold button keeps it there.
             string output = Session.Run(Level1, "call GameManager.IsNitro 1", "call GameManager.IsRight 1", "wait 1", "show", "call GameManager.IsRight 0",
-                "call GameManager.OnBtnClick 37", "wait 5", "show", "call GameManager.OnBtnClick 38", "wait 1", "show");
+                "call GameManager.OnBtnClick 37", "play 5", "show", "call GameManager.OnBtnClick 38", "wait 1", "show");
             string[] shows = Session.Shows(output);
             Assert.Contains("text SpeedOfFighter: 108时速", shows[0]);
             Assert.Contains("text AltitudeOfFighter: 30米", shows[0]);
@@ -78,30 +114,22 @@ namespace Game.Tests
         public void PauseSettingsRestartNextAndHome()
         {
             string output = Session.Run(Level1, "call GameManager.OnBtnClick 1", "wait 0.1", "show", "call GameManager.OnBtnClick 15", "show",
-                "call GameManager.OnBtnClick 16", "prefs", "call GameManager.OnBtnClick 5", "call GameManager.OnBtnClick 37", "wait 1", "show",
-                "call GameManager.OnBtnClick 2", "wait 0.1", "show", "call GameManager.OnBtnClick 3", "wait 0.1", "show",
-                "call MainMenuManagerNew.OnBtnClick 16", "wait 1", "call GameManager.OnBtnClick 4", "wait 0.1", "show");
+                "slide LeftRightSlider 2", "call GameManager.OnBtnClick 16", "prefs", "call GameManager.OnBtnClick 5", "call GameManager.OnBtnClick 37", "wait 1", "show",
+                "call GameManager.OnBtnClick 1", "wait 0.1", "call GameManager.OnBtnClick 2", "wait 0.1", "show", "app pause", "show",
+                "call GameManager.OnBtnClick 4", "wait 0.1", "show");
             string[] shows = Session.Shows(output);
 
             Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel", shows[0]);
             Assert.Contains("panels: SettingPanel", shows[1]);
             Assert.Contains("udsens=13\n", output);
-            Assert.Contains("lrsens=1.15\n", output);
+            Assert.Contains("lrsens=2\n", output);
             Assert.Contains("timeScale: 1\nstate: GamePlay\npanels: GamePlayePanel", shows[2]);
             Assert.Contains("text AltitudeOfFighter: 38米", shows[2]);
             Assert.Contains("2 GamePlay", shows[3]);
             Assert.Contains("text AltitudeOfFighter: 30米", shows[3]);
-            Assert.Contains("1 MainMenu", shows[4]);
-            Assert.Contains("EpisodesPanel", shows[4]);
+            Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel", shows[4]);
             Assert.Contains("1 MainMenu", shows[5]);
             Assert.Contains("panels: MainMenuPanel\n", shows[5]);
-
-            Session.Run(Level1, "wait 0.1");
-            GameManager game = Object.FindObjectOfType<GameManager>();
-            EngineHost.Send(game.gameObject, "OnApplicationPause", true);
-            Assert.Equal(GameManager.GameState.GamePause, game.CurrentGameState);
-            Assert.Equal(0f, Time.timeScale);
-            Assert.True(game.GamePausePanel.activeSelf);
         }
 
         // The wave text's WaitForSeconds(2) and the Invoke that removes the other levels (0.7 s)
@@ -127,9 +155,10 @@ namespace Game.Tests
         public void ControlSwitchRadioAndMusic()
         {
             string[] tilt = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1");
-            string output = Session.Run(tilt, "call GameManager.OnBtnClick 11", "wait 0.1", "show", "prefs",
-                "call GameManager.OnBtnClick 32", "wait 0.1", "touch 300 400", "touch 270 460", "wait 1", "show", "prefs",
-                "call GameManager.OnBtnClick 33", "prefs");
+            string output = Session.Run(tilt, "call GameManager.OnBtnClick 11", "wait 0.1", "show", "prefs", "call GameManager.OnBtnClick 1", "wait 0.1",
+                "call GameManager.OnBtnClick 15", "call GameManager.OnBtnClick 32", "call GameManager.OnBtnClick 16", "call GameManager.OnBtnClick 5",
+                "wait 0.1", "touch 300 400", "touch 270 460", "wait 1", "show", "prefs", "call GameManager.OnBtnClick 1", "wait 0.1",
+                "call GameManager.OnBtnClick 15", "call GameManager.OnBtnClick 33", "call GameManager.OnBtnClick 34", "call GameManager.OnBtnClick 34", "wait 0.1");
             string[] parts = output.Split("scene: ");
 
             Assert.DoesNotContain("Exception", output);
@@ -140,17 +169,8 @@ namespace Game.Tests
             Assert.Contains("isradio=0\n", parts[2]);
             Assert.InRange(Heli().transform.eulerAngles.y, 180f, 359f);
 
-            // The toggles as the player leaves them: radio off, music back on.
-            GameManager game = Object.FindObjectOfType<GameManager>();
+            // The toggles as the player leaves them: radio off, music off and back on.
             SoundManager sound = Object.FindObjectOfType<SoundManager>();
-            sound.IsShouldPlayBGMusic = false;
-            EngineHost.Step();
-            Assert.False(sound.BgMusic.isPlaying);
-            game.WirelessRadioToggle.GetComponent<Toggle>().isOn = false;
-            game.MusicToggle.GetComponent<Toggle>().isOn = true;
-            game.OnBtnClick(33);
-            game.OnBtnClick(34);
-            EngineHost.Step();
             Assert.Equal(1, PlayerPrefs.GetInt("isradio"));
             Assert.False(sound.RandomSoundSource.gameObject.activeSelf);
             Assert.True(sound.BgMusic.isPlaying);

@@ -33,23 +33,19 @@ namespace Game.Tests
         [Fact]
         public void ChaptersMissionsAndDifficultySetTheReward()
         {
-            string output = Session.Run(Menu + "9", "show", Menu + "601", "show", Menu + "23", "show", Menu + "616");
+            string output = Session.Run(Menu + "9", "show", Menu + "601", "show", Menu + "23", "show");
+            output += Session.Run(Session.Saved(new string[0], "unlockLevels=16"), Menu + "9", Menu + "502", "show", Menu + "616");
 
             Assert.Contains("text EpisodesTitleTxt: MISSIONS", output);
             Assert.Contains("text MissionDescriptionTxt: Mission 1", output);
             Assert.Contains("text missionRewardsTxt: 10,000", output);
             Assert.Contains("text missionRewardsTxt: 15,000", output);
             Assert.Contains("Toast Created: More Levels are COMING SOON", output);
-            var menu = UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>();
-            Assert.True(menu.EpisodesPages[0].transform.GetChild(0).GetComponent<Button>().interactable);
-            Assert.False(menu.EpisodesPages[0].transform.GetChild(1).GetComponent<Button>().interactable);
+            Assert.Contains("Level16, Label, Level17 (off), Label, Lock", output);
 
             // A chapter reads done only once the next one is unlocked.
-            Assert.False(menu.EpisodesActAllBtns[0].transform.GetChild(2).gameObject.activeSelf);
-            Session.Run(Session.Saved(new string[0], "unlockLevels=7"), Menu + "9");
-            menu = UnityEngine.Object.FindObjectOfType<MainMenuManagerNew>();
-            Assert.True(menu.EpisodesActAllBtns[0].transform.GetChild(2).gameObject.activeSelf);
-            Assert.False(menu.EpisodesActAllBtns[1].transform.GetChild(2).gameObject.activeSelf);
+            Assert.Contains("Chapter1, Label, Chapter2 (off), Label, Lock", output);
+            Assert.Contains("Chapter2, Label, Done, Chapter3, Label, Chapter3Levels", output);
         }
 
         [Fact]
@@ -72,26 +68,27 @@ namespace Game.Tests
             Assert.Contains("NotEnoughCashPanel", poor);
             Assert.Contains("1isLocked=yes", poor);
 
-            string rich = Session.Run(Menu + "26", "wait 0.1", Menu + "32", Menu + "34", Menu + "35", "prefs");
+            string rich = Session.Run(Menu + "54", Menu + "26", "wait 0.1", Menu + "32", Menu + "34", Menu + "35", "prefs");
             Assert.Contains("dollor=9875000", rich);
             Assert.Contains("1isLocked=no", rich);
             Assert.Contains("currentheli=1", rich);
         }
 
         [Fact]
-        public void TrialUnlocksTheSelectedHeliAndMarksIt()
+        public void TrialIsOfferedOnlyForTheTrialHelis()
         {
             string output = Session.Run(Menu + "32", Menu + "34", Menu + "36", "prefs");
 
-            Assert.Contains("trial1=1", output);
-            Assert.Contains("1isLocked=no", output);
-            Assert.Contains("currentheli=1", output);
+            Assert.Contains("call: TrialBtnHeliSelNew is not on screen", output);
+            Assert.DoesNotContain("trial1=", output);
+            Assert.Contains("1isLocked=yes", output);
         }
 
         [Fact]
         public void StartingAMissionLoadsTheGameplaySceneWithItsChoices()
         {
-            string output = Session.Run(Menu + "9", Menu + "603", Menu + "24", Menu + "16", "wait 0.5", "show", "wait 0.5", "show");
+            string output = Session.Run(Session.Saved(new string[0], "unlockLevels=4"), Menu + "9", Menu + "603", Menu + "24", Menu + "32", Menu + "16",
+                "wait 0.5", "show", "wait 0.5", "show");
             string loading = output.Substring(0, output.LastIndexOf("scene: "));
 
             Assert.Contains("scene: 1 MainMenu", loading);
@@ -109,7 +106,8 @@ namespace Game.Tests
         [Fact]
         public void SettingsSaveSoundAndControlsAndResetSeedsAgain()
         {
-            string output = Session.Run(Menu + "54", Menu + "51", Menu + "49", "prefs", Menu + "26", "wait 0.1", "prefs", Menu + "55", "wait 0.1", "prefs");
+            string output = Session.Run(Menu + "54", Menu + "51", Menu + "49", "prefs", Menu + "26", "wait 0.1", "prefs", Menu + "54", Menu + "55",
+                "wait 0.1", "prefs");
 
             Assert.Contains("sound=1", output);
             Assert.Contains("control=1", output);
@@ -121,12 +119,14 @@ namespace Game.Tests
         [Fact]
         public void GoldTradesForDollarsOnlyWhenThereIsEnough()
         {
-            string output = Session.Run(Store + "10", Menu + "26", "wait 0.1", Store + "13", Store + "11", Store + "10", Store + "9", "prefs");
+            string output = Session.Run(Menu + "7", Menu + "19", Store + "10", "key escape", Menu + "54", Menu + "26", "wait 0.1", Menu + "7",
+                Menu + "19", Store + "13", Store + "11", Store + "10", Store + "9", Menu + "21", Store + "29", "prefs");
 
             Assert.Contains("Toast Created: Not Enough Gold", output);
             Assert.Contains("dollor=12850000", output);
             Assert.Contains("gold=0", output);
             Assert.Equal(2, output.Split("Not Enough Gold").Length - 1);
+            Assert.Contains("call: WatchVideoForDollorsBtn is not on screen", output);
             Assert.Contains("Toast Created: Video Not Ready", output);
         }
 
@@ -139,7 +139,7 @@ namespace Game.Tests
             Assert.Contains("Toast Created: Thank you for your feedback", output);
             Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", output);
 
-            string later = Session.Run(Menu + "26", "wait 1", "show");
+            string later = Session.Run(Menu + "54", Menu + "26", "wait 1", "show");
             Assert.Contains("RateUsPanel", later);
         }
 
@@ -158,7 +158,8 @@ namespace Game.Tests
         [Fact]
         public void ExclusiveMissionPicksItsLevelThenTheGunship()
         {
-            string output = Session.Run(Menu + "8", "show", Menu + "45", "show", Menu + "10", "show");
+            string output = Session.Run(Session.Saved(new string[0], "unlockLevels=4"), Menu + "8", "show", Menu + "45", "show");
+            output += Session.Run(Menu + "10", "show");
 
             Assert.Contains("text EpisodesTitleTxt: EXCLUSIVE MISSION", output);
             Assert.Contains("text MissionDescriptionTxt: Mission 7", output);

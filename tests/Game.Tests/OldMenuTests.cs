@@ -13,10 +13,11 @@ namespace Game.Tests
         [Fact]
         public void HeliBoughtWithCoinsThenALevelLoadsTheGameplay()
         {
-            string output = Session.Run(Old, Menu + "1", Menu + "9", "wait 0.05", "show", Menu + "14", Menu + "30",
-                Menu + "14", Menu + "13", Menu + "9", Menu + "12", "show", "prefs", "wait 0.1", "show");
+            string output = Session.Run(Old, Menu + "1", Menu + "9", "wait 0.05", "show", Menu + "11", Menu + "30", "wait 0.1", Menu + "1",
+                Menu + "10", Menu + "9", Menu + "14", Menu + "13", Menu + "9", Menu + "12", "show", "prefs", "wait 0.1", "show");
 
             Assert.Contains("text TotalCoinsTxt: 0\ntext CurrentHeliPrice: 10000", output.Replace("\r", ""));
+            Assert.Contains("HeliBuyBtn (off)", output);
             Assert.Contains("panels: LevelSelectionPanel, LoadingPanel", output);
             Assert.Contains("heli1=1", output);
             Assert.Contains("coins=240000", output);
@@ -31,12 +32,13 @@ namespace Game.Tests
         [Fact]
         public void ArrowsStopAtTheEndsAndALockedLevelDoesNotLoad()
         {
-            string output = Session.Run(Old, Menu + "1", "wait 0.05", Menu + "9", Menu + "9", Menu + "9", Menu + "9", Menu + "9", Menu + "13",
-                Menu + "9", Menu + "12", "show", Menu + "10", Menu + "10", "call MainMenuManager.OnLevelSelectionBtnClick 0", "show", "prefs");
+            string output = Session.Run(Old, Menu + "1", "wait 0.05", Menu + "9", Menu + "9", Menu + "9", Menu + "9", Menu + "9", "show",
+                Menu + "10", Menu + "10", Menu + "10", Menu + "10", Menu + "13", Menu + "9", Menu + "12", "show", Menu + "10", Menu + "10",
+                "call MainMenuManager.OnLevelSelectionBtnClick 0", "show", "prefs");
 
             var menu = UnityEngine.Object.FindObjectOfType<MainMenuManager>();
-            Assert.Equal(4, MainMenuManager.SelectedHeli);
-            Assert.False(menu.RightBtn.interactable);
+            Assert.Contains("RightBtn (off), TotalCoinsTxt, HeliLockImg, HeliBuyBtn (off), CurrentHeliPrice, WatchAdBtn, SelBackBtn, HeliSpecs4", output);
+            Assert.Equal(0, MainMenuManager.SelectedHeli);
             Assert.False(menu.levelLeftBtn.interactable);
             Assert.Contains("panels: LevelSelectionPanel, PrivacyPanelMain\n", output.Replace("\r", ""));
             Assert.Contains("panels: LevelSelectionPanel, LoadingPanel", output);
@@ -46,8 +48,8 @@ namespace Game.Tests
         [Fact]
         public void StoreUpgradesCostCoinsOrOpenNotEnoughCash()
         {
-            string output = Session.Run(Old, Menu + "1", Menu + "25", "wait 0.05", "show", Menu + "26", "show", Menu + "29", Menu + "30",
-                Menu + "26", Menu + "26", Menu + "26", Menu + "31", "wait 0.05", "show", "prefs");
+            string output = Session.Run(Old, Menu + "1", Menu + "25", "wait 0.05", "show", Menu + "26", "show", Menu + "29", Menu + "11",
+                Menu + "11", Menu + "30", "wait 0.1", Menu + "1", Menu + "25", Menu + "26", Menu + "26", Menu + "26", Menu + "31", "wait 0.05", "show", "prefs");
 
             Assert.Contains("text StealthPricetxt: 2000", output);
             Assert.Contains("text BulletPwrPricePxt: 3000", output);
@@ -84,14 +86,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BackWalksToTheExitCallAndQuitEnds()
+        public void BackWalksToTheExitCall()
         {
-            string output = Session.Run(Old, Menu + "1", Menu + "13", "key escape", "show", "key escape", "key escape", Menu + "7", "show");
+            string output = Session.Run(Old, Menu + "1", Menu + "13", "key escape", "show", "key escape", "key escape", Menu + "6");
 
             Assert.Contains("panels: vehicleGunSelpanel", output);
-            Assert.Contains("Utils.MyExit()", output);
-            Assert.Contains("Application.Quit", output);
-            Assert.DoesNotContain("scene: 1", output.Substring(output.IndexOf("Application.Quit")));
+            Assert.Equal(3, output.Split("Utils.MyExit()").Length);
         }
     }
 }

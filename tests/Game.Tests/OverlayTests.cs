@@ -46,13 +46,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GrantsAddToTheirTotals()
+        public void GrantsComeOnlyFromARealPayment()
         {
-            string output = Session.Run("call FUO.aG 50", "call FUO.aG 25", "call FUO.ADDCOINS 300", "call FUO.ADDCASH 7000", "call FUO.ADDCASH 1000", "prefs");
+            string output = Session.Run("call FUO.aG 50", "call FUO.ADDCASH 7000", "call MainMenuManagerNew.OnSuccessfulPayment 8", "prefs");
+            Assert.Contains("call: FUO.aG is a payment's callback", output);
+            Assert.Contains("call: MainMenuManagerNew.OnSuccessfulPayment is a payment's callback", output);
+            Assert.DoesNotContain("money=", output);
+            Assert.DoesNotContain("TotalCash=", output);
 
-            Assert.Contains("money=75", output);
-            Assert.Contains("TotalCoins=300", output);
-            Assert.Contains("TotalCash=8000", output);
+            // The device's callbacks after a payment, as only a test sends them.
+            FUO overlay = FUO.get_tw();
+            overlay.aG("50");
+            overlay.aG("25");
+            overlay.ADDCOINS("300");
+            overlay.ADDCASH("7000");
+            overlay.ADDCASH("1000");
+            Assert.Equal(75, PlayerPrefs.GetInt("money"));
+            Assert.Equal(300, PlayerPrefs.GetInt("TotalCoins"));
+            Assert.Equal(8000, PlayerPrefs.GetInt("TotalCash"));
         }
 
         [Fact]

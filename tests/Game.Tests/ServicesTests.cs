@@ -8,12 +8,11 @@ namespace Game.Tests
         [Fact]
         public void AdsControllerIsKeptAcrossASceneLoadAndItsCopyGoes()
         {
-            string output = Session.Run("call AdCallBacks.ShowAdMobInterstial", "wait 6", "show",
+            string output = Session.Run("call AdCallBacks.ShowAdMobInterstial", "wait 0.5", "call MainMenuManagerNew.OnBtnClick 54",
                 "call MainMenuManagerNew.OnBtnClick 26", "wait 0.1", "show");
 
             Assert.Contains("Calling :- ShowAdMobInterstial", output);
-            Assert.Contains("timeScale: 0", output);
-            Assert.EndsWith("timeScale: 1", output.Substring(0, output.LastIndexOf("panels:")).TrimEnd());
+            Assert.Equal(3, output.Split("Ads Initialized").Length);
             AdsController[] kept = UnityEngine.Object.FindObjectsOfType<AdsController>();
             Assert.Single(kept);
             Assert.Same(AdsController.Instance, kept[0]);

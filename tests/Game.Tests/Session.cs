@@ -70,25 +70,21 @@ namespace Game.Tests
         static bool Play(Host host, float seconds)
         {
             float end = Time.time + seconds;
-            for (int guard = 0; Time.time < end - 0.001f && guard < 10000; guard++)
+            for (int guard = 0; guard < 10000; guard++)
             {
-                if (Time.timeScale > 0f)
-                {
-                    float step = Math.Max(1f / 60f, Math.Min(0.1f, end - Time.time));
-                    if (!host.Exec("wait " + step.ToString(CultureInfo.InvariantCulture)))
-                    {
-                        return false;
-                    }
-                }
-                else if (Object.FindObjectOfType<GameManager>()?.CurrentGameState == GameManager.GameState.GamePlay)
+                if (Time.timeScale == 0f && Object.FindObjectOfType<GameManager>()?.CurrentGameState == GameManager.GameState.GamePlay)
                 {
                     host.Exec("call GameManager.OnBtnClick 1");
                     host.Exec("wait 0.02");
                     host.Exec("call GameManager.OnBtnClick 5");
                 }
-                else
+                else if (Time.timeScale == 0f || Time.time >= end - 0.001f)
                 {
                     break;
+                }
+                else if (!host.Exec("wait " + Math.Max(1f / 60f, Math.Min(0.1f, end - Time.time)).ToString(CultureInfo.InvariantCulture)))
+                {
+                    return false;
                 }
             }
             return true;
