@@ -10,10 +10,12 @@ namespace Game.Tests
 {
     public class CombatTests
     {
-        // Past the first play, with 1000 dollars (or the given amount) and the given heli.
-        static string[] Level(int level, int dollars = 1000, int heli = 0, string extra = "unlockLevels=1")
+        // Past the first play, the level unlocked (or as extra saves it), with 1000 dollars (or the
+        // given amount) and the given heli.
+        static string[] Level(int level, int dollars = 1000, int heli = 0, params string[] extra)
         {
-            return Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", heli.ToString() }, "isTutorial=1", "dollor=" + dollars, extra);
+            return Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", heli.ToString() },
+                new[] { "isTutorial=1", "dollor=" + dollars, "unlockLevels=" + level }.Concat(extra).ToArray());
         }
 
         static GameManager Game => Object.FindObjectOfType<GameManager>();
@@ -44,7 +46,7 @@ namespace Game.Tests
             Assert.InRange(Enemy("Enemy Heli 2").health, 1f, 170f);
 
             // Held on, the clip runs out and the gun stops; it refills to 50 before it fires again.
-            output = Session.Run(Level(1), B(7), "wait 7", B(8), "show", "wait 3", "show");
+            output = Session.Run(Level(1), B(7), "play 7", B(8), "show", "play 3", "show");
             string[] shows = Session.Shows(output);
             Assert.Equal(50f, Cost);
             Assert.DoesNotContain("CurrentBulletsTxt: 50\n", shows[0]);
@@ -74,7 +76,7 @@ namespace Game.Tests
             bool[] seen = Enumerable.Range(0, 6).Select(i => { Session.Frames(1); return flash.enabled; }).ToArray();
             Assert.Contains(true, seen);
             Assert.Contains(false, seen);
-            Session.Frames(150);
+            PathTests.Steps(2.5f);
             Assert.False(blast);
         }
 
@@ -90,25 +92,25 @@ namespace Game.Tests
             Assert.Equal(0f, Health % 10f);
             Assert.Equal(Health, Game.playerHealthSlider.value);
 
-            Session.Run(Level(7), "wait 6");
+            Session.Run(Level(7), "play 6");
             GameObject[] rockets = GameObject.FindGameObjectsWithTag("enemymissile");
             Assert.Contains(rockets, r => r.GetComponent<EnemyRocket>().IsGuidedMissile);
             Assert.All(rockets, r => Assert.True(r.GetComponent<AudioSource>().isPlaying));
             Assert.True(Game.MissileAlertImg.activeSelf);
-            Session.Run(Level(7), "wait 10");
+            Session.Run(Level(7), "play 10");
             Assert.InRange(Health, 100f, 900f);
             Assert.Equal(0f, Health % 100f);
 
             // Level 2's rocket helis fire from under their belly: the rocket leaves its shooter
             // and ends at the heli.
-            Session.Run(Level(2), "wait 10");
+            Session.Run(Level(2), "play 10");
             EnemyRocket rocket = null;
-            for (int i = 0; i < 300 && !rocket; i++, Session.Frames(1))
+            for (int i = 0; i < 300 && !rocket; i++, PathTests.Steps(1f / 60f))
             {
                 rocket = Object.FindObjectOfType<EnemyRocket>();
             }
             Vector3 end = rocket.transform.position;
-            for (int i = 0; i < 300 && rocket; i++, Session.Frames(1))
+            for (int i = 0; i < 300 && rocket; i++, PathTests.Steps(1f / 60f))
             {
                 end = rocket.transform.position;
             }
@@ -123,12 +125,15 @@ namespace Game.Tests
             Assert.True(tank.transform.position.y < -1f);
         }
 
+        // Level 1 won: the gun held on both helis, then the complete button.
+        static readonly string[] Win = { B(7), "play 16", B(8), "wait 0.1", "show", B(19), "wait 0.5", "show", "prefs" };
+
         // Both of level 1's helis shot down: the complete button shows, and "19" pays level reward
         // + destroy reward - ammo cost and unlocks level 2. Replaying an older level unlocks nothing.
         [Fact]
         public void DestroyingLevelOnesHelisCompletesTheMission()
         {
-            string output = Session.Run(Level(1), B(7), "wait 15", B(8), "wait 0.1", "show", B(19), "wait 0.5", "show", "prefs");
+            string output = Session.Run(Level(1), Win);
             string[] shows = Session.Shows(output);
             int cost = (int)Cost;
             Assert.Contains("text Target1Txt: 歼敌: 2/2\n", shows[0]);
@@ -139,18 +144,18 @@ namespace Game.Tests
             Assert.Contains("dollor=" + (1000 + 600 + 72 - cost) + "\n", output);
             Assert.Contains("unlockLevels=2\n", output);
 
-            output = Session.Run(Level(1, 1000, 0, "unlockLevels=3"), B(19), "wait 0.5", "prefs");
+            output = Session.Run(Level(1, 1000, 0, "unlockLevels=3"), Win);
             Assert.Contains("unlockLevels=3\n", output);
-            Assert.Contains("dollor=1600\n", output);
+            Assert.Contains("dollor=" + (1000 + 600 + 72 - (int)Cost) + "\n", output);
         }
 
         // Health run to 0 (no video ever ready): the heli explodes, dollars change by reward - cost,
-        // never below 0, and the fail panel shows 2 s later.
+        // never below 0, and the fail panel shows 2 s later; its skip "35" finds no video.
         [Fact]
         public void HealthRunToZeroFailsTheMission()
         {
             string output = Session.Run(Level(1), B(7), "wait 1", B(8),
-                Hurt + "990", "wait 1", "show", "wait 2.5", "show", "prefs");
+                Hurt + "990", "wait 1", "show", "wait 2.5", "show", B(35), "prefs");
             string[] shows = Session.Shows(output);
             int cost = (int)Cost;
             Assert.Contains("state: GameFail\n", shows[0]);
@@ -158,6 +163,7 @@ namespace Game.Tests
             Assert.Contains("state: GameFail\npanels: GameFailPanel", shows[1]);
             Assert.Contains("text AmmoCostGameOvrTxt: -" + cost + "\n", shows[1]);
             Assert.Contains("dollor=" + (1000 - cost) + "\n", output);
+            Assert.Contains("Toast Created: Video Not Ready", shows[1]);
             Assert.NotNull(GameObject.Find("HeliExplosion(Clone)"));
 
             output = Session.Run(Level(1, 5), B(7), "wait 1", B(8),
@@ -166,19 +172,21 @@ namespace Game.Tests
         }
 
         // "24" adds two fast missiles for 200; "25" restores the starting counts for 400; "26"
-        // without 600 opens the watch-video panel and pauses; no video is ever ready; "13" resumes.
+        // without 600 opens the watch-video panel and pauses; no video is ever ready ("28", "14");
+        // "27" closes the panel and "5" resumes. (Skip "13" is on the rewarded-ad panel, shown only
+        // with a video ready.)
         [Fact]
-        public void BuyingMissilesVideosAndSkip()
+        public void BuyingMissilesAndVideos()
         {
             string output = Session.Run(Level(1), B(24), "wait 0.1", "show", B(9), "wait 0.1", B(25), "wait 0.1", "show",
-                B(26), "wait 0.1", "show", B(28), B(14), B(35), B(13), "wait 0.1", "show", "prefs");
+                B(26), "wait 0.1", "show", B(28), B(14), B(27), B(5), "wait 0.1", "show", "prefs");
             string[] shows = Session.Shows(output);
             Assert.Contains("text RemainingFastMissilesTxt: 32\n", shows[0]);
             Assert.Contains("text RemainingFastMissilesTxt: 30\n", shows[1]);
             Assert.Contains("timeScale: 0\nstate: GamePause\npanels: GamePausePanel, Watch_Video_Panel", shows[2]);
-            Assert.Equal(3, output.Split("Toast Created: Video Not Ready").Length - 1);
+            Assert.Equal(2, output.Split("Toast Created: Video Not Ready").Length - 1);
             Assert.Contains("timeScale: 1\nstate: GamePlay", shows[3]);
-            Assert.True(Game.adsSkip);
+            Assert.DoesNotContain("Watch_Video_Panel", shows[3]);
             Assert.Contains("dollor=400\n", output);
         }
 
@@ -199,7 +207,7 @@ namespace Game.Tests
             Assert.Equal(100f, Health);
             Assert.True(Game.RepairArrow.activeSelf);
 
-            Session.Run(Level(7), "wait 6", B(12), B(12), "wait 0.3");
+            Session.Run(Level(7), "play 6", B(12), B(12), "wait 0.3");
             GameObject[] rockets = GameObject.FindGameObjectsWithTag("enemymissile");
             Assert.Contains(rockets, r => r.GetComponent<EnemyRocket>().FireToPlayer);
             Assert.DoesNotContain(rockets, r => r.GetComponent<BoxCollider>().enabled);
@@ -214,7 +222,7 @@ namespace Game.Tests
         [Fact]
         public void AlliesFireTakeDamageAndDie()
         {
-            string output = Session.Run(Level(17), "wait 7", "show");
+            string output = Session.Run(Level(17), "play 7", "show");
             int total = Game.GrandTotalAllies;
             Assert.Contains("text Target1Txt: Allies: " + (total - 1) + "/" + total + "\n", output);
             Assert.Null(Object.FindObjectsOfType<AlliesScript>().FirstOrDefault(a => a.name == "Guard1" && a.IsAlive));
@@ -222,57 +230,56 @@ namespace Game.Tests
             Assert.Equal(100f, Enemy("Turret 2").health);
         }
 
-        // Level 4's first checkpoint is ahead of the start: 5 s inside lowers TargetsCounter as its
-        // bar fills; flying through it sooner resets the bar.
+        // Level 4's first checkpoint is ahead of the start (the joystick pushed up flies there): 5 s
+        // inside lowers TargetsCounter as its bar fills; flying through it sooner resets the bar.
         [Fact]
         public void StayingFiveSecondsInACheckpointCountsIt()
         {
-            string[] fly = { "call GameManager.IsForward 1", "wait 3", "call GameManager.IsForward 0" };
+            string[] fly = { "touch 300 400", "touch 300 460", "wait 3", "release" };
             Session.Run(Level(4), fly.Append("wait 1").ToArray());
             Assert.Equal(2, Game.TargetsCounter);
             Assert.True(Bar.gameObject.activeSelf);
             Assert.InRange(Bar.value, 0.1f, 0.5f);
 
-            Session.Run(Level(4), fly.Append("wait 6").ToArray());
+            Session.Run(Level(4), fly.Append("play 6").ToArray());
             Assert.Equal(1, Game.TargetsCounter);
             Assert.False(Bar.gameObject.activeSelf);
             Assert.Equal(0f, Bar.value);
 
-            Session.Run(Level(4), "call GameManager.IsForward 1", "wait 6");
+            Session.Run(Level(4), "touch 300 400", "touch 300 460", "play 6");
             Assert.Equal(2, Game.TargetsCounter);
             Assert.False(Bar.gameObject.activeSelf);
             Assert.Equal(0f, Bar.value);
         }
 
         // Level 19's first oil rig carries supplies: destroyed, it drops them a little above itself,
-        // and the heli collects them by flying straight at them (no obstacle to its height rays).
+        // and the heli collects them by flying into them: held down to their height (the height
+        // slider), turned left to face them, then the joystick pushed up.
         [Fact]
         public void DestroyedEnemyWithSuppliesDropsThemForTheHeliToCollect()
         {
-            string output = Session.Run(Level(19), "wait 0.1", "call EnemyTankAI.ApplyDamage 500", "call EnemyTankAI.OnHit", "wait 0.1", "show");
+            string[] drop = { "wait 0.1", "call EnemyTankAI.ApplyDamage 500", "call EnemyTankAI.OnHit", "wait 0.1", "show" };
+            string output = Session.Run(Level(19), drop);
             Assert.Contains("text Target1Txt: Oil Rig: 1/4\n", output);
             Assert.Equal(1, Game.RequiredSupples);
             GameObject supplies = GameObject.Find("Supplies(Clone)");
             Vector3 rig = Enemy("OilRig1").transform.position;
             Assert.Equal(new Vector3(rig.x, 14f, rig.z), supplies.transform.position);
 
-            Transform heli = GameObject.FindGameObjectWithTag("Player").transform;
-            heli.position = supplies.transform.position - new Vector3(0f, 0f, 12f);
-            heli.rotation = Quaternion.identity;
-            Game.IsForward(1);
-            Session.Frames(120);
+            Session.Run(Level(19), drop.Concat(new[] { "call GameManager.IsHeightChange 1", "wait 2", "call GameManager.IsHeightChange 0",
+                "call GameManager.IsLeft 1", "wait 0.17", "call GameManager.IsLeft 0", "touch 300 400", "touch 300 460", "play 7" }).ToArray());
             Assert.Equal(0, Game.RequiredSupples);
-            Assert.False(supplies);
+            Assert.Null(GameObject.Find("Supplies(Clone)"));
         }
 
-        // Trial heli 8: each completed mission counts in trial8; the third locks it again and
-        // selects heli 0; a spent trial counts no more.
+        // Trial heli 8 (unlocked on trial): each completed mission counts in trial8; the third locks
+        // it again and selects heli 0; a spent trial (the heli bought since) counts no more.
         [Fact]
         public void TrialHeliIsRelockedAfterItsThirdMission()
         {
             foreach (int trial in new[] { 1, 2, 3 })
             {
-                string output = Session.Run(Level(1, 1000, 8, "trial8=" + trial), B(19), "wait 0.5", "prefs");
+                string output = Session.Run(Level(1, 1000, 8, "trial8=" + trial, "8isLocked=no"), Win);
                 Assert.Equal("Heli8", GameObject.FindGameObjectWithTag("Player").name);
                 Assert.Contains("trial8=" + System.Math.Min(trial + 1, 3) + "\n", output);
                 Assert.Equal(trial == 2, output.Contains("8isLocked=yes\n") && output.Contains("currentheli=0\n"));

@@ -10,17 +10,28 @@ namespace Game.Tests
 {
     public class PathTests
     {
-        static string[] Level(int level) => Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", "0" }, "isTutorial=1");
+        static string[] Level(int level) => Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", "0" }, "isTutorial=1", "unlockLevels=" + level);
+
+        // The host, for commands between the frames a test steps itself.
+        internal static readonly Play.Host Host = new Play.Host();
 
 
         static GameManager Game() => Object.FindObjectOfType<GameManager>();
 
         static int Active(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
-        static void Steps(float seconds)
+        // Frames of play; when the overlay's package check stops time in play, the game's pause and
+        // resume set it going again, as Session's "play" does.
+        internal static void Steps(float seconds)
         {
             for (int i = 0; i < Mathf.RoundToInt(seconds * 60f); i++)
             {
+                if (Time.timeScale == 0f && Game().CurrentGameState == GameManager.GameState.GamePlay)
+                {
+                    Host.Exec("call GameManager.OnBtnClick 1");
+                    Host.Exec("wait 0.02");
+                    Host.Exec("call GameManager.OnBtnClick 5");
+                }
                 EngineHost.Step();
             }
         }
@@ -37,7 +48,7 @@ namespace Game.Tests
             Assert.DoesNotContain("WaveTextObj", shows[1]);
             Assert.Equal(2, Active("enemyheli"));
 
-            ValuesSettingScript.instance.setNumberOfHelis();
+            Host.Exec(kill);
             Steps(0.1f);
             Assert.Equal(5, Active("enemyheli"));
             Assert.Equal("Wave 2", Game().WaveTextObj.GetComponent<UnityEngine.UI.Text>().text);
@@ -63,7 +74,7 @@ namespace Game.Tests
             Assert.DoesNotContain("WaveTextObj", shows[0]);
             Assert.Contains("text WaveTextObj: Wave 1", shows[1]);
             Assert.Equal(1, waves.WaveIndex);
-            ValuesSettingScript.instance.setNumberOfTanks();
+            Host.Exec(tank);
             Steps(0.1f);
             Assert.Equal(2, waves.WaveIndex);
 
@@ -100,10 +111,10 @@ namespace Game.Tests
             var times = new List<float>();
             for (int frame = 1; frame <= 31 * 60; frame++)
             {
-                EngineHost.Step();
+                Steps(1f / 60f);
                 if (Tanks().Length > times.Count)
                 {
-                    times.Add(frame / 60f);
+                    times.Add(Time.time);
                 }
             }
             Assert.InRange(times.Count, 3, 4);
@@ -122,7 +133,7 @@ namespace Game.Tests
             GameObject first = Tanks()[0];
             Assert.InRange(Vector3.Distance(first.transform.position, first.GetComponent<MovementScript>().WayPointsparent.transform.position), 20f, 150f);
 
-            Game().OnBtnClick(1);
+            Host.Exec("call GameManager.OnBtnClick 1");
             Steps(15f);
             Assert.Equal(times.Count, Tanks().Length);
         }
@@ -158,7 +169,9 @@ namespace Game.Tests
 
         // Level 11: the ally truck drives its road, holds while the game is paused, stops 2 to 5 s at
         // each waypoint between the ends and, at the end, brings up the complete button. (The heli
-        // is made hard to kill, so the enemy helis' fire does not end play first.)
+        // is made hard to kill, so the enemy helis' fire does not end play first.) A stop that the
+        // overlay's pause falls in ends when play resumes, as MovementScript resumes its path then;
+        // each pause and resume also holds the truck a frame.
         [Fact]
         public void AllyStopsAtEachWaypointHoldsWhilePausedAndCompletesAtTheEnd()
         {
@@ -170,34 +183,38 @@ namespace Game.Tests
             Steps(3f);
             Assert.False(move.tween.IsPlaying());
             Assert.Equal(held, ally.transform.position);
-            Game().OnBtnClick(5);
+            Host.Exec("call GameManager.OnBtnClick 5");
             Steps(0.1f);
             Assert.True(move.tween.IsPlaying());
             Assert.NotEqual(held, ally.transform.position);
 
             Transform road = ally.GetComponent<MovementScript>().WayPointsparent.transform;
-            var stops = new List<(Vector3 at, float seconds)>();
+            var stops = new List<(Vector3 at, float seconds, float end)>();
             float still = 0f;
             for (int frame = 0; frame < 40 * 60 && move.tween != null; frame++)
             {
                 Vector3 before = ally.transform.position;
-                EngineHost.Step();
+                Steps(1f / 60f);
                 if (ally.transform.position == before && move.tween != null)
                 {
                     still += 1f / 60f;
                 }
-                else if (still > 0f)
+                else
                 {
-                    stops.Add((before, still));
+                    if (still > 0.1f)
+                    {
+                        stops.Add((before, still, Time.time));
+                    }
                     still = 0f;
                 }
             }
             Assert.Null(move.tween);
             Assert.Equal(2, stops.Count);
+            Assert.Contains(stops, s => s.seconds >= 1.95f);
             for (int i = 0; i < 2; i++)
             {
                 Assert.InRange(Vector3.Distance(stops[i].at, road.GetChild(i + 1).position), 0f, 2f);
-                Assert.InRange(stops[i].seconds, 1.95f, 5.05f);
+                Assert.InRange(stops[i].seconds, stops[i].end % 5f < 0.1f ? 0.1f : 1.95f, 5.05f);
             }
             Assert.InRange(Vector3.Distance(ally.transform.position, road.GetChild(3).position), 0f, 2f);
             Steps(0.1f);
@@ -216,7 +233,7 @@ namespace Game.Tests
             Steps(30f);
             Assert.True(game.MinimumAlliesReachTarget < 4);
 
-            string[] shows = Session.Shows(Session.Run(Level(16), "wait 1", "show", "wait 35", "show"));
+            string[] shows = Session.Shows(Session.Run(Level(16), "wait 1", "show", "play 35", "show"));
             Vector3 end = GameObject.Find("TruckRoad").transform.GetChild(2).position;
             Assert.Contains("text Target1Txt: Trucks: 0/5", shows[0]);
             Assert.Contains("state: GameFail", shows[1]);
@@ -269,7 +286,7 @@ namespace Game.Tests
             for (int i = 0; i < frames; i++)
             {
                 Input.PressKey(key);
-                EngineHost.Step();
+                Steps(1f / 60f);
             }
         }
     }
