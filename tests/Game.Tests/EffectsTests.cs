@@ -1,9 +1,12 @@
 // Sounds, cameras, aids and effects (jobs G16, G17, G18); level 20 holds no enemies.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Play;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -11,15 +14,37 @@ namespace Game.Tests
     {
         static string[] Level(int level, string prefs = "isTutorial=1")
         {
-            return Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", "0" }, prefs.Split(' '));
+            return Session.Saved(new[] { "--scene", "2", "--level", level.ToString(), "--heli", "0" }, (prefs + " unlockLevels=" + level).Split(' '));
         }
 
         static void Step(float seconds)
         {
             for (int i = 0; i < Mathf.RoundToInt(seconds * 60f); i++)
             {
-                EngineHost.Step();
+                Frame();
             }
+        }
+
+        // A frame of play; where the overlay's check has stopped time, the game's pause and resume
+        // first, as "play" gives them.
+        static void Frame()
+        {
+            if (Time.timeScale == 0f && Game.CurrentGameState == GameManager.GameState.GamePlay)
+            {
+                Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
+            }
+            EngineHost.Step();
+        }
+
+        // Commands in the running scene, as the user gives them: a press refused fails the test.
+        static void Do(params string[] commands)
+        {
+            TextWriter original = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            Array.ForEach(commands, c => new Host().Exec(c));
+            Console.SetOut(original);
+            Assert.DoesNotContain("call:", output.ToString());
         }
 
         static Transform Live(string name)
@@ -50,7 +75,7 @@ namespace Game.Tests
             for (int i = 0; i < frames; i++)
             {
                 Vector3 before = t.position;
-                EngineHost.Step();
+                Frame();
                 most = Mathf.Max(most, Vector3.Distance(before, t.position));
             }
             return most;
@@ -59,15 +84,12 @@ namespace Game.Tests
         [Fact]
         public void MenuMusicPlaysWithSoundOnAndStopsWithSoundOff()
         {
-            Session.Run("wait 0.5");
-            MainMenuManagerNew menu = Object.FindObjectOfType<MainMenuManagerNew>();
+            Session.Run("wait 0.5", "call MainMenuManagerNew.OnBtnClick 54");
             AudioSource music = Object.FindObjectOfType<SoundManager>().BgMusic;
             Assert.True(music.isPlaying);
-            menu.OnBtnClick("51");
-            EngineHost.Step();
+            Do("call MainMenuManagerNew.OnBtnClick 51", "wait 0.02");
             Assert.False(music.isPlaying);
-            menu.OnBtnClick("52");
-            EngineHost.Step();
+            Do("call MainMenuManagerNew.OnBtnClick 52", "wait 0.02");
             Assert.True(music.isPlaying);
         }
 
@@ -80,7 +102,7 @@ namespace Game.Tests
             var heard = new List<AudioClip>();
             for (int i = 0; i < 60 * 30; i++)
             {
-                EngineHost.Step();
+                Frame();
                 if (radio.isPlaying && heard.LastOrDefault() != radio.clip)
                 {
                     heard.Add(radio.clip);
@@ -88,10 +110,9 @@ namespace Game.Tests
                 if (i == 60 * 4)
                 {
                     Assert.True(heard.Count == 1 && radio.isPlaying);
-                    Game.OnBtnClick(1);
-                    Step(0.1f);
+                    Do("call GameManager.OnBtnClick 1", "wait 0.1");
                     Assert.False(radio.isPlaying);
-                    Game.OnBtnClick(5);
+                    Do("call GameManager.OnBtnClick 5");
                 }
             }
             Assert.Equal(GameplayScene.Sound.GamePlayRandomSounds.OrderBy(c => c.name), heard.OrderBy(c => c.name));
@@ -112,11 +133,10 @@ namespace Game.Tests
             sound.PlayArtillarySound(Heli);
             EngineHost.Step();
             Assert.Equal(4, Sounds.Count(s => s.GetComponent<AudioSource>().isPlaying));
-            Game.OnBtnClick(1);
-            Step(4f);
+            Do("call GameManager.OnBtnClick 1", "wait 4");
             AudioSource artillery = Assert.Single(Sounds).GetComponent<AudioSource>();
             Assert.True(artillery.clip == sound.ArtillarySound && !artillery.isPlaying);
-            Game.OnBtnClick(5);
+            Do("call GameManager.OnBtnClick 5");
             Step(2.1f);
             Assert.Empty(Sounds);
 
@@ -153,7 +173,7 @@ namespace Game.Tests
             Assert.Equal(force * 0.5f, engine.volume, 3);
             Assert.Equal(0.6f + force + heli.accelerationSpeed, engine.pitch, 3);
 
-            Session.Run(Level(20, "isTutorial=1 sound=1"), "call GameManager.IsForward 1", "wait 4");
+            Session.Run(Level(20, "isTutorial=1 sound=1 control=1"), "call GameManager.OnBtnClick 11", "call GameManager.IsForward 1", "wait 4");
             GameplayScene.Sound.PlayBlastSound(Heli);
             GameplayScene.Sound.PlayEmptyGunSound(Heli);
             Step(0.1f);
@@ -167,7 +187,7 @@ namespace Game.Tests
         [Fact]
         public void CameraRigsFollowOrbitShakeAndTurn()
         {
-            Session.Run(Level(20), "call EffectsRig.Show Cameras", "wait 0.2");
+            Session.Run(Level(20, "isTutorial=1 control=1"), "call GameManager.OnBtnClick 11", "call EffectsRig.Show Cameras", "wait 0.2");
             Transform main = GameplayScene.MainCamera.transform, shaken = Live("ShakeCam");
             Assert.NotEqual(new Vector3(0f, 5f, 0f), shaken.localPosition);
             Step(0.4f);
@@ -192,7 +212,7 @@ namespace Game.Tests
             // (its body's velocity): 50 at rest, 62 at 30 a second.
             Camera[] views = new[] { main, Live("Cam2"), Live("Cam2old") }.Select(t => t.GetComponent<Camera>()).ToArray();
             Assert.All(views, c => Assert.Equal(50f, c.fieldOfView));
-            Game.IsForward(1);
+            Do("call GameManager.IsForward 1");
             Step(3f);
             Assert.All(views, c => Assert.Equal(62f, c.fieldOfView, 1));
             Near(new Vector3(20f, 0.28f, 20f), Behind(main));
@@ -206,13 +226,11 @@ namespace Game.Tests
             // by a tenth of half the rise (3), to 1 above; Cam2old leaves the sideways drag unused
             // and drops to its floor of 2.
             Transform cam2 = Live("Cam2");
-            Input.TouchAt(960f, 540f);
-            EngineHost.Step();
+            Do("touch 960 540");
             float yaw = cam2.eulerAngles.y;
-            Input.TouchAt(1060f, 600f);
-            EngineHost.Step();
+            Do("touch 1060 600");
             Assert.InRange(cam2.eulerAngles.y - yaw, 7.3f, 7.9f);
-            Input.Release();
+            Do("release");
             Step(2f);
             Assert.InRange(Behind(cam2).y, 0.8f, 1.2f);
             Assert.InRange(Behind(Live("Cam2old")).y, 1.8f, 2.2f);
@@ -234,8 +252,7 @@ namespace Game.Tests
             Object.Destroy(block);
             Step(0.05f);
             Assert.Contains("aim1", GUI.Drawn);
-            Game.OnBtnClick(1);
-            Step(0.05f);
+            Do("call GameManager.OnBtnClick 1", "wait 0.05");
             Assert.DoesNotContain("aim1", GUI.Drawn);
 
             Session.Run(Level(9), "wait 0.1");
@@ -258,10 +275,9 @@ namespace Game.Tests
                 Assert.InRange(Vector3.Angle(a.transform.forward, a.TargetGameObject.transform.position - a.transform.position), 0f, 1f);
                 Assert.True(a.transform.GetChild(0).gameObject.activeSelf);
             }
-            Game.OnBtnClick(1);
-            Step(0.05f);
+            Do("call GameManager.OnBtnClick 1", "wait 0.05");
             Assert.All(arrows, a => Assert.False(a.transform.GetChild(0).gameObject.activeSelf));
-            Game.OnBtnClick(5);
+            Do("call GameManager.OnBtnClick 5");
             arrows[0].TargetGameObject.GetComponent<EnemyTankAI>().isDestroyed = true;
             Object.Destroy(arrows[1].TargetGameObject);
             Step(0.05f);
@@ -315,7 +331,7 @@ namespace Game.Tests
             Assert.Null(Live("EnemyCar"));
             Light flash = Live("Flash").GetComponent<Light>();
             var seen = new HashSet<bool>();
-            for (int i = 0; i < 6; i++, EngineHost.Step())
+            for (int i = 0; i < 6; i++, Frame())
             {
                 seen.Add(flash.enabled);
             }
