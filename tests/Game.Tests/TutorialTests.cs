@@ -1,9 +1,10 @@
 // The tutorials: the first play's hints in scene 2 (G14, TutorialNew) and the tutorial scene,
 // scene 3 (G15, TutorialManager), reached from the menu too; and the rules they rest on.
 using System;
+using System.IO;
 using System.Linq;
+using Play;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -25,9 +26,32 @@ namespace Game.Tests
             }
         }
 
-        // The button on the object (or in the active panel of that name), as a tap makes it.
-        static void Press(GameObject go) => go.GetComponentInChildren<Button>().onClick.Invoke();
-        static void Press(string panel) => Press(GameObject.Find(panel));
+        // Seconds of play: where the overlay's check has stopped time, the game's pause and resume,
+        // as "play" gives them.
+        static void Play(float seconds)
+        {
+            for (int i = 0; i < Math.Round(seconds * 60f); i++)
+            {
+                if (Time.timeScale == 0f)
+                {
+                    Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
+                }
+                EngineHost.Step();
+            }
+        }
+
+        // Commands in the running scene, as the user gives them: a press refused fails the test.
+        static void Do(params string[] commands)
+        {
+            TextWriter original = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            Array.ForEach(commands, c => new Host().Exec(c));
+            Console.SetOut(original);
+            Assert.DoesNotContain("call:", output.ToString());
+        }
+
+        const string Next = "call TutorialManager.OnPannelCloseBtnClick";
 
         static void Kill(string name)
         {
@@ -39,6 +63,22 @@ namespace Game.Tests
         }
 
         static string Message => Tutor.GeneralMessageTxt.text;
+
+        // Flies forward through the rings, turning toward the direction arrow with the left and
+        // right buttons; the check-post step follows.
+        static void FlyTheRings()
+        {
+            Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0);
+            for (int i = 0; i < 600 && Tutor.RingObj.transform.childCount > 0; i++)
+            {
+                Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(arrow.forward);
+                float off = (float)Math.Atan2(to.x, to.z) * Mathf.Rad2Deg;
+                Do("call GameManager.IsLeft " + (off < -0.2f ? 1 : 0), "call GameManager.IsRight " + (off > 0.2f ? 1 : 0));
+                Play(1f / 60f);
+            }
+            Do("call GameManager.IsLeft 0", "call GameManager.IsRight 0");
+            Play(0.1f);
+        }
 
         [Fact]
         public void FirstPlayFreezesOnEachHintUntilItsButton()
@@ -54,7 +94,7 @@ namespace Game.Tests
             Wait(1.1f);
             Assert.Equal(0f, Time.timeScale);
             Assert.True(t.joystickArea.activeSelf);
-            Press(t.joystickArea); // onBtnClick 1, then IndexCount
+            Do("call TutorialNew.onBtnClick 1"); // joystickArea: onBtnClick 1, then IndexCount
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.joystickArea.activeSelf);
             Assert.True(t.MissileBtn.activeSelf);
@@ -63,7 +103,7 @@ namespace Game.Tests
             // sights already, so the next frame freezes on the fire arrow with the gun back.
             for (int i = 0; i < 900 && t.Index < 2; i++)
             {
-                EngineHost.Step();
+                Play(1f / 60f);
             }
             Assert.Equal(2, t.Index);
             Assert.NotNull(Game.heliWeapons.targetEnemy);
@@ -78,18 +118,17 @@ namespace Game.Tests
             // The dodge hint counts played time only: frozen seconds do not bring it.
             Wait(9f);
             Assert.False(t.MissileDoudgeImg.activeSelf);
-            Press(t.ArrowMissileBtn);
-            Press(t.ArrowFireBtn);
+            Do("call TutorialNew.onBtnClick 2", "call TutorialNew.onBtnClick 3");
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.ArrowFireBtn.activeSelf || t.ArrowMissileBtn.activeSelf);
             Assert.True(t.MissileBtn.activeSelf);
-            Wait(7.8f);
+            Play(7.8f);
             Assert.False(t.MissileDoudgeImg.activeSelf);
             Wait(0.3f);
             Assert.True(t.MissileDoudgeImg.activeSelf);
             Assert.Equal(0f, Time.timeScale);
 
-            Press(t.MissileDoudgeImg);
+            Do("call TutorialNew.onBtnClick 4");
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.TutorialCnvs.activeSelf);
             Assert.False(t.gameObject.activeSelf);
@@ -115,53 +154,41 @@ namespace Game.Tests
         {
             string output = Session.Run(Scene3, "wait 0.5", "show");
             Assert.Contains("scene: 3 GamePlayTutorial\ntimeScale: 1\nstate: GameStarting\npanels: CalibrationPanel\n", output);
-            Press("CalibrationPanel");
+            Do("call GameManager.OnBtnClick 11 @OkBtn");
             Assert.Equal("Try to move and get all stars, Arrow will help you.", Message);
             Assert.False(Tutor.bulletFireButton.activeSelf);
-            Press("GeneralMessagePanel");
+            Do(Next);
             Assert.Equal(GameManager.GameState.GamePlay, Game.CurrentGameState);
             Assert.True(Tutor.TiltIconAniObj.activeSelf);
 
             // 7 s on, the forward button and its arrow; its press shows the direction arrow, which
             // points at the nearest ring. Flown by the arrow, the three rings are taken one by
             // one, and the check-post step starts from its spot.
-            Wait(7.1f);
+            Play(7.1f);
             Assert.False(Tutor.TiltIconAniObj.activeSelf);
             Assert.True(Tutor.ForwardBtnObj.activeSelf);
-            Tutor.OnHideBtn(1);
-            Game.IsForward(1);
-            Wait(0.1f);
+            Do("call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
+            Play(0.1f);
             Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0), ring = Tutor.RingObj.transform.GetChild(0);
             Assert.Equal("Ring1", ring.name);
             Assert.InRange(Vector3.Angle(arrow.forward, ring.position - arrow.position), 0f, 1f);
-            for (int i = 0; i < 600 && Tutor.RingObj.transform.childCount > 0; i++)
-            {
-                // Turns toward the arrow, as the player's left and right buttons do.
-                Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(arrow.forward);
-                float off = (float)Math.Atan2(to.x, to.z) * Mathf.Rad2Deg;
-                Game.IsLeft(off < -0.2f ? 1 : 0);
-                Game.IsRight(off > 0.2f ? 1 : 0);
-                EngineHost.Step();
-            }
-            Game.IsLeft(0);
-            Game.IsRight(0);
-            Wait(0.1f);
+            FlyTheRings();
             Assert.Equal(0, Tutor.RingObj.transform.childCount);
             Assert.False(Tutor.HeliDirectionArrow.activeSelf);
             Assert.True(Tutor.ButtonHelpPanel2.activeSelf);
             Assert.InRange(Vector3.Distance(Tutor.PositionToCheckPosts.position, Game.MyPlayer.transform.position), 0f, 10f);
             Assert.False(Game.MyPlayer.GetComponent<HeliController>().IsForward);
-            Press("ButtonHelpPanel2");
+            Do(Next);
             Assert.StartsWith("Tapping the attack button", Message);
-            Press("GeneralMessagePanel");
+            Do(Next);
             Assert.True(Tutor.objective1.activeSelf);
 
             // The watchtowers down, 1.5 s on: steps 6 and 7 pass straight to 8.
             Kill("WatchTower");
-            Wait(1.6f);
+            Play(1.6f);
             Assert.False(Tutor.objective1.activeSelf);
             Assert.StartsWith("Lets go to the battle field", Message);
-            Press("GeneralMessagePanel");
+            Do(Next);
             Assert.Equal(3, Game.heliWeapons.RocketsMedium);
             Assert.True(Tutor.MissileFireButton.activeSelf);
 
@@ -169,37 +196,36 @@ namespace Game.Tests
             // which refills eight.
             for (int i = 0; i < 3; i++)
             {
-                Wait(2.1f);
-                Game.OnBtnClick(20);
+                Play(2.1f);
+                Do("call GameManager.OnBtnClick 20", "wait 0.02", "call GameManager.OnBtnClick 21");
             }
-            Wait(0.1f);
+            Play(0.1f);
             Assert.Equal(0, Game.heliWeapons.RocketsMedium);
             Assert.False(Tutor.buyMoreMissilesPanel.activeSelf);
-            Wait(2f);
+            Play(2f);
             Assert.True(Tutor.buyMoreMissilesPanel.activeSelf);
             Assert.False(Tutor.gamePlaypanel.activeSelf);
-            Press("buyMoreMissilesPanel");
+            Do("call TutorialManager.buyMoreMissiles");
             Assert.Equal(8, Game.heliWeapons.RocketsMedium);
             Assert.True(Tutor.gamePlaypanel.activeSelf);
 
             Kill("Heavy Tank");
-            Wait(2.1f);
+            Play(2.1f);
             Assert.StartsWith("Excellent!", Message);
-            Press("GeneralMessagePanel");
+            Do(Next);
             Assert.True(Tutor.Objective3.activeSelf);
-            Wait(1.1f); // no supplies to bring here
+            Play(1.1f); // no supplies to bring here
             Assert.True(Tutor.Objective4.activeSelf);
 
             // The warship's first hit launches its heli; both down, the training ends.
             Kill("Warship");
-            Wait(0.1f);
+            Play(0.1f);
             Assert.Null(Object.FindObjectsOfType<EnemyTankAI>().Single(e => e.name == "Enemy Heli 1").transform.parent);
             Kill("Enemy Heli");
-            Wait(1.6f);
+            Play(1.6f);
             Assert.Equal("Your training is complete. Lets get back to game.", Message);
             Assert.Equal(1, PlayerPrefs.GetInt("tutorial"));
-            Press("GeneralMessagePanel");
-            Wait(0.1f);
+            Do(Next, "wait 0.1");
             Assert.Equal(1, EngineHost.ActiveSceneIndex);
             Assert.NotNull(Object.FindObjectOfType<MainMenuManagerNew>());
         }
@@ -209,38 +235,46 @@ namespace Game.Tests
         [Fact]
         public void TheGunUnderItsArrowBringsTheBombHintOnce()
         {
-            string next = "call TutorialManager.OnPannelCloseBtnClick";
-            Session.Run(Scene3, "wait 0.1", next, next, next, next, next, "call TutorialManager.OnHideBtn 3", "wait 4", "call TutorialManager.OnHideBtn 3", "wait 4.1");
+            Session.Run(Scene3, "wait 0.1", Next, Next, "play 7.1", "call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
+            FlyTheRings();
+            Do(Next, Next, "call TutorialManager.OnHideBtn 3");
+            Play(4f);
+            Do("call TutorialManager.OnHideBtn 3");
+            Play(4.1f);
             TutorialManager t = Tutor;
             Assert.False(t.BulletFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
             Assert.True(t.BombFireButton.activeSelf && t.BombFireArrow.activeSelf);
-            t.OnHideBtn(4);
-            Wait(4.1f);
+            Do("call TutorialManager.OnHideBtn 4");
+            Play(4.1f);
             Assert.False(t.BombFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
-            Wait(4f);
+            Play(4f);
             Assert.True(t.bulletFireButton.activeSelf);
         }
 
-        // GameManager knows the scene by its name and index: the tutorial's targets, no play
-        // until the tutorial starts it, "19" without pay or unlock, home ("4") saving the
-        // tutorial done and going back two scenes, to the menu.
+        // GameManager knows the scene by its name and index: no play until the tutorial starts
+        // it, home ("4", from the pause panel) saving the tutorial done and going back two scenes,
+        // to the menu; the tutorial's targets, and "19", shown with them all down, without pay or
+        // unlock.
         [Fact]
         public void GameManagerTreatsTheTutorialSceneApart()
         {
-            string output = Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1", "control=1"), "call GameManager.OnBtnClick 11", "wait 0.1", "show");
-            Assert.Contains("state: GameStarting\npanels: CalibrationPanel\n", output);
-            Assert.Equal((3, 5, 1, 1), (Game.totalCheckPosts, Game.totalTanks, Game.TotalWarships, Game.TotalEnemiesHeli));
-
-            output = Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1"), "wait 0.1", "call TutorialManager.OnPannelCloseBtnClick",
-                "call TutorialManager.OnPannelCloseBtnClick", "call GameManager.OnBtnClick 19", "wait 0.5", "show", "call GameManager.OnBtnClick 4", "wait 0.1", "show", "prefs");
-            Assert.Contains("state: GameComplete\n", output);
-            Assert.DoesNotContain("GameCompletePanel", output);
+            string output = Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1", "control=1"), "call GameManager.OnBtnClick 11", "wait 0.1", "show",
+                Next, "call GameManager.OnBtnClick 1", "wait 0.1", "call GameManager.OnBtnClick 4", "wait 0.1", "show", "prefs");
+            Assert.Contains("state: GameStarting\npanels: GeneralMessagePanel\n", output);
             Assert.Contains("scene: 1 MainMenu", output);
-            Assert.Contains("dollor=1000\n", output);
-            Assert.Contains("unlockLevels=1\n", output);
             Assert.Contains("tutorial=1\n", output);
+
+            Session.Run(Session.Saved(Scene3, "dollor=1000", "unlockLevels=1"), "wait 0.1", Next, Next);
+            Assert.Equal((3, 5, 1, 1), (Game.totalCheckPosts, Game.totalTanks, Game.TotalWarships, Game.TotalEnemiesHeli));
+            Kill("Warship");
+            Play(0.1f);
+            Kill("");
+            Do("wait 0.1", "call GameManager.OnBtnClick 19", "wait 0.5");
+            Assert.Equal(GameManager.GameState.GameComplete, Game.CurrentGameState);
+            Assert.False(Game.GameCompletePanel.activeSelf);
+            Assert.Equal((1000, 1), (PlayerPrefs.GetInt("dollor"), PlayerPrefs.GetInt("unlockLevels")));
         }
 
         [Fact]
