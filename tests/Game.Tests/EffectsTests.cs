@@ -31,20 +31,9 @@ namespace Game.Tests
         {
             if (Time.timeScale == 0f && Game.CurrentGameState == GameManager.GameState.GamePlay)
             {
-                Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
+                Session.Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
             }
             EngineHost.Step();
-        }
-
-        // Commands in the running scene, as the user gives them: a press refused fails the test.
-        static void Do(params string[] commands)
-        {
-            TextWriter original = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            Array.ForEach(commands, c => new Host().Exec(c));
-            Console.SetOut(original);
-            Assert.DoesNotContain("call:", output.ToString());
         }
 
         static Transform Live(string name)
@@ -87,9 +76,9 @@ namespace Game.Tests
             Session.Run("wait 0.5", "call MainMenuManagerNew.OnBtnClick 54");
             AudioSource music = Object.FindObjectOfType<SoundManager>().BgMusic;
             Assert.True(music.isPlaying);
-            Do("call MainMenuManagerNew.OnBtnClick 51", "wait 0.02");
+            Session.Do("call MainMenuManagerNew.OnBtnClick 51", "wait 0.02");
             Assert.False(music.isPlaying);
-            Do("call MainMenuManagerNew.OnBtnClick 52", "wait 0.02");
+            Session.Do("call MainMenuManagerNew.OnBtnClick 52", "wait 0.02");
             Assert.True(music.isPlaying);
         }
 
@@ -110,9 +99,9 @@ namespace Game.Tests
                 if (i == 60 * 4)
                 {
                     Assert.True(heard.Count == 1 && radio.isPlaying);
-                    Do("call GameManager.OnBtnClick 1", "wait 0.1");
+                    Session.Do("call GameManager.OnBtnClick 1", "wait 0.1");
                     Assert.False(radio.isPlaying);
-                    Do("call GameManager.OnBtnClick 5");
+                    Session.Do("call GameManager.OnBtnClick 5");
                 }
             }
             Assert.Equal(GameplayScene.Sound.GamePlayRandomSounds.OrderBy(c => c.name), heard.OrderBy(c => c.name));
@@ -133,10 +122,10 @@ namespace Game.Tests
             sound.PlayArtillarySound(Heli);
             EngineHost.Step();
             Assert.Equal(4, Sounds.Count(s => s.GetComponent<AudioSource>().isPlaying));
-            Do("call GameManager.OnBtnClick 1", "wait 4");
+            Session.Do("call GameManager.OnBtnClick 1", "wait 4");
             AudioSource artillery = Assert.Single(Sounds).GetComponent<AudioSource>();
             Assert.True(artillery.clip == sound.ArtillarySound && !artillery.isPlaying);
-            Do("call GameManager.OnBtnClick 5");
+            Session.Do("call GameManager.OnBtnClick 5");
             Step(2.1f);
             Assert.Empty(Sounds);
 
@@ -212,7 +201,7 @@ namespace Game.Tests
             // (its body's velocity): 50 at rest, 62 at 30 a second.
             Camera[] views = new[] { main, Live("Cam2"), Live("Cam2old") }.Select(t => t.GetComponent<Camera>()).ToArray();
             Assert.All(views, c => Assert.Equal(50f, c.fieldOfView));
-            Do("call GameManager.IsForward 1");
+            Session.Do("call GameManager.IsForward 1");
             Step(3f);
             Assert.All(views, c => Assert.Equal(62f, c.fieldOfView, 1));
             Near(new Vector3(20f, 0.28f, 20f), Behind(main));
@@ -226,11 +215,11 @@ namespace Game.Tests
             // by a tenth of half the rise (3), to 1 above; Cam2old leaves the sideways drag unused
             // and drops to its floor of 2.
             Transform cam2 = Live("Cam2");
-            Do("touch 960 540");
+            Session.Do("touch 960 540");
             float yaw = cam2.eulerAngles.y;
-            Do("touch 1060 600");
+            Session.Do("touch 1060 600");
             Assert.InRange(cam2.eulerAngles.y - yaw, 7.3f, 7.9f);
-            Do("release");
+            Session.Do("release");
             Step(2f);
             Assert.InRange(Behind(cam2).y, 0.8f, 1.2f);
             Assert.InRange(Behind(Live("Cam2old")).y, 1.8f, 2.2f);
@@ -252,7 +241,7 @@ namespace Game.Tests
             Object.Destroy(block);
             Step(0.05f);
             Assert.Contains("aim1", GUI.Drawn);
-            Do("call GameManager.OnBtnClick 1", "wait 0.05");
+            Session.Do("call GameManager.OnBtnClick 1", "wait 0.05");
             Assert.DoesNotContain("aim1", GUI.Drawn);
 
             Session.Run(Level(9), "wait 0.1");
@@ -275,9 +264,9 @@ namespace Game.Tests
                 Assert.InRange(Vector3.Angle(a.transform.forward, a.TargetGameObject.transform.position - a.transform.position), 0f, 1f);
                 Assert.True(a.transform.GetChild(0).gameObject.activeSelf);
             }
-            Do("call GameManager.OnBtnClick 1", "wait 0.05");
+            Session.Do("call GameManager.OnBtnClick 1", "wait 0.05");
             Assert.All(arrows, a => Assert.False(a.transform.GetChild(0).gameObject.activeSelf));
-            Do("call GameManager.OnBtnClick 5");
+            Session.Do("call GameManager.OnBtnClick 5");
             arrows[0].TargetGameObject.GetComponent<EnemyTankAI>().isDestroyed = true;
             Object.Destroy(arrows[1].TargetGameObject);
             Step(0.05f);

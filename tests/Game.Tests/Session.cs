@@ -98,6 +98,17 @@ namespace Game.Tests
             return args.Concat(new[] { "--prefs", path }).ToArray();
         }
 
+        // Commands in the last run's scene, as the user gives them: a press refused fails the test.
+        public static void Do(params string[] commands)
+        {
+            TextWriter original = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            Array.ForEach(commands, c => new Host().Exec(c));
+            Console.SetOut(original);
+            Assert.DoesNotContain("call:", output.ToString());
+        }
+
         // Runs frames of the last run's scene (its output is not kept).
         public static void Frames(int count)
         {

@@ -34,21 +34,10 @@ namespace Game.Tests
             {
                 if (Time.timeScale == 0f)
                 {
-                    Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
+                    Session.Do("call GameManager.OnBtnClick 1", "wait 0.02", "call GameManager.OnBtnClick 5");
                 }
                 EngineHost.Step();
             }
-        }
-
-        // Commands in the running scene, as the user gives them: a press refused fails the test.
-        static void Do(params string[] commands)
-        {
-            TextWriter original = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            Array.ForEach(commands, c => new Host().Exec(c));
-            Console.SetOut(original);
-            Assert.DoesNotContain("call:", output.ToString());
         }
 
         const string Next = "call TutorialManager.OnPannelCloseBtnClick";
@@ -73,10 +62,10 @@ namespace Game.Tests
             {
                 Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(arrow.forward);
                 float off = (float)Math.Atan2(to.x, to.z) * Mathf.Rad2Deg;
-                Do("call GameManager.IsLeft " + (off < -0.2f ? 1 : 0), "call GameManager.IsRight " + (off > 0.2f ? 1 : 0));
+                Session.Do("call GameManager.IsLeft " + (off < -0.2f ? 1 : 0), "call GameManager.IsRight " + (off > 0.2f ? 1 : 0));
                 Play(1f / 60f);
             }
-            Do("call GameManager.IsLeft 0", "call GameManager.IsRight 0");
+            Session.Do("call GameManager.IsLeft 0", "call GameManager.IsRight 0");
             Play(0.1f);
         }
 
@@ -94,7 +83,7 @@ namespace Game.Tests
             Wait(1.1f);
             Assert.Equal(0f, Time.timeScale);
             Assert.True(t.joystickArea.activeSelf);
-            Do("call TutorialNew.onBtnClick 1"); // joystickArea: onBtnClick 1, then IndexCount
+            Session.Do("call TutorialNew.onBtnClick 1"); // joystickArea: onBtnClick 1, then IndexCount
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.joystickArea.activeSelf);
             Assert.True(t.MissileBtn.activeSelf);
@@ -118,7 +107,7 @@ namespace Game.Tests
             // The dodge hint counts played time only: frozen seconds do not bring it.
             Wait(9f);
             Assert.False(t.MissileDoudgeImg.activeSelf);
-            Do("call TutorialNew.onBtnClick 2", "call TutorialNew.onBtnClick 3");
+            Session.Do("call TutorialNew.onBtnClick 2", "call TutorialNew.onBtnClick 3");
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.ArrowFireBtn.activeSelf || t.ArrowMissileBtn.activeSelf);
             Assert.True(t.MissileBtn.activeSelf);
@@ -128,7 +117,7 @@ namespace Game.Tests
             Assert.True(t.MissileDoudgeImg.activeSelf);
             Assert.Equal(0f, Time.timeScale);
 
-            Do("call TutorialNew.onBtnClick 4");
+            Session.Do("call TutorialNew.onBtnClick 4");
             Assert.Equal(1f, Time.timeScale);
             Assert.False(t.TutorialCnvs.activeSelf);
             Assert.False(t.gameObject.activeSelf);
@@ -154,10 +143,10 @@ namespace Game.Tests
         {
             string output = Session.Run(Scene3, "wait 0.5", "show");
             Assert.Contains("scene: 3 GamePlayTutorial\ntimeScale: 1\nstate: GameStarting\npanels: CalibrationPanel\n", output);
-            Do("call GameManager.OnBtnClick 11 @OkBtn");
+            Session.Do("call GameManager.OnBtnClick 11 @OkBtn");
             Assert.Equal("Try to move and get all stars, Arrow will help you.", Message);
             Assert.False(Tutor.bulletFireButton.activeSelf);
-            Do(Next);
+            Session.Do(Next);
             Assert.Equal(GameManager.GameState.GamePlay, Game.CurrentGameState);
             Assert.True(Tutor.TiltIconAniObj.activeSelf);
 
@@ -167,7 +156,7 @@ namespace Game.Tests
             Play(7.1f);
             Assert.False(Tutor.TiltIconAniObj.activeSelf);
             Assert.True(Tutor.ForwardBtnObj.activeSelf);
-            Do("call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
+            Session.Do("call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
             Play(0.1f);
             Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0), ring = Tutor.RingObj.transform.GetChild(0);
             Assert.Equal("Ring1", ring.name);
@@ -178,9 +167,9 @@ namespace Game.Tests
             Assert.True(Tutor.ButtonHelpPanel2.activeSelf);
             Assert.InRange(Vector3.Distance(Tutor.PositionToCheckPosts.position, Game.MyPlayer.transform.position), 0f, 10f);
             Assert.False(Game.MyPlayer.GetComponent<HeliController>().IsForward);
-            Do(Next);
+            Session.Do(Next);
             Assert.StartsWith("Tapping the attack button", Message);
-            Do(Next);
+            Session.Do(Next);
             Assert.True(Tutor.objective1.activeSelf);
 
             // The watchtowers down, 1.5 s on: steps 6 and 7 pass straight to 8.
@@ -188,7 +177,7 @@ namespace Game.Tests
             Play(1.6f);
             Assert.False(Tutor.objective1.activeSelf);
             Assert.StartsWith("Lets go to the battle field", Message);
-            Do(Next);
+            Session.Do(Next);
             Assert.Equal(3, Game.heliWeapons.RocketsMedium);
             Assert.True(Tutor.MissileFireButton.activeSelf);
 
@@ -197,7 +186,7 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++)
             {
                 Play(2.1f);
-                Do("call GameManager.OnBtnClick 20", "wait 0.02", "call GameManager.OnBtnClick 21");
+                Session.Do("call GameManager.OnBtnClick 20", "wait 0.02", "call GameManager.OnBtnClick 21");
             }
             Play(0.1f);
             Assert.Equal(0, Game.heliWeapons.RocketsMedium);
@@ -205,14 +194,14 @@ namespace Game.Tests
             Play(2f);
             Assert.True(Tutor.buyMoreMissilesPanel.activeSelf);
             Assert.False(Tutor.gamePlaypanel.activeSelf);
-            Do("call TutorialManager.buyMoreMissiles");
+            Session.Do("call TutorialManager.buyMoreMissiles");
             Assert.Equal(8, Game.heliWeapons.RocketsMedium);
             Assert.True(Tutor.gamePlaypanel.activeSelf);
 
             Kill("Heavy Tank");
             Play(2.1f);
             Assert.StartsWith("Excellent!", Message);
-            Do(Next);
+            Session.Do(Next);
             Assert.True(Tutor.Objective3.activeSelf);
             Play(1.1f); // no supplies to bring here
             Assert.True(Tutor.Objective4.activeSelf);
@@ -225,7 +214,7 @@ namespace Game.Tests
             Play(1.6f);
             Assert.Equal("Your training is complete. Lets get back to game.", Message);
             Assert.Equal(1, PlayerPrefs.GetInt("tutorial"));
-            Do(Next, "wait 0.1");
+            Session.Do(Next, "wait 0.1");
             Assert.Equal(1, EngineHost.ActiveSceneIndex);
             Assert.NotNull(Object.FindObjectOfType<MainMenuManagerNew>());
         }
@@ -237,15 +226,15 @@ namespace Game.Tests
         {
             Session.Run(Scene3, "wait 0.1", Next, Next, "play 7.1", "call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
             FlyTheRings();
-            Do(Next, Next, "call TutorialManager.OnHideBtn 3");
+            Session.Do(Next, Next, "call TutorialManager.OnHideBtn 3");
             Play(4f);
-            Do("call TutorialManager.OnHideBtn 3");
+            Session.Do("call TutorialManager.OnHideBtn 3");
             Play(4.1f);
             TutorialManager t = Tutor;
             Assert.False(t.BulletFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
             Assert.True(t.BombFireButton.activeSelf && t.BombFireArrow.activeSelf);
-            Do("call TutorialManager.OnHideBtn 4");
+            Session.Do("call TutorialManager.OnHideBtn 4");
             Play(4.1f);
             Assert.False(t.BombFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
@@ -271,7 +260,7 @@ namespace Game.Tests
             Kill("Warship");
             Play(0.1f);
             Kill("");
-            Do("wait 0.1", "call GameManager.OnBtnClick 19", "wait 0.5");
+            Session.Do("wait 0.1", "call GameManager.OnBtnClick 19", "wait 0.5");
             Assert.Equal(GameManager.GameState.GameComplete, Game.CurrentGameState);
             Assert.False(Game.GameCompletePanel.activeSelf);
             Assert.Equal((1000, 1), (PlayerPrefs.GetInt("dollor"), PlayerPrefs.GetInt("unlockLevels")));
