@@ -33,6 +33,12 @@ namespace Game.Tests
             Assert.Contains("text Target1Txt: Tanks: 0/7", output);
             Assert.DoesNotContain("Target2Txt", output);
             Assert.Contains("text CurrentBulletsTxt: 50", output);
+            // What the screen and the speakers give.
+            Assert.Contains("PauseBtn, FlareBtn, RepairBtn", output);
+            Assert.Contains("slider playerHealthSlider: 1800 of 1800", output);
+            Assert.Contains("player Heli3: at 3000,30,0 heading", output);
+            Assert.Matches(@"camera Main Camera: at 300[\d.]+,3[\d.]+,-[\d.]+ heading [\d.]+ fov 50", output);
+            Assert.Contains("sound BgMusic: BgMusic", output);
             GameObject player = GameObject.FindGameObjectsWithTag("Player").Single();
             Assert.Equal("Heli3", player.name);
             Assert.Equal(new Vector3(3000f, 30f, 0f), player.transform.position);
