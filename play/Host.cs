@@ -138,7 +138,11 @@ namespace Play
                 return;
             }
             string element = words.Length > 0 && words[words.Length - 1].StartsWith("@") ? words[words.Length - 1].Substring(1) : null;
-            string args = string.Join(" ", element == null ? words : words.Take(words.Length - 1));
+            if (element != null)
+            {
+                words = words.Take(words.Length - 1).ToArray();
+            }
+            string args = string.Join(" ", words);
             Wiring[] wired = SceneKit.Wired.Where(x => x.Element != null && x.Handler == target).ToArray();
             if (wired.Length > 0)
             {
@@ -161,7 +165,6 @@ namespace Play
                 .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
             Type type = instance != null ? instance.GetType() : typeof(GameManager).Assembly.GetType(typeName);
             MethodInfo[] named = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
-            words = element == null ? words : words.Take(words.Length - 1).ToArray();
             MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == words.Length)
                 ?? named.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(string));
             if (m == null || (instance == null && !m.IsStatic))

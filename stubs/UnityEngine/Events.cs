@@ -1,5 +1,5 @@
-// Stands in for the engine's UnityEngine.Events: callback lists (Button.onClick, a toggle's or a
-// slider's onValueChanged).
+// Stands in for the engine's UnityEngine.Events: callback lists (Button.onClick, a toggle's
+// onValueChanged).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events

@@ -418,9 +418,9 @@ namespace UnityEngine
                 {
                     AwakeAndEnable(b);
                 }
-                else if (c is ParticleSystem || c is AudioSource)
+                else if (!(c is MonoBehaviour))
                 {
-                    Call(c, "OnEnable");
+                    Call(c, "OnEnable"); // the engine's own components that start when enabled (particles, play on awake)
                 }
             }
         }
@@ -454,11 +454,19 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour behaviour)
         {
-            if (behaviour is AudioSource source && source.enabledFlag && source.gameObject.live && buildingScene == 0 && source.gameObject.activeInHierarchy)
+            if (!behaviour.gameObject.live || buildingScene > 0 || !behaviour.gameObject.activeInHierarchy)
             {
-                Call(source, "OnEnable");
+                return;
             }
-            if (!(behaviour is MonoBehaviour b) || !b.gameObject.live || b.destroyed || buildingScene > 0 || !b.gameObject.activeInHierarchy)
+            if (!(behaviour is MonoBehaviour b))
+            {
+                if (behaviour.enabledFlag)
+                {
+                    Call(behaviour, "OnEnable");
+                }
+                return;
+            }
+            if (b.destroyed)
             {
                 return;
             }

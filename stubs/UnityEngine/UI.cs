@@ -35,7 +35,7 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    // Setting isOn or value to a new value calls onValueChanged, as the engine's setters do.
+    // Setting isOn to a new value calls onValueChanged, as the engine's setter does.
     public class Toggle : Selectable
     {
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
@@ -65,7 +65,6 @@ namespace UnityEngine.UI
         private float min = 0f;
         private float max = 1f;
         private float current = 0f;
-        public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float minValue
         {
@@ -82,15 +81,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return current; }
-            set
-            {
-                float v = Clamp(value);
-                if (v != current)
-                {
-                    current = v;
-                    onValueChanged.Invoke(v);
-                }
-            }
+            set { current = Clamp(value); }
         }
 
         private float Clamp(float v)
