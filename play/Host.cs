@@ -15,30 +15,45 @@ namespace Play
         public int Scene = 1, Level = 1, Heli = 0;
         public bool OldMenu;
         public string PrefsPath = "playerprefs.txt";
+        string refusal;
 
         public Host(params string[] args)
         {
-            for (int i = 0; i < args.Length; i++)
+            try
             {
-                switch (args[i])
+                for (int i = 0; i < args.Length; i++)
                 {
-                    case "--scene": Scene = int.Parse(args[++i]); break;
-                    case "--level": Level = int.Parse(args[++i]); break;
-                    case "--heli": Heli = int.Parse(args[++i]); break;
-                    case "--old-menu": OldMenu = true; break;
-                    case "--prefs": PrefsPath = args[++i]; break;
-                    default: throw new ArgumentException("unknown option " + args[i]);
+                    switch (args[i])
+                    {
+                        case "--scene": Scene = int.Parse(args[++i]); break;
+                        case "--level": Level = int.Parse(args[++i]); break;
+                        case "--heli": Heli = int.Parse(args[++i]); break;
+                        case "--old-menu": OldMenu = true; break;
+                        case "--prefs": PrefsPath = args[++i]; break;
+                        default: throw new FormatException("unknown option " + args[i]);
+                    }
                 }
+            }
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is IndexOutOfRangeException)
+            {
+                refusal = e is IndexOutOfRangeException ? args[args.Length - 1] + " takes a value" : e.Message;
             }
         }
 
-        // Loads the first scene; false (with the reason printed, nothing saved) when the saved prefs
-        // keep the heli or the level of a direct start locked. Every start goes through the overlay
-        // the menus make.
+        // Loads the first scene; false (with the reason printed, nothing saved) for a bad option or
+        // when the saved prefs keep the heli or the level of a direct start locked. Every start goes
+        // through the overlay the menus make.
         public bool Start()
         {
             EngineHost.Reset();
             SceneKit.Wired.Clear();
+            refusal = refusal ?? (Scene < 1 || Scene > 3 ? "no scene " + Scene + " (1 menu, 2 gameplay, 3 tutorial)"
+                : Level < 1 || Level > GameplayScene.LevelCount ? "no level " + Level + " (the scene holds levels 1 to " + GameplayScene.LevelCount + ")" : null);
+            if (refusal != null)
+            {
+                Console.WriteLine("start refused: " + refusal);
+                return false;
+            }
             if (PrefsPath != null)
             {
                 PlayerPrefs.Load(PrefsPath);
@@ -106,6 +121,16 @@ namespace Play
             {
                 Console.WriteLine(w[0] + ": cannot carry out '" + line.Trim() + "' (" + e.Message + ")");
             }
+            catch (Exception e)
+            {
+                // A handler's exception is logged and play goes on, as in the engine.
+                Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            }
+            // A scene load ends its frame, and the new scene starts, before the next input.
+            for (int i = 0; i < 10 && EngineHost.Loading; i++)
+            {
+                Frames(1);
+            }
             if (EngineHost.QuitRequested)
             {
                 PlayerPrefs.Save();
@@ -128,8 +153,8 @@ namespace Play
 
         // A handler that a scene's element is wired to is reached through that element (named by a
         // last word "@Name", else the first wired with these arguments), only while it is on screen.
-        // Other public methods are called on the active instance of the type (on the object "@Name"
-        // names), arguments in order.
+        // Other public methods that the game's own classes declare (never the engine's) are called
+        // on the active instance of the type (on the object "@Name" names), arguments in order.
         public void Call(string target, string[] words)
         {
             if (Array.IndexOf(Payments, target) >= 0)
@@ -160,11 +185,22 @@ namespace Play
                 return;
             }
             int dot = target.LastIndexOf('.');
+            if (dot <= 0 || dot == target.Length - 1)
+            {
+                Console.WriteLine("call: Type.Method expected, not " + target);
+                return;
+            }
             string typeName = target.Substring(0, dot), method = target.Substring(dot + 1);
             Component instance = EngineHost.LiveObjects.Where(g => g.activeInHierarchy && (element == null || g.name == element))
                 .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
             Type type = instance != null ? instance.GetType() : typeof(GameManager).Assembly.GetType(typeName);
             MethodInfo[] named = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
+            if (named.Length > 0 && (named = named.Where(x => x.DeclaringType.Assembly == typeof(GameManager).Assembly
+                || x.DeclaringType.Assembly == typeof(Host).Assembly).ToArray()).Length == 0)
+            {
+                Console.WriteLine("call: " + target + " is the engine's, not the game's");
+                return;
+            }
             MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == words.Length)
                 ?? named.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType == typeof(string));
             if (m == null || (instance == null && !m.IsStatic))

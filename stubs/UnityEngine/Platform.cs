@@ -83,11 +83,15 @@ namespace UnityEngine
         public static void PressKey(string name)
         {
             KeyCode code;
-            if (Enum.TryParse(name, true, out code))
+            if (Enum.TryParse(name, true, out code) && Enum.IsDefined(typeof(KeyCode), code))
             {
                 name = NameOf(code);
             }
             name = name.ToLowerInvariant();
+            if (!Enum.GetValues(typeof(KeyCode)).Cast<KeyCode>().Any(k => NameOf(k) == name))
+            {
+                throw new FormatException("no key " + name);
+            }
             down.Add(name);
             held.Add(name);
         }

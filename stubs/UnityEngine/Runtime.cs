@@ -105,6 +105,7 @@ namespace UnityEngine
         static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
         static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
         static int buildingScene;
+        static bool justLoaded;
 
         public static bool BuildingPrefab;
         public static Action<string> Log = Console.WriteLine;
@@ -128,6 +129,12 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> ActiveObjects()
         {
             return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToArray();
+        }
+
+        // Host: a scene load is due at the end of this frame, or a loaded scene has yet to start.
+        public static bool Loading
+        {
+            get { return justLoaded || pendingLoads.Any(op => op.allowSceneActivation); }
         }
 
         public static string ActiveSceneName
@@ -184,6 +191,7 @@ namespace UnityEngine
             }
             objects.RemoveAll(g => g.destroyed);
             ActiveSceneIndex = index;
+            justLoaded = true;
             int first = objects.Count;
             buildingScene++;
             try
@@ -235,6 +243,7 @@ namespace UnityEngine
         // then destroys and scene loads.
         public static void Step()
         {
+            justLoaded = false;
             Time.frames++;
             Time.now += FrameStep * Time.scale;
             Time.unscaledNow += FrameStep;

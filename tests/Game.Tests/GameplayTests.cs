@@ -76,6 +76,26 @@ namespace Game.Tests
             Assert.Contains("scene: 2", output);
         }
 
+        // No line or start option ends the host: a malformed line is refused, a loaded scene starts
+        // before the next line, and a bad start option starts nothing.
+        [Fact]
+        public void NoLineOrStartOptionEndsTheHost()
+        {
+            string output = Session.Run("call enemycar", "call .bulethit 1", "key nosuch", "call MainMenuManagerNew.OnBtnClick 32", "key escape",
+                "call MainMenuManagerNew.OnBtnClick 9", "show");
+            Assert.Contains("call: Type.Method expected, not enemycar", output);
+            Assert.Contains("call: Type.Method expected, not .bulethit", output);
+            Assert.Contains("key: cannot carry out 'key nosuch'", output);
+            Assert.Contains("panels: UpperbarPnl, EpisodesPanel", output);
+            Assert.DoesNotContain("Exception", output);
+
+            foreach (string[] args in new[] { new[] { "--scene", "4" }, new[] { "--heli" }, new[] { "--level", "x" },
+                Session.Saved(new[] { "--scene", "2", "--level", "21" }, "unlockLevels=25") })
+            {
+                Assert.StartsWith("start refused: ", Session.Run(args, "show"));
+            }
+        }
+
         [Fact]
         public void AfterTheFirstPlayTheMissionMessageWaitsForEleven()
         {

@@ -48,10 +48,13 @@ namespace Game.Tests
         [Fact]
         public void GrantsComeOnlyFromARealPayment()
         {
-            string output = Session.Run("call FUO.aG 50", "call FUO.ADDCASH 7000", "call MainMenuManagerNew.OnSuccessfulPayment 8", "prefs");
+            string output = Session.Run("call FUO.aG 50", "call FUO.ADDCASH 7000", "call MainMenuManagerNew.OnSuccessfulPayment 8",
+                "call FUO.StartCoroutine aG 30", "call MainMenuManagerNew.StartCoroutine OnSuccessfulPayment 8", "wait 0.1", "prefs");
             Assert.Contains("call: FUO.aG is a payment's callback", output);
             Assert.Contains("call: MainMenuManagerNew.OnSuccessfulPayment is a payment's callback", output);
+            Assert.Contains("call: MainMenuManagerNew.StartCoroutine is the engine's, not the game's", output);
             Assert.DoesNotContain("money=", output);
+            Assert.DoesNotContain("gold=2", output);
             Assert.DoesNotContain("TotalCash=", output);
 
             // The device's callbacks after a payment, as only a test sends them.
