@@ -7,8 +7,9 @@
  *   and doubles the acceleration; GameManager drains and refills the nitro bar and clears IsNitro
  *   when the bar is empty.
  * - Heading: the chase camera (CameraSmoothFollow) turns itself by the joystick's Horizontal or
- *   the device tilt, and the heli eases toward the camera's heading. isLeft and isRight turn the
- *   camera, and a heading set on the heli from outside turns the camera with it. Without a chase
+ *   the device tilt, and the heli eases toward the camera's heading. isLeft and isRight, and in
+ *   tilt mode LeftRight (the tilt times LeftRightSens), turn the camera, and a heading set on the
+ *   heli from outside turns the camera with it. Without a chase
  *   camera on this heli, the heli turns itself from the same inputs.
  * - Height: in tilt mode (ControlIndex 1) UpDown, the tilt against the neutral that calibration()
  *   stores, climbs or descends; in joystick mode JoyStickVerticalVal 0.5 holds and 1 climbs;
@@ -129,7 +130,7 @@ public class HeliController : MonoBehaviour
             {
                 camEuler.y = yaw;
             }
-            camEuler.y += turn;
+            camEuler.y += turn + (ControlIndex == 1 ? Mathf.Clamp(LeftRight, -1f, 1f) * TurnSpeed * dt : 0f);
             chaseCamera.transform.eulerAngles = camEuler;
             yaw = Mathf.LerpAngle(yaw, camEuler.y, TurnFollow * dt);
         }

@@ -138,6 +138,20 @@ namespace Game.Tests
             Assert.Contains("panels: MainMenuPanel\n", shows[5]);
         }
 
+        // Under tilt a higher left-right sensitivity, slid and saved in the settings, turns the heli further.
+        [Fact]
+        public void HigherLeftRightSensitivityTurnsFurtherUnderTilt()
+        {
+            string[] tilt = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1");
+            float Heading(string sens)
+            {
+                Session.Run(tilt, "call GameManager.OnBtnClick 11", "call GameManager.OnBtnClick 1", "wait 0.1", "call GameManager.OnBtnClick 15",
+                    "slide LeftRightSlider " + sens, "call GameManager.OnBtnClick 16", "call GameManager.OnBtnClick 5", "tilt 0.05 0 0", "wait 1");
+                return Heli().transform.eulerAngles.y;
+            }
+            Assert.InRange(Heading("3") - Heading("1.15"), 3f, 10f);
+        }
+
         // The wave text's WaitForSeconds(2) and the Invoke that removes the other levels (0.7 s)
         // hold while the pause sets timeScale to 0.
         [Fact]
