@@ -82,7 +82,9 @@ namespace Play
             m.UpperbarPnl = SceneKit.Obj("UpperbarPnl", canvas);
             m.EpisodesTitleTxt = SceneKit.Text("EpisodesTitleTxt", m.UpperbarPnl.transform);
             m.TotalDollorsUpperbarTxt = SceneKit.Text("TotalDollorsUpperbarTxt", m.UpperbarPnl.transform);
+            Btn("DollarStoreBtn", m.UpperbarPnl.transform, m, "19");
             m.TotalGoldInUpperBarTxt = SceneKit.Text("TotalGoldInUpperBarTxt", m.UpperbarPnl.transform);
+            Btn("GoldStoreBtn", m.UpperbarPnl.transform, m, "18");
 
             BuildChapters(m, canvas);
             BuildSpecialMissions(m, canvas);
@@ -113,6 +115,8 @@ namespace Play
             Btn("DeveloperBtn", settings, m, "26");
             m.NotEnoughCashPanel = SceneKit.Obj("NotEnoughCashPanel", canvas);
             Btn("OkBtn", m.NotEnoughCashPanel.transform, m, "27");
+            m.BuyNewPlanePnl = SceneKit.Obj("BuyNewPlanePnl", canvas);
+            Btn("CloseBtn", m.BuyNewPlanePnl.transform, m, "56");
 
             m.RateUsPanel = SceneKit.Obj("RateUsPanel", canvas);
             Transform stars = SceneKit.Obj("Stars", m.RateUsPanel.transform).transform;

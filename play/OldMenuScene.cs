@@ -114,6 +114,7 @@ namespace Play
             m.PrivacyImg2 = SceneKit.Obj("PrivacyImg2", m.PrivacyPanelMain.transform);
             Btn("PrivacyAcceptBtn", m.PrivacyImg2.transform, m, 21);
             Btn("PrivacyCloseBtn", m.PrivacyImg2.transform, m, 22);
+            Btn("PrivacyOkBtn", m.PrivacyImg2.transform, m, 23);
         }
 
         static Button Btn(string name, Transform parent, MainMenuManager m, int number)

@@ -64,6 +64,13 @@ namespace Play
             return hold;
         }
 
+        // One more call on a hold button's pointer down.
+        public static void Down(GameObject go, Expression<Action> down)
+        {
+            EventTrigger hold = go.GetComponent<EventTrigger>();
+            hold.pointerDown.AddListener(Listen(hold, down, () => hold.pointerDown.Invoke()));
+        }
+
         // A toggle, saved on or off, whose onValueChanged makes the call.
         public static Toggle Toggle(GameObject go, Expression<Action> onValueChanged, bool isOn = false)
         {

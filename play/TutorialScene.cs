@@ -47,11 +47,18 @@ namespace Play
             t.ForwardBtnObj = m.forwardBtnObj;
             t.NitroBtnObj = m.NitroButton;
             t.buyMissileArrow = m.BuyMissileArrow;
+            // A press of the forward, nitro, gun, bomb or missile button also hides its hint's arrow.
+            GameObject[] hinted = { m.forwardBtnObj, m.NitroButton, m.BulletFireBtnObject, m.BombFireBtnObject, m.MediumMissileBtn };
+            for (int i = 0; i < hinted.Length; i++)
+            {
+                int n = i + 1;
+                SceneKit.Down(hinted[i], () => t.OnHideBtn(n));
+            }
             t.TiltIconAniObj = SceneKit.Obj("TiltIconAniObj", ui, false);
             t.Objective3 = SceneKit.Obj("Objective3", ui, false);
 
             // The course, along the start's heading: rings, then the spot ahead of the towers.
-            // The heli's direction arrow (shown with the forward button's first press) points its
+            // The heli's direction arrow (shown with the forward button's press) points its
             // child at the nearest ring and takes each one the heli passes within 2 of.
             t.RingObj = SceneKit.Obj("Rings", level);
             for (int i = 0; i < 3; i++)

@@ -68,7 +68,8 @@ namespace Game.Tests
             Assert.Contains("NotEnoughCashPanel", poor);
             Assert.Contains("1isLocked=yes", poor);
 
-            string rich = Session.Run(Menu + "54", Menu + "26", "wait 0.1", Menu + "32", Menu + "34", Menu + "35", "prefs");
+            string rich = Session.Run(Menu + "54", Menu + "26", "wait 0.1", Menu + "32", Menu + "56", Menu + "34", Menu + "35", "prefs");
+            Assert.DoesNotContain("call:", rich);
             Assert.Contains("dollor=9875000", rich);
             Assert.Contains("1isLocked=no", rich);
             Assert.Contains("currentheli=1", rich);
@@ -119,8 +120,8 @@ namespace Game.Tests
         [Fact]
         public void GoldTradesForDollarsOnlyWhenThereIsEnough()
         {
-            string output = Session.Run(Menu + "7", Menu + "19", Store + "10", "key escape", Menu + "54", Menu + "26", "wait 0.1", Menu + "7",
-                Menu + "19", Store + "13", Store + "11", Store + "10", Store + "9", Menu + "21", Store + "29", "prefs");
+            string output = Session.Run(Menu + "9", Menu + "19", Store + "10", Store + "9", "key escape", "key escape", Menu + "54", Menu + "26",
+                "wait 0.1", Menu + "7", Menu + "19", Store + "13", Store + "11", Store + "10", Store + "9", Menu + "21", Store + "29", "prefs");
 
             Assert.Contains("Toast Created: Not Enough Gold", output);
             Assert.Contains("dollor=12850000", output);

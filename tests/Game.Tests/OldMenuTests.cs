@@ -69,7 +69,7 @@ namespace Game.Tests
         public void SoundToggleAndPrivacyPanel()
         {
             // Sound off keeps the music off; on again, it plays.
-            string output = Session.Run(Old, "show", Menu + "20", Menu + "21", "show", Menu + "2", "wait 0.5", "prefs");
+            string output = Session.Run(Old, "show", Menu + "20", Menu + "23", "show", Menu + "2", "wait 0.5", "prefs");
             Assert.False(UnityEngine.Object.FindObjectOfType<SoundManager>().BgMusic.isPlaying);
             output += Session.Run(Old, Menu + "2", Menu + "2", "wait 0.5", Menu + "19", Menu + "24");
             Assert.True(UnityEngine.Object.FindObjectOfType<SoundManager>().BgMusic.isPlaying);

@@ -156,7 +156,7 @@ namespace Game.Tests
             Play(7.1f);
             Assert.False(Tutor.TiltIconAniObj.activeSelf);
             Assert.True(Tutor.ForwardBtnObj.activeSelf);
-            Session.Do("call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
+            Session.Do("call GameManager.IsForward 1");
             Play(0.1f);
             Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0), ring = Tutor.RingObj.transform.GetChild(0);
             Assert.Equal("Ring1", ring.name);
@@ -224,17 +224,17 @@ namespace Game.Tests
         [Fact]
         public void TheGunUnderItsArrowBringsTheBombHintOnce()
         {
-            Session.Run(Scene3, "wait 0.1", Next, Next, "play 7.1", "call TutorialManager.OnHideBtn 1", "call GameManager.IsForward 1");
+            Session.Run(Scene3, "wait 0.1", Next, Next, "play 7.1", "call GameManager.IsForward 1");
             FlyTheRings();
-            Session.Do(Next, Next, "call TutorialManager.OnHideBtn 3");
+            Session.Do(Next, Next, "call GameManager.OnBtnClick 7", "call GameManager.OnBtnClick 8");
             Play(4f);
-            Session.Do("call TutorialManager.OnHideBtn 3");
+            Session.Do("call GameManager.OnBtnClick 7", "call GameManager.OnBtnClick 8");
             Play(4.1f);
             TutorialManager t = Tutor;
             Assert.False(t.BulletFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
             Assert.True(t.BombFireButton.activeSelf && t.BombFireArrow.activeSelf);
-            Session.Do("call TutorialManager.OnHideBtn 4");
+            Session.Do("call GameManager.OnBtnClick 17", "call GameManager.OnBtnClick 18");
             Play(4.1f);
             Assert.False(t.BombFireArrow.activeSelf);
             Assert.False(t.bulletFireButton.activeSelf);
