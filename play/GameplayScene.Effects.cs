@@ -92,23 +92,23 @@ namespace Play
             Transform target = Heli != null ? Heli.transform : null;
             SceneKit.Add<Camera>("Cam2", g).gameObject.AddComponent<Cam2>().distance = 20f;
             SceneKit.Add<Camera>("Cam2old", g).gameObject.AddComponent<Cam2old>().distance = 20f;
-            SceneKit.Add<SmoothFollow>("SmoothFollow", g).target = target;
-            var follow = SceneKit.Add<UnityStandardAssets.Utility.SmoothFollow>("StdSmoothFollow", g);
+            SceneKit.Add<Camera>("SmoothFollow", g).gameObject.AddComponent<SmoothFollow>().target = target;
+            var follow = SceneKit.Add<Camera>("StdSmoothFollow", g).gameObject.AddComponent<UnityStandardAssets.Utility.SmoothFollow>();
             Set(follow, "target", target);
             Set(follow, "rotationDamping", 3f);
             Set(follow, "heightDamping", 2f);
-            SceneKit.Add<missileFollowCamera>("MissileCam", g).target = target;
+            SceneKit.Add<Camera>("MissileCam", g).gameObject.AddComponent<missileFollowCamera>().target = target;
 
-            Transform shaken = SceneKit.Obj("ShakeCam", g).transform;
+            Transform shaken = SceneKit.Add<Camera>("ShakeCam", g).transform;
             shaken.localPosition = new Vector3(0f, 5f, 0f);
             SceneKit.Add<CameraShake2>("CameraShake", g).camTransform = shaken;
 
             GameObject cube = SceneKit.Obj("Cube", g);
-            rotateAround orbit = SceneKit.Add<rotateAround>("OrbitCam", g);
+            rotateAround orbit = SceneKit.Add<Camera>("OrbitCam", g).gameObject.AddComponent<rotateAround>();
             orbit.currentObj = rotateAround.Objct.Cameraa;
             orbit.Obj = cube;
             orbit.transform.localPosition = new Vector3(0f, 5f, -20f);
-            tempscript circler = SceneKit.Add<tempscript>("TempCam", g);
+            tempscript circler = SceneKit.Add<Camera>("TempCam", g).gameObject.AddComponent<tempscript>();
             circler.cube = cube;
             circler.transform.localPosition = new Vector3(15f, 2f, 0f);
             return g.gameObject;
@@ -170,7 +170,7 @@ namespace Play
 
             SceneKit.Add<DecalDestroyer>("Scorch", e.attackpoint.transform);
             SceneKit.Add<MobileUtilsScript>("FpsMeter", g);
-            PanelDeactive panel = SceneKit.Add<PanelDeactive>("InfoPanel", g);
+            PanelDeactive panel = SceneKit.Add<PanelDeactive>("InfoPanel", SceneKit.Add<Canvas>("RangeCanvas", g).transform);
             SceneKit.Button("CloseBtn", panel.transform, () => panel.Exit());
             return g.gameObject;
         }

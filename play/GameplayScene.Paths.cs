@@ -172,7 +172,7 @@ namespace Play
         // with left and right.
         static void BuildDemos(Transform level)
         {
-            GameObject rig = SceneKit.Obj("CameraDemo", level);
+            GameObject rig = SceneKit.Add<Camera>("CameraDemo", level).gameObject;
             splineMove move = rig.AddComponent<splineMove>();
             move.pathContainer = Path("CameraDemoPath", level, new Vector3(0f, 20f, 60f), Vector3.zero, new Vector3(0f, 0f, 20f), new Vector3(20f, 0f, 40f));
             move.speed = 10f;

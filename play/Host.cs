@@ -248,9 +248,10 @@ namespace Play
             Console.WriteLine("panels: " + string.Join(", ", active.Select(g => g.name)
                 .Where(n => n.IndexOf("panel", StringComparison.OrdinalIgnoreCase) >= 0 || n.EndsWith("Pnl") || n.EndsWith("Pannel"))));
             // What the screen shows: every element under the canvases, the sliders' values and the
-            // texts; the cameras and the player's heli; the sounds playing.
+            // texts; the cameras, the player's heli and what the cameras see; the sounds playing.
             Console.WriteLine("shown: " + string.Join(", ", active.Where(g => g.GetComponent<Canvas>() == null && g.GetComponentInParent<Canvas>() != null)
                 .Select(g => g.name + (g.GetComponent<Selectable>() is Selectable s && !s.interactable ? " (off)" : ""))));
+            Camera[] cameras = active.Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToArray();
             foreach (GameObject go in active)
             {
                 Text t = go.GetComponent<Text>();
@@ -274,13 +275,27 @@ namespace Play
                 }
                 foreach (AudioSource a in go.GetComponents<AudioSource>().Where(a => a.isPlaying && a.volume > 0f))
                 {
-                    Console.WriteLine("sound " + go.name + ": " + a.clip.name);
+                    Console.WriteLine("sound " + go.name + ": " + a.clip.name + " volume " + N(a.volume) + " pitch " + N(a.pitch));
+                }
+                if (go.GetComponentInParent<Canvas>() == null && Seen(go, cameras))
+                {
+                    Light light = go.GetComponent<Light>();
+                    ParticleSystem particles = go.GetComponent<ParticleSystem>();
+                    Console.WriteLine("seen " + go.name + ": " + Place(go.transform) + (light == null ? "" : light.enabled ? " light " + N(light.intensity) : " light off")
+                        + (particles == null ? "" : particles.IsAlive(false) ? " particles playing" : " particles stopped"));
                 }
             }
             foreach (string drawn in GUI.Drawn)
             {
                 Console.WriteLine("gui: " + drawn);
             }
+        }
+
+        // An object with one of the game's scripts, a light or particles, in front of a camera and inside its view.
+        static bool Seen(GameObject go, Camera[] cameras)
+        {
+            return go.GetComponents<Component>().Any(c => c.GetType().Assembly == typeof(GameManager).Assembly || c is EffectsRig || c is Light || c is ParticleSystem)
+                && cameras.Any(c => c.WorldToScreenPoint(go.transform.position) is Vector3 p && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height);
         }
 
         static string N(float v)

@@ -170,6 +170,7 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
+        public float intensity = 1f;
     }
 
     public static class RenderSettings

@@ -148,14 +148,10 @@ namespace Game.Tests
         [Fact]
         public void HeliSoundFollowsForceAndStickAndSoundOffSilencesAll()
         {
-            Session.Run(Level(20), "wait 1");
-            AudioSource engine = GameplayScene.Heli.GetComponent<AudioSource>();
-            Assert.True(engine.isPlaying);
-            Assert.Equal(0.35f * 0.15f, engine.volume, 3);
-            Assert.Equal(0.45f, engine.pitch, 3);
+            Assert.Contains("sound Heli0: HeliEngine volume 0.05 pitch 0.45\n", Session.Run(Level(20), "wait 1", "show"));
 
             Session.Run(Level(20), "touch 300 400", "touch 300 480", "wait 2");
-            engine = GameplayScene.Heli.GetComponent<AudioSource>();
+            AudioSource engine = GameplayScene.Heli.GetComponent<AudioSource>();
             HeliController heli = GameplayScene.Heli.GetComponent<HeliController>();
             float force = heli.GetEngineForceValue();
             Assert.InRange(force, 0.5f, 1f);
@@ -172,11 +168,13 @@ namespace Game.Tests
 
         // The chase camera: 20 behind the heli, its height eased each frame from the heli's own
         // (where Update puts it) a 30th of the way to 8.46 above, so 0.28; a shake jolts it a while.
-        // The rigs asleep in play, woken by the host's call, follow, orbit, shake and turn.
+        // The rigs asleep in play, woken by the host's call, follow, orbit, shake and turn; each is a
+        // camera, as are the main one and the path demo's.
         [Fact]
         public void CameraRigsFollowOrbitShakeAndTurn()
         {
-            Session.Run(Level(20, "isTutorial=1 control=1"), "call GameManager.OnBtnClick 11", "call EffectsRig.Show Cameras", "wait 0.2");
+            string output = Session.Run(Level(20, "isTutorial=1 control=1"), "call GameManager.OnBtnClick 11", "call EffectsRig.Show Cameras", "wait 0.2", "show");
+            Assert.Equal(10, output.Split("\ncamera ").Length - 1);
             Transform main = GameplayScene.MainCamera.transform, shaken = Live("ShakeCam");
             Assert.NotEqual(new Vector3(0f, 5f, 0f), shaken.localPosition);
             Step(0.4f);
@@ -273,19 +271,21 @@ namespace Game.Tests
             Assert.Empty(Object.FindObjectsOfType<LookAtEnemyArrow>());
         }
 
-        // A drag moves the walker a hundredth of its pixels along x; the star reached goes and the
-        // arrow points at the nearest left. The decal goes at 5 s.
+        // A drag moves the walker a hundredth of its pixels along x, as the cameras circling the
+        // range see; the star reached goes and the arrow points at the nearest left. The panel's
+        // button closes it. The decal goes at 5 s.
         [Fact]
         public void DragsWalkTheWalkerToItsStarsAndTheRangeShowsItsAids()
         {
-            string output = Session.Run(Level(20), "call EffectsRig.Show Aids", "wait 0.1", "touch 900 500", "touch 1300 500", "release", "wait 1", "show",
-                "call PanelDeactive.Exit", "wait 3.5");
-            Assert.Equal(4f, Live("Walker").localPosition.x, 3);
+            string[] shows = Session.Shows(Session.Run(Level(20), "call EffectsRig.Show Aids", "call EffectsRig.Show Cameras", "wait 0.1", "touch 900 500",
+                "touch 1300 500", "release", "wait 1", "show", "call PanelDeactive.Exit", "wait 3.5", "show"));
+            Assert.Contains("seen Walker: at 4,0,-3000 heading 0\n", shows[0]);
             Assert.Equal(2, Live("Stars").childCount);
             Assert.InRange(Vector3.Angle(Live("Arrow").forward, Vector3.right), 0f, 1f);
-            Assert.Contains("panels: GamePlayePanel, InfoPanel\n", output);
-            Assert.Contains("gui: FPS: 60", output);
-            Assert.False(Live("InfoPanel").gameObject.activeSelf);
+            Assert.Contains("panels: GamePlayePanel, InfoPanel\n", shows[0]);
+            Assert.Contains("InfoPanel, CloseBtn\n", shows[0]);
+            Assert.Contains("gui: FPS: 60", shows[0]);
+            Assert.DoesNotContain("InfoPanel", shows[1]);
             Assert.NotNull(Live("Scorch"));
             Step(0.5f);
             Assert.Null(Live("Scorch"));
@@ -298,7 +298,7 @@ namespace Game.Tests
         [Fact]
         public void EnemyCarAndTurretFightAndTheirEffectsGoOnTime()
         {
-            Session.Run(Level(20), "call EffectsRig.Show Aids", "wait 4.9");
+            Session.Run(Level(20), "call EffectsRig.Show Aids", "call EffectsRig.Show Cameras", "wait 4.9");
             enemycar car = Object.FindObjectOfType<enemycar>();
             Vector3 point = Live("AttackPoint").position;
             Assert.InRange(Vector3.Distance(car.transform.position, point), 0.5f, 2f);
@@ -318,13 +318,10 @@ namespace Game.Tests
             car.bulethit(Vector3.zero, 30f);
             Step(0.5f);
             Assert.Null(Live("EnemyCar"));
-            Light flash = Live("Flash").GetComponent<Light>();
-            var seen = new HashSet<bool>();
-            for (int i = 0; i < 6; i++, Frame())
-            {
-                seen.Add(flash.enabled);
-            }
-            Assert.Equal(2, seen.Count);
+            string output = Session.Do("show", "wait 0.03", "show", "wait 0.03", "show");
+            Assert.Contains("seen CarExplosion(Clone): at 40,0,-2980 heading 0 particles playing\n", output);
+            Assert.Contains("seen Flash: at 40,0,-2980 heading 0 light 1\n", output);
+            Assert.Contains("seen Flash: at 40,0,-2980 heading 0 light off\n", output);
             Step(1.6f);
             Assert.Null(Live("CarExplosion(Clone)"));
             Assert.Null(Live("CarBullet(Clone)"));

@@ -38,7 +38,7 @@ namespace Game.Tests
             Assert.Contains("slider playerHealthSlider: 1800 of 1800", output);
             Assert.Contains("player Heli3: at 3000,30,0 heading", output);
             Assert.Matches(@"camera Main Camera: at 300[\d.]+,3[\d.]+,-[\d.]+ heading [\d.]+ fov 50", output);
-            Assert.Contains("sound BgMusic: BgMusic", output);
+            Assert.Contains("sound BgMusic: BgMusic volume 1 pitch 1\n", output);
             GameObject player = GameObject.FindGameObjectsWithTag("Player").Single();
             Assert.Equal("Heli3", player.name);
             Assert.Equal(new Vector3(3000f, 30f, 0f), player.transform.position);

@@ -247,11 +247,10 @@ namespace Game.Tests
         {
             string output = Session.Run(Level(20), "wait 1", "show", "key up", "wait 1", "show");
             string[] shows = Session.Shows(output);
-            GameObject rig = GameObject.Find("CameraDemo");
+            Assert.Contains("camera CameraDemo: at 9500,20,60 heading 0", shows[0]);
             Assert.Contains("gui: Welcome to this customized input example", shows[0]);
             Assert.DoesNotContain("Welcome", shows[1]);
-            Assert.True(rig.GetComponent<splineMove>().tween.IsPlaying());
-            Assert.InRange(Vector3.Distance(rig.transform.position, GameObject.Find("CameraDemoPath").transform.position), 9f, 11f);
+            Assert.Contains("camera CameraDemo: at 9500,20,70.17 heading 0", shows[1]);
         }
 
         // Level 20's walker moves along its path while right is held and back while left is held,

@@ -98,8 +98,9 @@ namespace Game.Tests
             return args.Concat(new[] { "--prefs", path }).ToArray();
         }
 
-        // Commands in the last run's scene, as the user gives them: a press refused fails the test.
-        public static void Do(params string[] commands)
+        // Commands in the last run's scene, as the user gives them, and what they printed: a press
+        // refused fails the test.
+        public static string Do(params string[] commands)
         {
             TextWriter original = Console.Out;
             var output = new StringWriter();
@@ -107,6 +108,7 @@ namespace Game.Tests
             Array.ForEach(commands, c => new Host().Exec(c));
             Console.SetOut(original);
             Assert.DoesNotContain("call:", output.ToString());
+            return output.ToString();
         }
 
         // Runs frames of the last run's scene (its output is not kept).
