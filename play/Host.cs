@@ -327,11 +327,12 @@ namespace Play
             }
         }
 
-        // An object with one of the game's scripts, a light or particles, in front of a camera and inside its view.
+        // An object with one of the game's scripts, a light or particles, in front of a camera and inside its view
+        // (up to the engine's default far plane, 1000).
         static bool Seen(GameObject go, Camera[] cameras)
         {
             return go.GetComponents<Component>().Any(c => c.GetType().Assembly == typeof(GameManager).Assembly || c is EffectsRig || c is Light || c is ParticleSystem)
-                && cameras.Any(c => c.WorldToScreenPoint(go.transform.position) is Vector3 p && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height);
+                && cameras.Any(c => c.WorldToScreenPoint(go.transform.position) is Vector3 p && p.z > 0f && p.z <= 1000f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height);
         }
 
         static string N(float v)
