@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -54,9 +55,17 @@ namespace Play
                 Console.WriteLine("start refused: " + refusal);
                 return false;
             }
-            if (PrefsPath != null)
+            try
             {
-                PlayerPrefs.Load(PrefsPath);
+                if (PrefsPath != null)
+                {
+                    PlayerPrefs.Load(Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(PrefsPath))) ? PrefsPath : throw new IOException("no such folder"));
+                }
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException)
+            {
+                Console.WriteLine("start refused: cannot read prefs " + PrefsPath + " (" + e.Message + ")");
+                return false;
             }
             Scenes.Register(this);
             if (Scene != 1)
