@@ -82,7 +82,9 @@ namespace Play
                 };
             }
             sky.DayWater = SceneKit.Add<MeshRenderer>("DayWater", env).gameObject;
-            SceneKit.Add<RotateItself>("Radar", env).RotationAxis = new Vector3(0f, 2f, 0f);
+            RotateItself radar = SceneKit.Add<RotateItself>("Radar", env);
+            radar.RotationAxis = new Vector3(0f, 2f, 0f);
+            radar.transform.localPosition = new Vector3(20f, 20f, 80f); // ahead of level 1's start
         }
 
         // Second cameras on the heli (none tagged MainCamera), a shaking one, and two circling a cube.
