@@ -59,7 +59,11 @@ namespace Play
             {
                 if (PrefsPath != null)
                 {
-                    PlayerPrefs.Load(Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(PrefsPath))) ? PrefsPath : throw new IOException("no such folder"));
+                    if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(PrefsPath))))
+                    {
+                        throw new IOException("no such folder");
+                    }
+                    PlayerPrefs.Load(PrefsPath);
                 }
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException)
@@ -132,8 +136,7 @@ namespace Play
             }
             catch (Exception e)
             {
-                // A handler's exception is logged and play goes on, as in the engine.
-                Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+                EngineHost.LogException(e); // a handler's exception is logged and play goes on, as in the engine
             }
             // A scene load ends its frame, and the new scene starts, before the next input.
             for (int i = 0; i < 10 && EngineHost.Loading; i++)
@@ -203,9 +206,9 @@ namespace Play
             Component instance = EngineHost.LiveObjects.Where(g => g.activeInHierarchy && (element == null || g.name == element))
                 .SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName);
             Type type = instance != null ? instance.GetType() : typeof(GameManager).Assembly.GetType(typeName);
-            MethodInfo[] named = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
-            if (named.Length > 0 && (named = named.Where(x => x.DeclaringType.Assembly == typeof(GameManager).Assembly
-                || x.DeclaringType.Assembly == typeof(Host).Assembly).ToArray()).Length == 0)
+            MethodInfo[] all = type?.GetMethods().Where(x => x.Name == method).ToArray() ?? new MethodInfo[0];
+            MethodInfo[] named = all.Where(x => x.DeclaringType.Assembly == typeof(GameManager).Assembly || x.DeclaringType.Assembly == typeof(Host).Assembly).ToArray();
+            if (named.Length == 0 && all.Length > 0)
             {
                 Console.WriteLine("call: " + target + " is the engine's, not the game's");
                 return;
@@ -235,7 +238,7 @@ namespace Play
             }
             catch (TargetInvocationException e)
             {
-                Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message + "\n" + e.InnerException.StackTrace);
+                EngineHost.LogException(e.InnerException);
             }
         }
 

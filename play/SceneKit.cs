@@ -59,7 +59,7 @@ namespace Play
         public static EventTrigger Hold(GameObject go, Expression<Action> down, Expression<Action> up)
         {
             EventTrigger hold = go.AddComponent<EventTrigger>();
-            hold.pointerDown.AddListener(Listen(hold, down, () => hold.pointerDown.Invoke()));
+            Down(go, down);
             hold.pointerUp.AddListener(Listen(hold, up, () => hold.pointerUp.Invoke()));
             return hold;
         }

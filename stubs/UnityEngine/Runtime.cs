@@ -360,7 +360,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void LogException(Exception e)
+        public static void LogException(Exception e)
         {
             Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
