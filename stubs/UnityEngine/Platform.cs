@@ -168,9 +168,10 @@ namespace UnityEngine
             return touch.Value;
         }
 
+        // As in the engine, the button no longer reads as held on the frame the finger lifts.
         public static bool GetMouseButton(int button)
         {
-            return button == 0 && touch.HasValue;
+            return button == 0 && touch.HasValue && !mouseUp;
         }
 
         public static bool GetMouseButtonDown(int button)

@@ -210,15 +210,19 @@ namespace Game.Tests
             Near(new Vector3(0f, 4f, 20f), Vector3.Scale(Behind(Live("Cam2")), new Vector3(0f, 1f, 1f)));
 
             // A drag right and up turns Cam2 by 0.15 of half its pixels (7.5 degrees) and lowers it
-            // by a tenth of half the rise (3), to 1 above; Cam2old leaves the sideways drag unused
-            // and drops to its floor of 2.
+            // by a tenth of half the rise (3), to 1 above; let go, its turn eases out (about 140
+            // degrees more in 0.5 s). Cam2old leaves the sideways drag unused and drops to its
+            // floor of 2.
             Transform cam2 = Live("Cam2");
             Session.Do("touch 960 540");
             float yaw = cam2.eulerAngles.y;
             Session.Do("touch 1060 600");
             Assert.InRange(cam2.eulerAngles.y - yaw, 7.3f, 7.9f);
             Session.Do("release");
-            Step(2f);
+            yaw = cam2.eulerAngles.y;
+            Step(0.5f);
+            Assert.InRange((cam2.eulerAngles.y - yaw + 360f) % 360f, 120f, 160f);
+            Step(1.5f);
             Assert.InRange(Behind(cam2).y, 0.8f, 1.2f);
             Assert.InRange(Behind(Live("Cam2old")).y, 1.8f, 2.2f);
         }
