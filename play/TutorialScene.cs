@@ -1,7 +1,7 @@
 // Scene 3, "GamePlayTutorial": the gameplay scene at level 1 (GameManager counts the tutorial's
 // targets there by the scene's name) with TutorialManager's panels, arrows and objectives, and
 // its course ahead of the start: rings to fly through (taken by DirForPlayer on the heli's
-// direction arrow), the spot the check-post step starts from, three watchtowers, five tanks, and a
+// direction arrow), the spot the check-post step starts from, three watchtowers, five tanks (the first carrying the mission plan), and a
 // warship carrying the enemy heli.
 using UnityEngine;
 using UnityEngine.UI;
@@ -86,7 +86,8 @@ namespace Play
             for (int i = 0; i < 5; i++)
             {
                 GameObject tank = GameplayScene.Enemy(level, "Tank", "tank", new Vector3(40f * i - 80f, 0f, 1000f));
-                GameplayScene.Arm(tank, "Heavy Tank " + (i + 1), EnemyTankAI.Weapon.Rocket, false);
+                // The first tank carries the mission plan that step 11 asks the heli to collect.
+                GameplayScene.Arm(tank, "Heavy Tank " + (i + 1), EnemyTankAI.Weapon.Rocket, false).GetComponent<EnemyTankAI>().isHaveSupplies = i == 0;
             }
 
             // Level 1's first heli waits on the warship until the ship is hit (IsHaveHeli); the

@@ -58,9 +58,15 @@ namespace Game.Tests
         static void FlyTheRings()
         {
             Transform arrow = Tutor.HeliDirectionArrow.transform.GetChild(0);
-            for (int i = 0; i < 600 && Tutor.RingObj.transform.childCount > 0; i++)
+            Fly(() => arrow.forward, () => Tutor.RingObj.transform.childCount == 0);
+        }
+
+        // Turns with the left and right buttons toward where `way` points until `done`.
+        static void Fly(Func<Vector3> way, Func<bool> done)
+        {
+            for (int i = 0; i < 1800 && !done(); i++)
             {
-                Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(arrow.forward);
+                Vector3 to = Game.MyPlayer.transform.InverseTransformDirection(way());
                 float off = (float)Math.Atan2(to.x, to.z) * Mathf.Rad2Deg;
                 Session.Do("call GameManager.IsLeft " + (off < -0.2f ? 1 : 0), "call GameManager.IsRight " + (off > 0.2f ? 1 : 0));
                 Play(1f / 60f);
@@ -203,7 +209,18 @@ namespace Game.Tests
             Assert.StartsWith("Excellent!", Message);
             Session.Do(Next);
             Assert.True(Tutor.Objective3.activeSelf);
-            Play(1.1f); // no supplies to bring here
+
+            // The first tank dropped the mission plan: the step waits until the heli, down to the
+            // plan's height, flies into it.
+            GameObject plan = GameObject.Find("Supplies(Clone)");
+            Play(1.1f);
+            Assert.False(Tutor.Objective4.activeSelf);
+            Session.Do("call GameManager.IsHeightChange 1");
+            Play(2f);
+            Session.Do("call GameManager.IsHeightChange 0", "call GameManager.IsForward 1");
+            Fly(() => plan.transform.position - Game.MyPlayer.transform.position, () => plan == null);
+            Session.Do("call GameManager.IsForward 0");
+            Play(1.1f);
             Assert.True(Tutor.Objective4.activeSelf);
 
             // The warship's first hit launches its heli; both down, the training ends.
@@ -244,8 +261,8 @@ namespace Game.Tests
 
         // GameManager knows the scene by its name and index: no play until the tutorial starts
         // it, home ("4", from the pause panel) saving the tutorial done and going back two scenes,
-        // to the menu; the tutorial's targets, and "19", shown with them all down, without pay or
-        // unlock.
+        // to the menu; the tutorial's targets, and "19", shown with them all down and the plan
+        // collected, without pay or unlock.
         [Fact]
         public void GameManagerTreatsTheTutorialSceneApart()
         {
@@ -260,6 +277,7 @@ namespace Game.Tests
             Kill("Warship");
             Play(0.1f);
             Kill("");
+            GameObject.Find("Supplies(Clone)").transform.position = Game.MyPlayer.transform.position; // the plan reached
             Session.Do("wait 0.1", "call GameManager.OnBtnClick 19", "wait 0.5");
             Assert.Equal(GameManager.GameState.GameComplete, Game.CurrentGameState);
             Assert.False(Game.GameCompletePanel.activeSelf);
