@@ -1,8 +1,8 @@
 // Scene 3, "GamePlayTutorial": the gameplay scene at level 1 (GameManager counts the tutorial's
 // targets there by the scene's name) with TutorialManager's panels, arrows and objectives, and
 // its course ahead of the start: rings to fly through (taken by DirForPlayer on the heli's
-// direction arrow), the spot the check-post step starts from, three watchtowers, five tanks (the first carrying the mission plan), and a
-// warship carrying the enemy heli.
+// direction arrow), the spot the check-post step starts from, three watchtowers, five tanks (the
+// first carrying the mission plan), and a warship carrying the enemy heli.
 using UnityEngine;
 using UnityEngine.UI;
 
