@@ -59,14 +59,19 @@ namespace Play
             {
                 if (PrefsPath != null)
                 {
-                    if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(PrefsPath))))
+                    string full = Path.GetFullPath(PrefsPath);
+                    if (Directory.Exists(full))
+                    {
+                        throw new IOException("a folder, not a file");
+                    }
+                    if (!Directory.Exists(Path.GetDirectoryName(full)))
                     {
                         throw new IOException("no such folder");
                     }
                     PlayerPrefs.Load(PrefsPath);
                 }
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException || e is ArgumentException)
             {
                 Console.WriteLine("start refused: cannot read prefs " + PrefsPath + " (" + e.Message + ")");
                 return false;

@@ -90,7 +90,7 @@ namespace Game.Tests
             Assert.DoesNotContain("Exception", output);
 
             foreach (string[] args in new[] { new[] { "--scene", "4" }, new[] { "--heli" }, new[] { "--level", "x" }, new[] { "--prefs", "/nonexistent/prefs.txt" },
-                Session.Saved(new[] { "--scene", "2", "--level", "21" }, "unlockLevels=25") })
+                new[] { "--prefs", "" }, new[] { "--prefs", Path.GetTempPath() }, Session.Saved(new[] { "--scene", "2", "--level", "21" }, "unlockLevels=25") })
             {
                 Assert.StartsWith("start refused: ", Session.Run(args, "show"));
             }
