@@ -123,8 +123,8 @@ namespace Play
                     case "call": Call(w[1], w.Skip(2).ToArray()); break;
                     case "wait": Frames((int)Math.Round(F(w[1]) * 60f)); break;
                     case "key": Input.PressKey(w[1]); Frames(2); break;
-                    case "touch": Input.TouchAt(F(w[1]), F(w[2])); Frames(1); break;
-                    case "release": Input.Release(); Frames(1); break;
+                    case "touch": Input.TouchAt(F(w[1]), F(w[2]), w.Length > 3 ? int.Parse(w[3]) : 0); Frames(1); break;
+                    case "release": Input.Release(w.Length > 1 ? int.Parse(w[1]) : 0); Frames(1); break;
                     case "tilt": Input.acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3])); Frames(1); break;
                     case "click": GUI.PendingClick = new Vector2(F(w[1]), F(w[2])); Frames(1); break;
                     case "slide": Slide(w[1], F(w[2])); break;

@@ -49,9 +49,9 @@ public class CustomJoyStick : MonoBehaviour
           if (bounds.Contains(touch.position) && !heliController.IsNitro && !heliController.ChangeHeight)
           {
             IsTouchDetected = true;
-            fingerIndex = touch.fingerId;
+            Finger = touch.fingerId;
             IsDrawTexture = true;
-            InitialPos = Input.GetTouch(fingerIndex).position;
+            InitialPos = touch.position;
           }
         }
       }
@@ -59,6 +59,15 @@ public class CustomJoyStick : MonoBehaviour
       {
         if (Input.touchCount > 0)
         {
+          // The stick's finger keeps its id while others land and lift; its index may change.
+          fingerIndex = Input.touchCount;
+          for (int i = 0; i < Input.touchCount; i++)
+          {
+            if (Input.GetTouch(i).fingerId == Finger)
+            {
+              fingerIndex = i;
+            }
+          }
           if (fingerIndex < Input.touchCount)
           {
             if (bounds.Contains(Input.GetTouch(fingerIndex).position))
@@ -66,20 +75,22 @@ public class CustomJoyStick : MonoBehaviour
               positionForStick = Vector2.ClampMagnitude(new Vector2((Input.GetTouch(fingerIndex).position.x - InitialPos.x), (Input.GetTouch(fingerIndex).position.y - InitialPos.y)), MovementRange) + InitialPos;
               Horizontal = (positionForStick.x - InitialPos.x) / MovementRange;
               Vertical = (positionForStick.y - InitialPos.y) / MovementRange;
-
-              if (Input.GetTouch(fingerIndex).phase == TouchPhase.Ended || Input.GetTouch(fingerIndex).phase == TouchPhase.Canceled)
-              {
-                IsTouchDetected = false;
-                DetectTouchInBounds = true;
-                IsDrawTexture = false;
-                Horizontal = 0;
-                Vertical = 0;
-              }
+            }
+            if (Input.GetTouch(fingerIndex).phase == TouchPhase.Ended || Input.GetTouch(fingerIndex).phase == TouchPhase.Canceled)
+            {
+              IsTouchDetected = false;
+              DetectTouchInBounds = true;
+              IsDrawTexture = false;
+              Horizontal = 0;
+              Vertical = 0;
             }
           }
           else
           {
-            fingerIndex--;
+            IsTouchDetected = false;
+            IsDrawTexture = false;
+            Horizontal = 0;
+            Vertical = 0;
           }
         }
         else

@@ -55,12 +55,13 @@ namespace UnityEngine
         LeftArrow = 276
     }
 
-    // Input as the host feeds it: keys down for one frame, one finger (which also drives mouse
+    // Input as the host feeds it: keys down for one frame, fingers (finger 0 also drives mouse
     // button 0, as the engine does on a touch screen), and the accelerometer.
     public static class Input
     {
         static readonly HashSet<string> down = new HashSet<string>(), held = new HashSet<string>(), up = new HashSet<string>();
-        static Touch? touch;
+        // The fingers on the screen in the order of their ids, as the device numbers them.
+        static readonly List<Touch> touches = new List<Touch>();
         static bool mouseDown, mouseUp;
 
         public static Vector3 acceleration { get; set; }
@@ -97,28 +98,34 @@ namespace UnityEngine
         }
 
         // Host: the finger lands (or moves) at x, y (pixels from the bottom left).
-        public static void TouchAt(float x, float y)
+        public static void TouchAt(float x, float y, int finger = 0)
         {
             var pos = new Vector2(x, y);
-            if (touch.HasValue && touch.Value.phase != TouchPhase.Ended)
+            int i = touches.FindIndex(t => t.fingerId == finger);
+            if (i >= 0 && touches[i].phase != TouchPhase.Ended)
             {
-                touch = new Touch { fingerId = 0, position = pos, deltaPosition = pos - touch.Value.position, phase = TouchPhase.Moved };
+                touches[i] = new Touch { fingerId = finger, position = pos, deltaPosition = pos - touches[i].position, phase = TouchPhase.Moved };
             }
-            else
+            else if (i < 0)
             {
-                touch = new Touch { fingerId = 0, position = pos, phase = TouchPhase.Began };
-                mouseDown = true;
+                touches.Add(new Touch { fingerId = finger, position = pos, phase = TouchPhase.Began });
+                touches.Sort((a, b) => a.fingerId.CompareTo(b.fingerId));
+                mouseDown |= finger == 0;
             }
-            mousePosition = new Vector3(x, y, 0f);
+            if (finger == 0)
+            {
+                mousePosition = new Vector3(x, y, 0f);
+            }
         }
 
         // Host: the finger lifts.
-        public static void Release()
+        public static void Release(int finger = 0)
         {
-            if (touch.HasValue)
+            int i = touches.FindIndex(t => t.fingerId == finger);
+            if (i >= 0)
             {
-                touch = new Touch { fingerId = 0, position = touch.Value.position, phase = TouchPhase.Ended };
-                mouseUp = true;
+                touches[i] = new Touch { fingerId = finger, position = touches[i].position, phase = TouchPhase.Ended };
+                mouseUp |= finger == 0;
             }
         }
 
@@ -131,15 +138,11 @@ namespace UnityEngine
             up.Clear();
             up.UnionWith(down);
             down.Clear();
-            mouseDown = false;
-            if (mouseUp)
+            mouseDown = mouseUp = false;
+            touches.RemoveAll(t => t.phase == TouchPhase.Ended);
+            for (int i = 0; i < touches.Count; i++)
             {
-                mouseUp = false;
-                touch = null;
-            }
-            else if (touch.HasValue)
-            {
-                touch = new Touch { fingerId = 0, position = touch.Value.position, phase = TouchPhase.Stationary };
+                touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, phase = TouchPhase.Stationary };
             }
         }
 
@@ -148,7 +151,7 @@ namespace UnityEngine
             down.Clear();
             held.Clear();
             up.Clear();
-            touch = null;
+            touches.Clear();
             mouseDown = mouseUp = false;
             acceleration = Vector3.zero;
             mousePosition = Vector3.zero;
@@ -156,22 +159,22 @@ namespace UnityEngine
 
         public static int touchCount
         {
-            get { return touch.HasValue ? 1 : 0; }
+            get { return touches.Count; }
         }
 
         public static Touch GetTouch(int index)
         {
-            if (!touch.HasValue || index != 0)
+            if (index < 0 || index >= touches.Count)
             {
                 throw new ArgumentException("Index out of bounds.");
             }
-            return touch.Value;
+            return touches[index];
         }
 
         // As in the engine, the button no longer reads as held on the frame the finger lifts.
         public static bool GetMouseButton(int button)
         {
-            return button == 0 && touch.HasValue && !mouseUp;
+            return button == 0 && touches.Any(t => t.fingerId == 0) && !mouseUp;
         }
 
         public static bool GetMouseButtonDown(int button)

@@ -116,6 +116,15 @@ namespace Game.Tests
             Assert.DoesNotContain("text SpeedOfFighter: 0时速", joystick);
             Assert.InRange(Heli().transform.eulerAngles.y, 1f, 180f);
 
+            // The stick keeps to its own finger while others land and lift: one that slides into
+            // its zone after another lifted takes it; lifted outside the zone, it lets go though
+            // another finger stays.
+            CustomJoyStick stick = Object.FindObjectOfType<CustomJoyStick>();
+            Session.Do("release", "touch 1500 400", "touch 1600 400 1", "release", "touch 300 400 1", "touch 340 400 1");
+            Assert.Equal(40f / 60f, stick.Horizontal, 3);
+            Session.Do("touch 1500 400", "touch 1000 400 1", "release 1", "wait 0.1");
+            Assert.Equal(0f, stick.Horizontal);
+
             string[] tilt = Session.Saved(new[] { "--scene", "2", "--level", "1", "--heli", "0" }, "isTutorial=1", "control=1");
             string back = Session.Run(tilt, "call GameManager.OnBtnClick 11", "call GameManager.IsBackword 1", "call GameManager.IsLeft 1", "wait 1", "show");
             Assert.Contains("text SpeedOfFighter: 43时速", back);
