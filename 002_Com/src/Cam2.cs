@@ -60,7 +60,7 @@ public class Cam2 : MonoBehaviour
 
     void Start()
     {
-        playerCar = GameObject.FindGameObjectWithTag("Player").transform;
+        playerCar = GameObject.FindGameObjectWithTag("Player")?.transform;
         if (!playerCar)
         {
             return;

@@ -37,7 +37,7 @@ public class Cam2old : MonoBehaviour
 
         void Start()
   {
-    playerCar = GameObject.FindGameObjectWithTag("Player").transform;
+    playerCar = GameObject.FindGameObjectWithTag("Player")?.transform;
     if (!playerCar)
       return;
 

@@ -159,7 +159,7 @@ public class CameraSmoothFollow : MonoBehaviour
         }
         // Turns the camera's heading by lr each frame. LateUpdate keeps this heading when it pulls
         // the camera back, so the turn swings the camera around the craft.
-        transform.Rotate(transform.rotation.x, lr, transform.rotation.z);
+        transform.Rotate(0, lr, 0);
         if (playerCar == null)
         {
             // Finds the craft by tag whenever no reference is set, and reloads the follow distance

@@ -29,7 +29,7 @@ public partial class GeneraliseMaterials : MonoBehaviour
 		{
 			SetSkyBoxAndColors(EnterMaterialNumberAsBelow[0]);
 		}
-		print("skybox is: " + EnterMaterialNumberAsBelow[CurrentLevel - 1]);
+		print("skybox is: " + RenderSettings.skybox);
     }
 	void changeskyBox(int LevelNumber)
     {

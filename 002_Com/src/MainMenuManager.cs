@@ -376,6 +376,7 @@ public partial class MainMenuManager : MonoBehaviour {
 				{
 					SelectedHeli = (Helis.Length - 1);
 					RightBtn.interactable = false;
+					LeftBtn.interactable = true;
 				}
 				else
 				{
@@ -409,6 +410,7 @@ public partial class MainMenuManager : MonoBehaviour {
 				{
 					LevelBtnIndex = (LevelBtnsObj.Length - 1);
 					LevelRightBtn.interactable = false;
+					levelLeftBtn.interactable = true;
 				}
 				else
 				{
@@ -426,6 +428,7 @@ public partial class MainMenuManager : MonoBehaviour {
 				{
 					SelectedHeli = 0;
 					LeftBtn.interactable = false;
+					RightBtn.interactable = true;
 				}
 				else
 				{
@@ -461,6 +464,7 @@ public partial class MainMenuManager : MonoBehaviour {
 				{
 					LevelBtnIndex = 0;
 					levelLeftBtn.interactable = false;
+					LevelRightBtn.interactable = true;
 				}
 				else
 				{

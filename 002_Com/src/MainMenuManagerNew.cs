@@ -326,6 +326,7 @@ public partial class MainMenuManagerNew : MonoBehaviour
         {
             FromGamePlayToHome = 0;
             TempLevelsCounting = 0;
+            UnlockedEpisodeNumber = 0;
             for (int a = 0; a < EpisodesPages.Length; a++)
             {
                 TotalLevels += EpisodesPages[a].transform.childCount;
@@ -338,7 +339,6 @@ public partial class MainMenuManagerNew : MonoBehaviour
                     }
                 }
             }
-            UnlockedEpisodeNumber = 0;
             OnBtnClick((UnlockedEpisodeNumber + 500).ToString());
 
         }

@@ -222,6 +222,7 @@ public partial class MissileScript : MonoBehaviour
 
 	void DestroyMissile()
 	{
+		CancelInvoke("DestroyMissile");
 		if (Explosion != null)
 		{
 			Instantiate(Explosion, transform.position, Quaternion.identity);

@@ -41,6 +41,7 @@ public partial class PlayerAutoShooting : MonoBehaviour
         if (shouldAutoFire)
         {
             direction = new Vector3(RayOriginobj.transform.forward.x, RayOriginobj.transform.forward.y, RayOriginobj.transform.forward.z);
+            origin = RayOriginobj.transform.position;
 
             RaycastHit hit;
             //          sphere           start   radius         direction   hitinfo    distance   

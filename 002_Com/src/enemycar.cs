@@ -43,9 +43,9 @@ public partial class enemycar : MonoBehaviour
                 Vector3 dist = player.transform.position - transform.position;
                 dist.y = 0;
 
-                // The turn starts from the car body's rotation, and the largest step allowed,
+                // The turn goes on from the gun's own rotation, and the largest step allowed,
                 // Time.time times 2 degrees, grows with the time since startup.
-                cargun.transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(dist), Time.time * 2);
+                cargun.transform.rotation = Quaternion.RotateTowards(cargun.transform.rotation, Quaternion.LookRotation(dist), Time.time * 2);
                 timer += Time.deltaTime;
 
                 if (timer > firingrate)
@@ -76,7 +76,7 @@ public partial class enemycar : MonoBehaviour
         {
             enginesmoke.SetActive(true);
         }
-        if(health <= 0)
+        if(health <= 0 && !dead)
         {
             GameObject newexplosion = Instantiate(explosion, transform.position, Quaternion.identity);
             newexplosion.transform.parent = null;

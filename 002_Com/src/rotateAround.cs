@@ -34,7 +34,7 @@ public partial class rotateAround : MonoBehaviour {
 			transform.position = new Vector3(Obj.transform.position.x, transform.position.y, Obj.transform.position.z);	
 			break;
 		case Objct.HeliTailRotor:
-			transform.Rotate(Vector3.forward * 10*Speed);
+			transform.Rotate(Vector3.forward * Time.deltaTime * 600*Speed);
 			break;
 		default:
 			break;

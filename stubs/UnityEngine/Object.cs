@@ -442,6 +442,11 @@ namespace UnityEngine
             EngineHost.AddInvoke(this, methodName, time, repeatRate);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            EngineHost.CancelInvoke(this, methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return EngineHost.StartCoroutine(this, routine);

@@ -593,6 +593,11 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { Owner = b, Method = method, Due = Time.now + time, Repeat = repeat });
         }
 
+        internal static void CancelInvoke(MonoBehaviour b, string method)
+        {
+            invokes.RemoveAll(i => i.Owner == b && i.Method == method);
+        }
+
         static void RunInvokes()
         {
             foreach (InvokeEntry entry in invokes.ToArray())
