@@ -4,7 +4,8 @@
  * manager is outside GamePlay and resumed once play returns. At the end of the path the outcome
  * depends on the level and on whether this is an ally: it shows the completion button, lowers the
  * count of allies still needed, or sets game over. Once the vehicle is destroyed or no longer
- * alive, it is paused and all further path checks stop.
+ * alive, or a level 17 ally has lowered that count, it is paused or stopped and all further path
+ * checks stop, and it is not resumed when play returns.
  */
 using UnityEngine;
 
@@ -22,9 +23,9 @@ public partial class MovementScript : MonoBehaviour
     private float distanceOfPoint;
     private GameManager _gameManager;
     /// <summary>
-    /// _oneTime becomes true once this vehicle is destroyed or dead and then skips all path logic;
-    /// shouldMove records that the spline was paused because of the game state, so it is resumed
-    /// only once.
+    /// _oneTime becomes true once this vehicle is destroyed or dead, or a level 17 ally has lowered
+    /// the allies still needed, and then skips all path logic; shouldMove records that the spline
+    /// was paused because of the game state, so it is resumed only once and never after _oneTime.
     /// </summary>
     bool _oneTime,shouldMove;
 
@@ -59,7 +60,7 @@ public partial class MovementScript : MonoBehaviour
             return;
         }
 
-        if(shouldMove)
+        if(shouldMove && !_oneTime)
         {
             gameObject.GetComponent<SWS.splineMove>().Resume();
             shouldMove = false;
@@ -100,6 +101,7 @@ public partial class MovementScript : MonoBehaviour
                         if (gameObject.GetComponent<AlliesScript>() && gameObject.GetComponent<AlliesScript>().ProtectMe)
                         {
                             _gameManager.MinimumAlliesReachTarget--;
+                            _oneTime = true;
                         }
                     }
                 }

@@ -167,16 +167,15 @@ public partial class NextWaveForLevel : MonoBehaviour
                 break;
             case 12:
                 if (valuesSettingScript.GetNumberOfEnemyHeli()>= targetEnemies) {
-                    // Level 12 picks the step from the exact count: 0 gives 3, 3 gives 7, 7 gives
-                    // 11, and 11 gives 16. For any other count the threshold stays the same, so
-                    // the condition still holds and another wave is released on the next frame.
-                    if (valuesSettingScript.GetNumberOfEnemyHeli() == 0) {
+                    // Level 12 picks the step from the threshold: 0 gives 3, 3 gives 7, 7 gives
+                    // 11, and 11 gives 16, so a count that passes a threshold releases one wave.
+                    if (targetEnemies == 0) {
                         targetEnemies += 3;
-                    } else if (valuesSettingScript.GetNumberOfEnemyHeli() == 3) {
+                    } else if (targetEnemies == 3) {
                         targetEnemies += 4;
-                    } else if (valuesSettingScript.GetNumberOfEnemyHeli() == 7) {
+                    } else if (targetEnemies == 7) {
                         targetEnemies += 4;
-                    } else if (valuesSettingScript.GetNumberOfEnemyHeli() == 11) {
+                    } else if (targetEnemies == 11) {
                         targetEnemies += 5;
                     }
                     AllWaves[WaveIndex].SetActive(true);

@@ -117,12 +117,17 @@ public partial class TutorialManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Invoked from Update when the missile step runs out of rockets: opens the purchase panel
+    /// Invoked from Update when the missile step runs out of rockets: if the last rockets have
+    /// brought every tank down by then, the next step follows; else it opens the purchase panel
     /// once, halts the helicopter and hides gameplay controls until buyMoreMissiles is called.
     /// </summary>
     void buyMissielPnlActive()
     {
-        if (!buyMoreMissilesPanel.activeSelf)
+        if (valuesSettingScript.getNumberOfTanks() >= gameManager.totalTanks)
+        {
+            OnPannelCloseBtnClick();
+        }
+        else if (!buyMoreMissilesPanel.activeSelf)
         {
             buyMoreMissilesPanel.SetActive(true);
             stopTheHeli();
@@ -156,9 +161,9 @@ public partial class TutorialManager : MonoBehaviour
                 break;
             case 9:
                 print("waiting for missile to finish");
-                // With zero rockets and the flag clear, the purchase panel wins, because the tank
-                // check sits in the else branch; after buyMoreMissiles clears the flag, the tank
-                // count is checked again.
+                // With zero rockets and the flag clear, the purchase panel is scheduled, because
+                // the tank check sits in the else branch; it looks at the tanks again before it
+                // opens, and after buyMoreMissiles clears the flag, the tank count is checked again.
                 if (heliWeapons.RocketsMedium <= 0 && !IsFunctionCalledWating)
                 {
                     Invoke("buyMissielPnlActive", 2f);
@@ -272,8 +277,8 @@ public partial class TutorialManager : MonoBehaviour
                 BombFireButton.SetActive(false);
                 MissileFireButton.SetActive(true);
                 heliWeapons.IsMidiumMissile = true;
-                // The missile step hands out exactly three medium rockets, so running out before
-                // all tanks are down brings up the purchase panel from Update.
+                // The missile step hands out exactly three medium rockets, so running out with
+                // tanks still up 2 s later brings up the purchase panel from Update.
                 heliWeapons.RocketsMedium = 3;
                 GeneralMessagePanel.SetActive(false);
                 gamePlaypanel.SetActive(true);

@@ -82,6 +82,10 @@ namespace Game.Tests
             Session.Run(Level(9), "wait 0.1", warship, warship, heli, heli, "wait 0.5");
             Assert.Equal(1, GameObject.Find("Waves").GetComponent<NextWaveForLevel>().WaveIndex);
             Assert.Equal(2, Active("enemyheli"));
+
+            // Level 12: two helis down in one frame past its threshold of 3 release one wave only.
+            Session.Run(Level(12), "wait 0.1", heli, heli, "wait 0.1", heli, heli, "wait 0.5");
+            Assert.Equal(2, GameObject.Find("Waves").GetComponent<NextWaveForLevel>().WaveIndex);
         }
 
         static GameObject[] Tanks() => Object.FindObjectsOfType<EnemyTankAI>().Where(t => t.name == "EnemyTank(Clone)").Select(t => t.gameObject).ToArray();
@@ -219,10 +223,18 @@ namespace Game.Tests
             Assert.InRange(Vector3.Distance(ally.transform.position, road.GetChild(3).position), 0f, 2f);
             Steps(0.1f);
             Assert.True(Game().GameCompleteButton.activeSelf);
+
+            // A dead ally stays where it died when play resumes after a pause.
+            Session.Run(Level(11), "wait 1", "call AlliesScript.EnemyBulletHitToPlayer 100000 @AllyTruck1", "wait 0.1");
+            ally = GameObject.Find("AllyTruck1");
+            held = ally.transform.position;
+            Session.Do("call GameManager.OnBtnClick 1", "wait 0.1", "call GameManager.OnBtnClick 5");
+            Steps(1f);
+            Assert.Equal(held, ally.transform.position);
         }
 
-        // The other ends of a road: on 17 the allies that get through lower the allies still
-        // needed; on 16 the first truck through fails the mission.
+        // The other ends of a road: on 17 each ally that gets through lowers the allies still
+        // needed once; on 16 the first truck through fails the mission.
         [Fact]
         public void RoadsEndInTheirLevelsOutcomes()
         {
@@ -232,6 +244,7 @@ namespace Game.Tests
             Assert.Equal(4, Object.FindObjectsOfType<MovementScript>().Count(m => m.IsAlly));
             Steps(30f);
             Assert.True(game.MinimumAlliesReachTarget < 4);
+            Assert.Equal(4, game.MinimumAlliesReachTarget + Object.FindObjectsOfType<splineMove>().Count(m => m.name.StartsWith("AllyTruck") && m.tween == null));
 
             string[] shows = Session.Shows(Session.Run(Level(16), "wait 1", "show", "play 35", "show"));
             Vector3 end = GameObject.Find("TruckRoad").transform.GetChild(2).position;

@@ -204,8 +204,17 @@ namespace Game.Tests
             Assert.Equal(8, Game.heliWeapons.RocketsMedium);
             Assert.True(Tutor.gamePlaypanel.activeSelf);
 
+            // The eight fired, the last tanks down while the last missile flies: the next step
+            // follows, not the buy panel.
+            for (int i = 0; i < 8; i++)
+            {
+                Play(2.1f);
+                Session.Do("call GameManager.OnBtnClick 20", "wait 0.02", "call GameManager.OnBtnClick 21");
+            }
+            Play(0.1f);
             Kill("Heavy Tank");
             Play(2.1f);
+            Assert.False(Tutor.buyMoreMissilesPanel.activeSelf);
             Assert.StartsWith("Excellent!", Message);
             Session.Do(Next);
             Assert.True(Tutor.Objective3.activeSelf);
