@@ -1,6 +1,6 @@
 /*
  * Plays the attached audio source when the sound setting is 0 and otherwise destroys the object at
- * once. Afterwards it destroys itself when playback stops. Once a GameManager is handed in, it
+ * the frame's end. Afterwards it destroys itself when playback stops. Once a GameManager is handed in, it
  * pauses outside gameplay and start-up and resumes when they return.
  */
 using UnityEngine;
@@ -16,10 +16,10 @@ public class AutoDestroySoundSource : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+	    source = gameObject.GetComponent<AudioSource>();
 	    // A missing key also reads as 0, so sound is on by default.
 	    if (PlayerPrefs.GetInt("sound") == 0)
 	    {
-	        source = gameObject.GetComponent<AudioSource>();
 	        source.Play();
 	    }
 	    else

@@ -1241,6 +1241,10 @@ public partial class GameManager : MonoBehaviour
                 {
                     soundManager.IsShouldPlayBGMusic = MusicToggle.GetComponent<Toggle>().isOn;
                 }
+                else
+                {
+                    soundManager.IsShouldPlayBGMusic = false;
+                }
                 break;
             case 35:
                 if (AdsController.Instance.IsUnityRewardedVideoReady())

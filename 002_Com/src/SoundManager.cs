@@ -188,7 +188,7 @@ public partial class SoundManager : MonoBehaviour {
 		}
 		else
 		{
-			if(ShouldRepeatRndmSoundArray)
+			if(ShouldRepeatRndmSoundArray && GamePlayRandomSounds.Length > 0)
 			{
 				ReloadRandomSound();
 				RandomSoundPlay();
@@ -393,11 +393,14 @@ public partial class SoundManager : MonoBehaviour {
 
 	public void PlayEmptyGunSound(Transform CurrentPos)
 	{
-		GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
-		audioSourceInstance.GetComponent<AudioSource> ().loop = false;
-		audioSourceInstance.GetComponent<AudioSource> ().clip = EmptyGunSound;
-		audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.75f, 1.7f);
-		audioSourceInstance.transform.position = CurrentPos.position;	
+		if(PlayerPrefs.GetInt("sound") == 0)
+		{
+			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
+			audioSourceInstance.GetComponent<AudioSource> ().clip = EmptyGunSound;
+			audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.75f, 1.7f);
+			audioSourceInstance.transform.position = CurrentPos.position;	
+		}
 	}
 
 	

@@ -106,6 +106,14 @@ namespace Game.Tests
             }
             Assert.Equal(GameplayScene.Sound.GamePlayRandomSounds.OrderBy(c => c.name), heard.OrderBy(c => c.name));
             Assert.False(radio.gameObject.activeSelf);
+
+            // As a scene with no radio clips and the repeat on starts: the radio goes off, play goes on.
+            SoundManager sound = GameplayScene.Sound;
+            sound.GamePlayRandomSounds = new AudioClip[0];
+            sound.ShouldRepeatRndmSoundArray = sound.ShouldPlayRandomSound = true;
+            sound.IsRandmsnd = false;
+            Step(4f);
+            Assert.False(radio.gameObject.activeSelf || sound.ShouldPlayRandomSound);
         }
 
         // Paused, a source handed the GameManager (artillery) holds; the others end with their clip.
@@ -161,7 +169,10 @@ namespace Game.Tests
             Session.Run(Level(20, "isTutorial=1 sound=1 control=1"), "call GameManager.OnBtnClick 11", "call GameManager.IsForward 1", "wait 4");
             GameplayScene.Sound.PlayBlastSound(Heli);
             GameplayScene.Sound.PlayEmptyGunSound(Heli);
-            Step(0.1f);
+            // An effect sound made with sound off (the scene's sound source, as each Play* makes one)
+            // goes without an exception.
+            Object.Instantiate(GameplayScene.Sound.audioSource);
+            Assert.DoesNotContain("Exception", Session.Do("wait 0.1"));
             Assert.Empty(Sounds);
             Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying);
         }

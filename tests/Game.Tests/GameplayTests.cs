@@ -198,7 +198,7 @@ namespace Game.Tests
             string output = Session.Run(tilt, "call GameManager.OnBtnClick 11", "wait 0.1", "show", "prefs", "call GameManager.OnBtnClick 1", "wait 0.1",
                 "call GameManager.OnBtnClick 15", "call GameManager.OnBtnClick 32", "call GameManager.OnBtnClick 16", "call GameManager.OnBtnClick 5",
                 "wait 0.1", "touch 300 400", "touch 270 460", "wait 1", "show", "prefs", "call GameManager.OnBtnClick 1", "wait 0.1",
-                "call GameManager.OnBtnClick 15", "call GameManager.OnBtnClick 33", "call GameManager.OnBtnClick 34", "call GameManager.OnBtnClick 34", "wait 0.1");
+                "call GameManager.OnBtnClick 15", "call GameManager.OnBtnClick 33", "call GameManager.OnBtnClick 34", "wait 0.1");
             string[] parts = output.Split("scene: ");
 
             Assert.DoesNotContain("Exception", output);
@@ -213,6 +213,8 @@ namespace Game.Tests
             SoundManager sound = Object.FindObjectOfType<SoundManager>();
             Assert.Equal(1, PlayerPrefs.GetInt("isradio"));
             Assert.False(sound.RandomSoundSource.gameObject.activeSelf);
+            Assert.False(sound.BgMusic.isPlaying);
+            Session.Do("call GameManager.OnBtnClick 34", "wait 0.1");
             Assert.True(sound.BgMusic.isPlaying);
         }
     }
