@@ -44,7 +44,6 @@ namespace Play
                 p.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 0.6f);
                 ExplodingProjectileEnemy e = p.AddComponent<ExplodingProjectileEnemy>();
                 e.mask = 1 << 0;
-                e.LookRotation = false;
             }));
             Rocket(Manager.EnemyRocket);
             Manager.flares.AddComponent<SelfDestroy>().timeDelay = 3f;

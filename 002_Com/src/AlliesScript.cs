@@ -71,8 +71,8 @@ public partial class AlliesScript : MonoBehaviour
 							GameObject touch = Instantiate(AlliesBullet, firePivot[i].transform.position, firePivot[i].transform.rotation);
 							touch.GetComponent<ExplodingProjectile>().IsAutoFired = true;
 						}
+						FireDelay = UnityEngine.Random.Range(FireDelayMin, FireDelayMax);
 					}
-					FireDelay = UnityEngine.Random.Range(FireDelayMin, FireDelayMax);
 				}
 				else
 				{
@@ -147,6 +147,7 @@ public partial class AlliesScript : MonoBehaviour
 			}
 			executeOnce = true;
 			IsAlive = false;
+			shouldFire = false;
 
 			if (gameObject.GetComponent<MeshRenderer>() != null)
 			{

@@ -37,7 +37,7 @@ public partial class EnemyAircraftMovement : MonoBehaviour
     enemyTankAI = GetComponent<EnemyTankAI>();
     CreateNextTargetPoint();
     gameObject.transform.localScale = gameObject.transform.localScale * 0.7f;
-        HeliMaxHeight = gameManager.transform.GetComponent<ValuesSettingScript>().HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].MinHeliHeight;
+        HeliMaxHeight = gameManager.transform.GetComponent<ValuesSettingScript>().HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].maxHeliHeight;
   }
 
   void Update()
@@ -78,8 +78,7 @@ public partial class EnemyAircraftMovement : MonoBehaviour
       {
 
       }
-
-      if (IsSomeHurdleAhead)
+      else if (IsSomeHurdleAhead)
       {
         RaycastLength = OrgRayLenght;
         IsSomeHurdleAhead = false;

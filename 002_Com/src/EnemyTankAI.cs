@@ -462,7 +462,7 @@ public partial class EnemyTankAI : MonoBehaviour
 		int i = 0;
 		while (i < Firepoints.Length)
 		{
-			if (Player == null || gameManager.CurrentGameState != GameManager.GameState.GamePlay)
+			if (Player == null || gameManager.CurrentGameState != GameManager.GameState.GamePlay || isDestroyed)
 			{
 				yield break;
 			}
@@ -580,13 +580,13 @@ public partial class EnemyTankAI : MonoBehaviour
 						{
 							transform.transform.gameObject.GetComponent<EnemyTankAI>().enabled = true;
 							transform.transform.gameObject.GetComponent<BoxCollider>().enabled = true;
-							if ((bool)enemyAircraftMovement)
+							if ((bool)transform.transform.gameObject.GetComponent<EnemyAircraftMovement>())
 							{
-								enemyAircraftMovement.enabled = true;
+								transform.transform.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
 							}
-							else if ((bool)base.gameObject.GetComponent<SWS.splineMove>())
+							else if ((bool)transform.transform.gameObject.GetComponent<SWS.splineMove>())
 							{
-								base.gameObject.GetComponent<SWS.splineMove>().enabled = true;
+								transform.transform.gameObject.GetComponent<SWS.splineMove>().enabled = true;
 							}
 							transform.transform.gameObject.transform.parent = null;
 							return;

@@ -74,7 +74,7 @@ public partial class ExplodingProjectileEnemy : MonoBehaviour
     void FixedUpdate()
     {
         if (LookRotation && timer >= 0.05f)        
-            transform.rotation = Quaternion.LookRotation(thisRigidbody.velocity);
+            transform.rotation = Quaternion.LookRotation(transform.position - previousPosition);
 
         CheckCollision(previousPosition);
         float currentDistance = Vector3.Distance(transform.position, player.transform.position);

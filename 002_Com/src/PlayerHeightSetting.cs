@@ -2,9 +2,9 @@
  * Sets the parent helicopter's height ceiling from three raycasts aimed from this object toward
  * its first three children, each up to 25 units against layerMask. When any hit lies within 18
  * units, HeliMaxHeight and MaxHeight are set to the parent's height plus 20 minus that distance,
- * and IsChangingHeightDuringLowerCollider is raised. When every hit is 25 units or more away, the
- * ceiling eases back to the maximum configured for the selected helicopter. Nothing happens
- * outside GamePlay.
+ * and IsChangingHeightDuringLowerCollider is raised. When every ray misses or hits 25 units or
+ * more away, the ceiling eases back to the maximum configured for the selected helicopter.
+ * Nothing happens outside GamePlay.
  */
 using UnityEngine;
 
@@ -67,9 +67,9 @@ public class PlayerHeightSetting : MonoBehaviour
             heliController.HeliMaxHeight = Mathf.SmoothStep(heliController.HeliMaxHeight, TempHeliMaxHeight, Time.deltaTime * 2f);
         }
 
-        distance1 = Vector3.Distance(hit1.point, transform.position);
-        distance2 = Vector3.Distance(hit2.point, transform.position);
-        distance3 = Vector3.Distance(hit3.point, transform.position);
+        distance1 = hit1.collider ? Vector3.Distance(hit1.point, transform.position) : 25;
+        distance2 = hit2.collider ? Vector3.Distance(hit2.point, transform.position) : 25;
+        distance3 = hit3.collider ? Vector3.Distance(hit3.point, transform.position) : 25;
         // The 25 threshold matches the ray length used above.
         if (distance1 < 25 || distance2 < 25 || distance3 < 25)
         {

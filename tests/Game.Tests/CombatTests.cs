@@ -80,10 +80,10 @@ namespace Game.Tests
             Assert.False(blast);
         }
 
-        // Level 1's helis shoot bursts of bullets (10 each); level 7's tanks fire rockets (100),
-        // the guided ones raising the missile alert, each rocket's loop sounding (it plays on
-        // awake once EnemyRocket enables it). A tank destroyed counts as a tank, pays 180 / 5 and
-        // falls as a wreck.
+        // Level 1's helis shoot bursts of bullets (10 each) that home on the heli; level 7's tanks
+        // fire rockets (100), the guided ones raising the missile alert, each rocket's loop sounding
+        // (it plays on awake once EnemyRocket enables it). A tank destroyed counts as a tank, pays
+        // 180 / 5 and falls as a wreck.
         [Fact]
         public void EnemiesInRangeFireAtTheHeliAndDestroyedOnesCount()
         {
@@ -91,6 +91,17 @@ namespace Game.Tests
             Assert.InRange(Health, 500f, 990f);
             Assert.Equal(0f, Health % 10f);
             Assert.Equal(Health, Game.playerHealthSlider.value);
+
+            // An enemy heli with an untagged block ahead steers for a waypoint 10 above the block
+            // and keeps it while the block is in its way.
+            Session.Run(Level(1), "wait 0.5");
+            Transform heli = Enemy("Enemy Heli 1").transform;
+            var block = new GameObject("Block");
+            block.transform.position = heli.position + heli.forward * 20f;
+            block.AddComponent<BoxCollider>().size = new Vector3(10f, 10f, 10f);
+            PathTests.Steps(0.1f);
+            Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name.StartsWith("EnemyWaypoint")
+                && t.position.z == block.transform.position.z && t.position.y > heli.position.y + 5f);
 
             Session.Run(Level(7), "play 6");
             GameObject[] rockets = GameObject.FindGameObjectsWithTag("enemymissile");
@@ -228,6 +239,16 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectsOfType<AlliesScript>().FirstOrDefault(a => a.name == "Guard1" && a.IsAlive));
             Assert.InRange(Enemy("Turret 1").health, 1f, 95f);
             Assert.Equal(100f, Enemy("Turret 2").health);
+
+            // Once dead, the guard fires no more shots until it is gone (4 s on).
+            Session.Run(Level(17), "play 4.5");
+            Transform guard = Object.FindObjectsOfType<AlliesScript>().Single(a => a.name == "Guard1" && !a.IsAlive).transform;
+            bool fired = false;
+            for (int i = 0; i < 180; i++, PathTests.Steps(1f / 60f))
+            {
+                fired |= GameObject.FindGameObjectsWithTag("bullet").Any(b => Vector3.Distance(b.transform.position, guard.position) < 8f);
+            }
+            Assert.False(fired);
         }
 
         // Level 4's first checkpoint is ahead of the start (the joystick pushed up flies there): 5 s

@@ -134,6 +134,13 @@ namespace Game.Tests
             Assert.False(Heli().IsNitro);
             Assert.InRange(Heli().transform.eulerAngles.y, 1f, 180f);
             Assert.InRange(Object.FindObjectOfType<GameManager>().NitroRefillImg.fillAmount, 0.1f, 0.3f);
+
+            // Held down to 14 at level 1's start, near the world origin, where no ray meets
+            // anything, the heli keeps its ceiling: the climb button takes it back up past 20.
+            Session.Run(Level1, "call GameManager.IsHeightChange 1", "wait 2", "call GameManager.IsHeightChange 0",
+                "call GameManager.OnBtnClick 37", "wait 2");
+            Assert.InRange(Heli().transform.position.y, 25f, 31f);
+            Assert.Equal(80f, Heli().HeliMaxHeight);
         }
 
         [Fact]
