@@ -1,7 +1,7 @@
 /*
  * Plays the attached audio source when the sound setting is 0 and otherwise destroys the object at
- * the frame's end. Afterwards it destroys itself when playback stops. Once a GameManager is handed in, it
- * pauses outside gameplay and start-up and resumes when they return.
+ * the frame's end. Afterwards it destroys itself when playback stops. Once a GameManager is handed
+ * in, it pauses outside gameplay and start-up and resumes when they return.
  */
 using UnityEngine;
 
