@@ -31,7 +31,6 @@ namespace Game.Tests
         // A button press, as the button's onClick makes it.
         static string B(int number) => "call GameManager.OnBtnClick " + number;
 
-
         // Level 1's second heli flies into the gun's sights: each shot is two bullets, one bullet's
         // price, and the refill bar shows what is left of the clip.
         [Fact]
