@@ -147,9 +147,9 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			Rocket = gameManager.EnemyRocket;
 		}
-		if ((bool)base.gameObject.GetComponent<EnemyAircraftMovement>())
+		if (gameObject.GetComponent<EnemyAircraftMovement>())
 		{
-			enemyAircraftMovement = base.gameObject.GetComponent<EnemyAircraftMovement>();
+			enemyAircraftMovement = gameObject.GetComponent<EnemyAircraftMovement>();
 		}
 		style = gameManager.style;
 		CurrentCamera = gameManager.MyCamera.GetComponent<Camera>();
@@ -160,34 +160,34 @@ public partial class EnemyTankAI : MonoBehaviour
 		BlackMaterial = Resources.Load("BlackMaterial") as Material;
 		if (healthBar == null)
 		{
-			healthBar = (Resources.Load("HealthBar") as Texture2D);
+			healthBar = Resources.Load("HealthBar") as Texture2D;
 		}
-		bulletHitDamage = (float)valuesSettingScript.playerParameters[MainMenuManagerNew.currentSelectedheli].Bulletpower;
-		distance = Vector3.Distance(base.transform.position, Player.transform.position);
-		bombDamage = (float)valuesSettingScript.playerParameters[MainMenuManagerNew.currentSelectedheli].BombPower;
-		if ((bool)base.gameObject.GetComponent<MapMarker>())
+		bulletHitDamage = valuesSettingScript.playerParameters[MainMenuManagerNew.currentSelectedheli].Bulletpower;
+		distance = Vector3.Distance(transform.position, Player.transform.position);
+		bombDamage = valuesSettingScript.playerParameters[MainMenuManagerNew.currentSelectedheli].BombPower;
+		if (gameObject.GetComponent<MapMarker>())
 		{
-			base.gameObject.GetComponent<MapMarker>().markerSize = 15f;
+			gameObject.GetComponent<MapMarker>().markerSize = 15f;
 		}
 		else
 		{
-			base.gameObject.AddComponent<MapMarker>();
+			gameObject.AddComponent<MapMarker>();
 		}
-		arrowdown = (Resources.Load("arrowdown") as Texture2D);
+		arrowdown = Resources.Load("arrowdown") as Texture2D;
 		isFirstTimeHit = false;
-		if (base.gameObject.CompareTag("tank") || base.transform.name.Contains("Tank"))
+		if (gameObject.CompareTag("tank") || transform.name.Contains("Tank"))
 		{
-			if ((bool)base.gameObject.GetComponent<Rigidbody>())
+			if (gameObject.GetComponent<Rigidbody>())
 			{
-				base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+				gameObject.GetComponent<Rigidbody>().isKinematic = true;
 			}
 		}
-		if ((bool)enemyAircraftMovement)
+		if (enemyAircraftMovement)
 		{
 			IsCustomWaypoint = true;
-			if ((bool)base.gameObject.GetComponent<SWS.splineMove>())
+			if (gameObject.GetComponent<SWS.splineMove>())
 			{
-				base.gameObject.GetComponent<SWS.splineMove>().enabled = false;
+				gameObject.GetComponent<SWS.splineMove>().enabled = false;
 			}
 			isAircraft = true;
 			if (currentWeapon == Weapon.bullets)
@@ -200,26 +200,26 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			IsCustomWaypoint = false;
 		}
-		base.gameObject.layer = LayerMask.NameToLayer("enemy");
-		EnemyBulletprefab = (Resources.Load("Bullets/BulletForEnemy") as GameObject);
+		gameObject.layer = LayerMask.NameToLayer("enemy");
+		EnemyBulletprefab = Resources.Load("Bullets/BulletForEnemy") as GameObject;
 		AfterCountFrameNumber = Random.Range(7, 14);
-		if (base.gameObject.CompareTag("enemyheli"))
+		if (gameObject.CompareTag("enemyheli"))
 		{
-			gameManager.AddGameObjectToList(base.transform.gameObject);
+			gameManager.AddGameObjectToList(gameObject);
 		}
 	}
 
 	private void SetValues()
 	{
-		if (base.transform.name.Contains("WatchTower"))
+		if (transform.name.Contains("WatchTower"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceTower;
-			TotalHealth = (float)valuesSettingScript.TotalHealthTower;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceTower;
+			TotalHealth = valuesSettingScript.TotalHealthTower;
 		}
-		else if (base.transform.name.Contains("Enemy Heli") || base.transform.name.Contains("EnemyAircraft") || base.transform.name.Contains("Enemy Aircraft"))
+		else if (transform.name.Contains("Enemy Heli") || transform.name.Contains("EnemyAircraft") || transform.name.Contains("Enemy Aircraft"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceHeli;
-			TotalHealth = (float)valuesSettingScript.TotalHealthHeli;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceHeli;
+			TotalHealth = valuesSettingScript.TotalHealthHeli;
 			if (currentWeapon == Weapon.bullets)
 			{
 				fireDelayTime = 0.05f;
@@ -230,29 +230,29 @@ public partial class EnemyTankAI : MonoBehaviour
 			}
 			IsShouldDisplayText = true;
 		}
-		else if (base.transform.name.Contains("Boss Tank"))
+		else if (transform.name.Contains("Boss Tank"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceBossTank;
-			TotalHealth = (float)valuesSettingScript.TotalHealthBossTank;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceBossTank;
+			TotalHealth = valuesSettingScript.TotalHealthBossTank;
 			currentWeapon = Weapon.Rocket;
 			fireDelayTime = Random.Range(4f, 7f);
 		}
-		else if (base.transform.name.Contains("Heavy Tank"))
+		else if (transform.name.Contains("Heavy Tank"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceTank;
-			TotalHealth = (float)valuesSettingScript.TotalHealthTank;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceTank;
+			TotalHealth = valuesSettingScript.TotalHealthTank;
 			currentWeapon = Weapon.Rocket;
 			fireDelayTime = Random.Range(4f, 6f);
 		}
-		else if (base.transform.name.Contains("Boats Bullet"))
+		else if (transform.name.Contains("Boats Bullet"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceBoats;
-			TotalHealth = (float)valuesSettingScript.TotalHealthBoats;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceBoats;
+			TotalHealth = valuesSettingScript.TotalHealthBoats;
 		}
-		else if (base.transform.name.Contains("Warship HighPower") || base.transform.name.Contains("Warship Aircraft"))
+		else if (transform.name.Contains("Warship HighPower") || transform.name.Contains("Warship Aircraft"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceWarshipHigh;
-			TotalHealth = (float)valuesSettingScript.TotalHealthWarshipHigh;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceWarshipHigh;
+			TotalHealth = valuesSettingScript.TotalHealthWarshipHigh;
 			currentWeapon = Weapon.bullets;
 			if (currentWeapon == Weapon.bullets)
 			{
@@ -263,34 +263,34 @@ public partial class EnemyTankAI : MonoBehaviour
 				fireDelayTime = Random.Range(10f, 15f);
 			}
 		}
-		else if (base.transform.name.Contains("Warship Mediam"))
+		else if (transform.name.Contains("Warship Mediam"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceWarshipMed;
-			TotalHealth = (float)valuesSettingScript.TotalHealthWarshipMed;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceWarshipMed;
+			TotalHealth = valuesSettingScript.TotalHealthWarshipMed;
 			currentWeapon = Weapon.Rocket;
 			fireDelayTime = Random.Range(5f, 10f);
 		}
-		else if (base.transform.name.Contains("Soldier"))
+		else if (transform.name.Contains("Soldier"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceSoldier;
-			TotalHealth = (float)valuesSettingScript.TotalHealthSoldier;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceSoldier;
+			TotalHealth = valuesSettingScript.TotalHealthSoldier;
 			currentWeapon = Weapon.bullets;
 			fireDelayTime = Random.Range(0.6f, 2f);
 		}
-		else if (base.transform.name.Contains("Turret"))
+		else if (transform.name.Contains("Turret"))
 		{
-			FiringDistanceFromPlayer = (float)valuesSettingScript.FiringDistanceTurrets;
-			TotalHealth = (float)valuesSettingScript.TotalHealthTurrets;
+			FiringDistanceFromPlayer = valuesSettingScript.FiringDistanceTurrets;
+			TotalHealth = valuesSettingScript.TotalHealthTurrets;
 			currentWeapon = Weapon.bullets;
 			fireDelayTime = Random.Range(0.8f, 2f);
 		}
-		else if (base.transform.name.Contains("Truck"))
+		else if (transform.name.Contains("Truck"))
 		{
-			TotalHealth = (float)valuesSettingScript.TotalHealthTruck;
+			TotalHealth = valuesSettingScript.TotalHealthTruck;
 		}
 		else
 		{
-			TotalHealth = (float)valuesSettingScript.TotalHealthTower;
+			TotalHealth = valuesSettingScript.TotalHealthTower;
 		}
 	}
 
@@ -300,7 +300,7 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			return;
 		}
-		distance = Vector3.Distance(base.transform.position, Player.transform.position);
+		distance = Vector3.Distance(transform.position, Player.transform.position);
 		if (isAircraft)
 		{
 			if (daltaTime <= fireDelayTime + 2f)
@@ -309,24 +309,23 @@ public partial class EnemyTankAI : MonoBehaviour
 			}
 			if (distance < FiringDistanceFromPlayer && IsFire)
 			{
-				float num = 0f;
-				Vector3 from = base.gameObject.transform.position - Player.transform.position;
-				num = Vector3.Angle(base.transform.forward * -1f, from);
-				if (num < 150f)
+				Vector3 from = transform.position - Player.transform.position;
+				float angle = Vector3.Angle(transform.forward * -1f, from);
+				if (angle < 150f)
 				{
 					if (currentWeapon == Weapon.Rocket && Firepoints.Length > 0)
 					{
 						if (daltaTime >= fireDelayTime)
 						{
 							daltaTime = 0f;
-							soundManager.PlayEnemyMissileFireSound(base.transform);
+							soundManager.PlayEnemyMissileFireSound(transform);
 							StartCoroutine(FireStart(1f));
 						}
 					}
 					else if (currentWeapon == Weapon.bullets && Firepoints.Length > 0 && daltaTime >= fireDelayTime)
 					{
 						daltaTime = 0f;
-						soundManager.PlayBulletShootSound(base.gameObject.transform, 0.15f, 0.23f);
+						soundManager.PlayBulletShootSound(transform, 0.15f, 0.23f);
 						StartCoroutine(FireStartForBurstBullets(0.07f));
 					}
 				}
@@ -357,7 +356,7 @@ public partial class EnemyTankAI : MonoBehaviour
 				if (daltaTime >= fireDelayTime)
 				{
 					daltaTime = 0f;
-					soundManager.PlayEnemyMissileFireSound(base.transform);
+					soundManager.PlayEnemyMissileFireSound(transform);
 					StartCoroutine(FireStart(1f));
 				}
 			}
@@ -367,7 +366,7 @@ public partial class EnemyTankAI : MonoBehaviour
 				if (daltaTime >= fireDelayTime)
 				{
 					daltaTime = 0f;
-					soundManager.PlayBulletShootSound(base.gameObject.transform, 0.15f, 0.23f);
+					soundManager.PlayBulletShootSound(transform, 0.15f, 0.23f);
 					StartCoroutine(FireStart(0f));
 					fireDelayTime = 0.75f;
 				}
@@ -391,30 +390,30 @@ public partial class EnemyTankAI : MonoBehaviour
 			}
 			if (AlliesObjects[0] != null)
 			{
-				base.gameObject.transform.LookAt(AlliesObjects[0].transform);
+				transform.LookAt(AlliesObjects[0].transform);
 				daltaTime = 0f;
 				for (int i = 0; i < Firepoints.Length; i++)
 				{
 					if (currentWeapon == Weapon.Rocket)
 					{
-						GameObject gameObject = Object.Instantiate(Rocket);
-						if ((bool)base.gameObject.GetComponent<Rigidbody>())
+						GameObject rocket = Object.Instantiate(Rocket);
+						if (gameObject.GetComponent<Rigidbody>())
 						{
-							gameObject.transform.GetComponent<EnemyRocket>().MissileSpeedOffSet = base.gameObject.GetComponent<Rigidbody>().velocity.magnitude * 12f;
+							rocket.transform.GetComponent<EnemyRocket>().MissileSpeedOffSet = gameObject.GetComponent<Rigidbody>().velocity.magnitude * 12f;
 						}
 						if (IsHasGuidedMissile)
 						{
-							gameObject.transform.GetComponent<EnemyRocket>().IsGuidedMissile = true;
+							rocket.transform.GetComponent<EnemyRocket>().IsGuidedMissile = true;
 						}
-						gameObject.transform.LookAt(AlliesObjects[0].transform.position);
-						gameObject.transform.position = Firepoints[i].transform.position;
+						rocket.transform.LookAt(AlliesObjects[0].transform.position);
+						rocket.transform.position = Firepoints[i].transform.position;
 					}
 					else if (currentWeapon == Weapon.bullets)
 					{
 						Firepoints[i].transform.LookAt(AlliesObjects[0].transform.position);
 						Vector3 position = new Vector3(Firepoints[i].transform.position.x, Firepoints[i].transform.position.y + 3f, Firepoints[i].transform.position.z);
-						GameObject gameObject2 = Object.Instantiate(EnemyBulletprefab, position, Firepoints[i].transform.rotation);
-						gameObject2.transform.LookAt(AlliesObjects[0].transform.position);
+						GameObject bullet = Object.Instantiate(EnemyBulletprefab, position, Firepoints[i].transform.rotation);
+						bullet.transform.LookAt(AlliesObjects[0].transform.position);
 					}
 				}
 			}
@@ -433,12 +432,12 @@ public partial class EnemyTankAI : MonoBehaviour
 		}
 		ScanningDaltaTime = 0f;
 		AlliesObjects.Clear();
-		Collider[] array = Physics.OverlapSphere(base.gameObject.transform.position, FiringDistanceFromPlayer);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] colliders = Physics.OverlapSphere(transform.position, FiringDistanceFromPlayer);
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			if ((bool)array[i].GetComponent<AlliesScript>())
+			if (colliders[i].GetComponent<AlliesScript>())
 			{
-				AlliesObjects.Add(array[i].transform.gameObject);
+				AlliesObjects.Add(colliders[i].gameObject);
 			}
 		}
 	}
@@ -447,12 +446,12 @@ public partial class EnemyTankAI : MonoBehaviour
 	{
 		ScanningDaltaTime = 0f;
 		AlliesObjects.Clear();
-		Collider[] array = Physics.OverlapSphere(base.gameObject.transform.position, valuesSettingScript.FiringDistanceTank);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] colliders = Physics.OverlapSphere(transform.position, valuesSettingScript.FiringDistanceTank);
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			if ((bool)array[i].GetComponent<AlliesScript>())
+			if (colliders[i].GetComponent<AlliesScript>())
 			{
-				AlliesObjects.Add(array[i].transform.gameObject);
+				AlliesObjects.Add(colliders[i].gameObject);
 			}
 		}
 	}
@@ -483,8 +482,7 @@ public partial class EnemyTankAI : MonoBehaviour
 				Object.Instantiate(EnemyBulletprefab, Firepoints[i].transform.position, Firepoints[i].transform.rotation);
 			}
 			yield return new WaitForSeconds(delay);
-			int j = i + 1;
-			i = j;
+			i++;
 		}
 	}
 
@@ -507,11 +505,9 @@ public partial class EnemyTankAI : MonoBehaviour
 					Object.Instantiate(EnemyBulletprefab, Firepoints[i].transform.position, Firepoints[i].transform.rotation);
 				}
 				yield return new WaitForSeconds(delay);
-				int j = i + 1;
-				i = j;
+				i++;
 			}
-			int j2 = numberOfBullets + 1;
-			numberOfBullets = j2;
+			numberOfBullets++;
 		}
 	}
 
@@ -520,13 +516,11 @@ public partial class EnemyTankAI : MonoBehaviour
 		if (RenderEnable && !isRenderEnabled)
 		{
 			isRenderEnabled = true;
-			Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-			Transform[] array = componentsInChildren;
-			foreach (Transform transform in array)
+			foreach (Transform child in GetComponentsInChildren<Transform>())
 			{
-				if ((bool)transform.transform.gameObject.GetComponent<MeshRenderer>())
+				if (child.gameObject.GetComponent<MeshRenderer>())
 				{
-					transform.transform.gameObject.GetComponent<MeshRenderer>().enabled = true;
+					child.gameObject.GetComponent<MeshRenderer>().enabled = true;
 				}
 			}
 		}
@@ -537,13 +531,11 @@ public partial class EnemyTankAI : MonoBehaviour
 				return;
 			}
 			isRenderEnabled = false;
-			Transform[] componentsInChildren2 = GetComponentsInChildren<Transform>();
-			Transform[] array2 = componentsInChildren2;
-			foreach (Transform transform2 in array2)
+			foreach (Transform child in GetComponentsInChildren<Transform>())
 			{
-				if ((bool)transform2.transform.gameObject.GetComponent<MeshRenderer>())
+				if (child.gameObject.GetComponent<MeshRenderer>())
 				{
-					transform2.transform.gameObject.GetComponent<MeshRenderer>().enabled = false;
+					child.gameObject.GetComponent<MeshRenderer>().enabled = false;
 				}
 			}
 		}
@@ -554,7 +546,7 @@ public partial class EnemyTankAI : MonoBehaviour
 		if (other.gameObject.CompareTag("missile"))
 		{
 			other.gameObject.GetComponent<MissileScript>().ApplyDmage();
-			if ((bool)enemyAircraftMovement)
+			if (enemyAircraftMovement)
 			{
 				enemyAircraftMovement.ChangeDirectionOnAttack();
 			}
@@ -572,23 +564,21 @@ public partial class EnemyTankAI : MonoBehaviour
 				}
 				if (IsHaveHeli)
 				{
-					Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-					Transform[] array = componentsInChildren;
-					foreach (Transform transform in array)
+					foreach (Transform child in GetComponentsInChildren<Transform>())
 					{
-						if (transform.transform.gameObject.CompareTag("enemyheli"))
+						if (child.gameObject.CompareTag("enemyheli"))
 						{
-							transform.transform.gameObject.GetComponent<EnemyTankAI>().enabled = true;
-							transform.transform.gameObject.GetComponent<BoxCollider>().enabled = true;
-							if ((bool)transform.transform.gameObject.GetComponent<EnemyAircraftMovement>())
+							child.gameObject.GetComponent<EnemyTankAI>().enabled = true;
+							child.gameObject.GetComponent<BoxCollider>().enabled = true;
+							if (child.gameObject.GetComponent<EnemyAircraftMovement>())
 							{
-								transform.transform.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
+								child.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
 							}
-							else if ((bool)transform.transform.gameObject.GetComponent<SWS.splineMove>())
+							else if (child.gameObject.GetComponent<SWS.splineMove>())
 							{
-								transform.transform.gameObject.GetComponent<SWS.splineMove>().enabled = true;
+								child.gameObject.GetComponent<SWS.splineMove>().enabled = true;
 							}
-							transform.transform.gameObject.transform.parent = null;
+							child.parent = null;
 							return;
 						}
 					}
@@ -603,7 +593,7 @@ public partial class EnemyTankAI : MonoBehaviour
 			}
 			ApplyDamage(bulletHitDamage);
 			OnHit();
-			if ((bool)enemyAircraftMovement)
+			if (enemyAircraftMovement)
 			{
 				enemyAircraftMovement.ChangeDirectionOnAttack();
 			}
@@ -627,7 +617,7 @@ public partial class EnemyTankAI : MonoBehaviour
 	public void BulletHitToEnemy(string AmmoTag)
 	{
 		isShouldCountTarget = true;
-		if ((bool)enemyAircraftMovement)
+		if (enemyAircraftMovement)
 		{
 			enemyAircraftMovement.ChangeDirectionOnAttack();
 		}
@@ -660,30 +650,27 @@ public partial class EnemyTankAI : MonoBehaviour
 
 	private void ApplyPhysics()
 	{
-		Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-		Transform[] array = componentsInChildren;
-		foreach (Transform transform in array)
+		foreach (Transform child in GetComponentsInChildren<Transform>())
 		{
-			if ((bool)transform.transform.gameObject.GetComponent<MeshRenderer>())
+			if (child.gameObject.GetComponent<MeshRenderer>())
 			{
-				transform.transform.gameObject.AddComponent<BoxCollider>();
-				transform.transform.gameObject.AddComponent<Rigidbody>();
-				transform.transform.gameObject.GetComponent<Rigidbody>().mass = 50f;
-				transform.transform.gameObject.GetComponent<Rigidbody>().angularDrag = 10f;
+				child.gameObject.AddComponent<BoxCollider>();
+				child.gameObject.AddComponent<Rigidbody>();
+				child.gameObject.GetComponent<Rigidbody>().mass = 50f;
+				child.gameObject.GetComponent<Rigidbody>().angularDrag = 10f;
 			}
 		}
-		if (base.gameObject.CompareTag("tank"))
+		if (gameObject.CompareTag("tank"))
 		{
-			base.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+			gameObject.GetComponent<BoxCollider>().isTrigger = false;
 		}
-		Vector3 position = base.transform.position;
-		Collider[] array2 = Physics.OverlapSphere(position, radius);
-		foreach (Collider collider in array2)
+		Vector3 position = transform.position;
+		foreach (Collider collider in Physics.OverlapSphere(position, radius))
 		{
-			Rigidbody component = collider.GetComponent<Rigidbody>();
-			if (component != null)
+			Rigidbody body = collider.GetComponent<Rigidbody>();
+			if (body != null)
 			{
-				component.AddExplosionForce(power, position, radius, 3f);
+				body.AddExplosionForce(power, position, radius, 3f);
 			}
 		}
 	}
@@ -691,7 +678,7 @@ public partial class EnemyTankAI : MonoBehaviour
 	private IEnumerator destroyObj(float time)
 	{
 		yield return new WaitForSeconds(time);
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 
 	public void OnHit()
@@ -705,36 +692,35 @@ public partial class EnemyTankAI : MonoBehaviour
 				Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
 				if (componentsInChildren.Length > 0)
 				{
-					Transform[] array = componentsInChildren;
-					foreach (Transform transform in array)
+					foreach (Transform child in componentsInChildren)
 					{
-						if (transform.transform.gameObject.CompareTag("enemyheli"))
+						if (child.gameObject.CompareTag("enemyheli"))
 						{
-							transform.transform.gameObject.transform.parent = null;
-							transform.transform.gameObject.GetComponent<EnemyTankAI>().enabled = true;
-							if ((bool)transform.transform.gameObject.GetComponent<SWS.splineMove>())
+							child.parent = null;
+							child.gameObject.GetComponent<EnemyTankAI>().enabled = true;
+							if (child.gameObject.GetComponent<SWS.splineMove>())
 							{
-								transform.transform.gameObject.GetComponent<SWS.splineMove>().enabled = true;
+								child.gameObject.GetComponent<SWS.splineMove>().enabled = true;
 							}
-							if ((bool)transform.transform.gameObject.GetComponent<EnemyAircraftMovement>())
+							if (child.gameObject.GetComponent<EnemyAircraftMovement>())
 							{
-								transform.transform.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
+								child.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
 							}
-							transform.transform.gameObject.GetComponent<BoxCollider>().enabled = true;
+							child.gameObject.GetComponent<BoxCollider>().enabled = true;
 						}
-						else if (transform.transform.gameObject.CompareTag("tempenemy"))
+						else if (child.gameObject.CompareTag("tempenemy"))
 						{
-							transform.transform.gameObject.transform.parent = null;
-							transform.transform.gameObject.GetComponent<EnemyTankAI>().enabled = true;
-							if ((bool)transform.transform.gameObject.GetComponent<SWS.splineMove>())
+							child.parent = null;
+							child.gameObject.GetComponent<EnemyTankAI>().enabled = true;
+							if (child.gameObject.GetComponent<SWS.splineMove>())
 							{
-								transform.transform.gameObject.GetComponent<SWS.splineMove>().enabled = true;
+								child.gameObject.GetComponent<SWS.splineMove>().enabled = true;
 							}
-							if ((bool)transform.transform.gameObject.GetComponent<EnemyAircraftMovement>())
+							if (child.gameObject.GetComponent<EnemyAircraftMovement>())
 							{
-								transform.transform.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
+								child.gameObject.GetComponent<EnemyAircraftMovement>().enabled = true;
 							}
-							transform.transform.gameObject.GetComponent<BoxCollider>().enabled = true;
+							child.gameObject.GetComponent<BoxCollider>().enabled = true;
 						}
 					}
 				}
@@ -744,112 +730,111 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			valuesSettingScript.SetDestroyReward(TotalHealth);
 			isDestroyed = true;
-			if (MainMenuManagerNew.SelectedLevel == 1 && base.gameObject.CompareTag("watchtower"))
+			if (MainMenuManagerNew.SelectedLevel == 1 && gameObject.CompareTag("watchtower"))
 			{
-				base.gameObject.transform.GetChild(0).transform.gameObject.SetActive(false);
+				transform.GetChild(0).gameObject.SetActive(false);
 			}
 			if (SmokeEffect != null)
 			{
 				SmokeEffect.SetActive(true);
 			}
-			base.gameObject.layer = LayerMask.NameToLayer("Default");
+			gameObject.layer = LayerMask.NameToLayer("Default");
 			Onetime = true;
 			IsFire = false;
-			if (base.gameObject.CompareTag("enemy") || base.gameObject.CompareTag("tank") || base.transform.name.Contains("Tank") || base.gameObject.CompareTag("truck"))
+			if (gameObject.CompareTag("enemy") || gameObject.CompareTag("tank") || transform.name.Contains("Tank") || gameObject.CompareTag("truck"))
 			{
 				StartCoroutine(destroyObj(5f));
-				if (base.gameObject.GetComponent<Rigidbody>() != null)
+				if (gameObject.GetComponent<Rigidbody>() != null)
 				{
-					base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
+					gameObject.GetComponent<Rigidbody>().isKinematic = false;
 				}
-				if ((bool)base.gameObject.GetComponent<BoxCollider>())
+				if (gameObject.GetComponent<BoxCollider>())
 				{
-					base.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+					gameObject.GetComponent<BoxCollider>().isTrigger = false;
 				}
 				ApplyPhysics();
 			}
-			else if (base.gameObject.CompareTag("warship"))
+			else if (gameObject.CompareTag("warship"))
 			{
-				soundManager.PlayTargetDestroyedSound(base.transform);
-				Object.Destroy(base.gameObject, 2f);
-				if (base.gameObject.GetComponent<Rigidbody>() != null)
+				soundManager.PlayTargetDestroyedSound(transform);
+				Object.Destroy(gameObject, 2f);
+				if (gameObject.GetComponent<Rigidbody>() != null)
 				{
-					base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-					base.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-					base.gameObject.GetComponent<BoxCollider>().isTrigger = true;
+					gameObject.GetComponent<Rigidbody>().isKinematic = false;
+					gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+					gameObject.GetComponent<BoxCollider>().isTrigger = true;
 				}
 			}
-			else if (base.gameObject.CompareTag("enemyheli"))
+			else if (gameObject.CompareTag("enemyheli"))
 			{
-				Object.Destroy(base.gameObject, 3f);
-				if (base.gameObject.GetComponent<Rigidbody>() != null)
+				Object.Destroy(gameObject, 3f);
+				if (gameObject.GetComponent<Rigidbody>() != null)
 				{
-					base.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-					base.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-					base.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+					gameObject.GetComponent<Rigidbody>().isKinematic = false;
+					gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+					gameObject.GetComponent<BoxCollider>().isTrigger = false;
 				}
 			}
-			else if (base.gameObject.CompareTag("watchtower"))
+			else if (gameObject.CompareTag("watchtower"))
 			{
-				if (base.gameObject.GetComponent<Rigidbody>() != null)
+				if (gameObject.GetComponent<Rigidbody>() != null)
 				{
-					base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-					base.gameObject.GetComponent<BoxCollider>().enabled = false;
+					gameObject.GetComponent<Rigidbody>().isKinematic = true;
+					gameObject.GetComponent<BoxCollider>().enabled = false;
 				}
 			}
-			else if ((base.gameObject.CompareTag("antenna") || base.gameObject.CompareTag("turret")) && base.gameObject.GetComponent<Rigidbody>() != null)
+			else if ((gameObject.CompareTag("antenna") || gameObject.CompareTag("turret")) && gameObject.GetComponent<Rigidbody>() != null)
 			{
-				base.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-				base.gameObject.GetComponent<BoxCollider>().enabled = false;
+				gameObject.GetComponent<Rigidbody>().isKinematic = true;
+				gameObject.GetComponent<BoxCollider>().enabled = false;
 			}
-			if (base.transform.name.Contains("Soldier"))
+			if (transform.name.Contains("Soldier"))
 			{
-				Object.Destroy(base.gameObject, 3f);
+				Object.Destroy(gameObject, 3f);
 				IsFire = false;
-				base.gameObject.transform.GetChild(0).transform.gameObject.GetComponent<Animator>().SetInteger("state", 1);
+				transform.GetChild(0).gameObject.GetComponent<Animator>().SetInteger("state", 1);
 			}
-			if (base.gameObject.CompareTag("tempenemy"))
+			if (gameObject.CompareTag("tempenemy"))
 			{
-				base.gameObject.GetComponent<BoxCollider>().isTrigger = true;
-				base.gameObject.GetComponent<BoxCollider>().enabled = false;
-				Object.Destroy(base.gameObject, 2f);
+				gameObject.GetComponent<BoxCollider>().isTrigger = true;
+				gameObject.GetComponent<BoxCollider>().enabled = false;
+				Object.Destroy(gameObject, 2f);
 			}
 			if (isHaveSupplies)
 			{
 				if (supplies == null)
 				{
-					supplies = (Resources.Load("Supplies") as GameObject);
+					supplies = Resources.Load("Supplies") as GameObject;
 				}
 				float y;
-				if (base.gameObject.transform.position.y <= (float)valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].MinHeliHeight)
+				if (transform.position.y <= valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].MinHeliHeight)
 				{
-					y = (float)valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].MinHeliHeight + 4f;
+					y = valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].MinHeliHeight + 4f;
 				}
-				else if (base.gameObject.transform.position.y >= (float)valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].maxHeliHeight)
+				else if (transform.position.y >= valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].maxHeliHeight)
 				{
-					y = (float)valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].maxHeliHeight + 2f;
+					y = valuesSettingScript.HeliMinMaxHeight[MainMenuManagerNew.SelectedLevel - 1].maxHeliHeight + 2f;
 				}
 				else
 				{
-					y = base.gameObject.transform.position.y + 3f;
+					y = transform.position.y + 3f;
 				}
-				Vector3 position = new Vector3(base.gameObject.transform.position.x, y, base.gameObject.transform.position.z);
+				Vector3 position = new Vector3(transform.position.x, y, transform.position.z);
 				Object.Instantiate(supplies, position, Quaternion.identity);
 			}
-			if (!base.gameObject.CompareTag("tempenemy") && !base.gameObject.CompareTag("Untagged") && isShouldCountTarget)
+			if (!gameObject.CompareTag("tempenemy") && !gameObject.CompareTag("Untagged") && isShouldCountTarget)
 			{
-				int num = Random.Range(0, 2);
-				if (num == 0)
+				if (Random.Range(0, 2) == 0)
 				{
-					soundManager.PlayNiceShotSound(base.transform);
+					soundManager.PlayNiceShotSound(transform);
 				}
 				else
 				{
-					soundManager.PlayTargetDestroyedSound(base.transform);
+					soundManager.PlayTargetDestroyedSound(transform);
 				}
 				PlayerPrefs.SetInt("countTarget", PlayerPrefs.GetInt("countTarget") + 1);
 				PlayerPrefs.Save();
-				switch (base.gameObject.tag)
+				switch (gameObject.tag)
 				{
 				case "tank":
 					valuesSettingScript.setNumberOfTanks();
@@ -876,44 +861,42 @@ public partial class EnemyTankAI : MonoBehaviour
 					valuesSettingScript.SetNumberOfTrucks();
 					break;
 				default:
-					print("Invalid tag: " + base.gameObject.tag);
+					print("Invalid tag: " + gameObject.tag);
 					break;
 				}
 			}
-			base.gameObject.tag = "Untagged";
-			if (base.gameObject.GetComponent<SWS.splineMove>() != null)
+			gameObject.tag = "Untagged";
+			if (gameObject.GetComponent<SWS.splineMove>() != null)
 			{
-				base.gameObject.GetComponent<SWS.splineMove>().Stop();
-				base.gameObject.GetComponent<SWS.splineMove>().speed = 0f;
-				base.gameObject.GetComponent<SWS.splineMove>().enabled = false;
+				gameObject.GetComponent<SWS.splineMove>().Stop();
+				gameObject.GetComponent<SWS.splineMove>().speed = 0f;
+				gameObject.GetComponent<SWS.splineMove>().enabled = false;
 			}
-			soundManager.PlayBlastSound(base.gameObject.transform);
+			soundManager.PlayBlastSound(transform);
 			if (Explosion != null)
 			{
 				Explosion.SetActive(true);
 			}
-			if (base.gameObject.GetComponent<MeshRenderer>() != null)
+			if (gameObject.GetComponent<MeshRenderer>() != null)
 			{
-				base.gameObject.GetComponent<MeshRenderer>().material = BlackMaterial;
+				gameObject.GetComponent<MeshRenderer>().material = BlackMaterial;
 			}
-			Transform[] componentsInChildren2 = GetComponentsInChildren<Transform>();
-			Transform[] array2 = componentsInChildren2;
-			foreach (Transform transform2 in array2)
+			foreach (Transform child in GetComponentsInChildren<Transform>())
 			{
-				if ((bool)transform2.transform.gameObject.GetComponent<MeshRenderer>())
+				if (child.gameObject.GetComponent<MeshRenderer>())
 				{
-					transform2.transform.gameObject.GetComponent<MeshRenderer>().material = BlackMaterial;
+					child.gameObject.GetComponent<MeshRenderer>().material = BlackMaterial;
 				}
 			}
-			if (base.gameObject.GetComponent<MapMarker>() != null)
+			if (gameObject.GetComponent<MapMarker>() != null)
 			{
-				base.gameObject.GetComponent<MapMarker>().enabled = false;
-				base.gameObject.GetComponent<MapMarker>().hide();
-				base.gameObject.GetComponent<MapMarker>().markerSize = 0f;
+				gameObject.GetComponent<MapMarker>().enabled = false;
+				gameObject.GetComponent<MapMarker>().hide();
+				gameObject.GetComponent<MapMarker>().markerSize = 0f;
 			}
-			if ((bool)base.gameObject.GetComponent<BoxCollider>())
+			if (gameObject.GetComponent<BoxCollider>())
 			{
-				base.gameObject.GetComponent<BoxCollider>().enabled = false;
+				gameObject.GetComponent<BoxCollider>().enabled = false;
 			}
 		}
 	}
@@ -928,18 +911,18 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			return;
 		}
-		DrawTargetDistance(base.gameObject.transform);
-		if (!((Vector3.Distance(base.transform.position, Player.transform.position) <= FiringDistanceFromPlayer + 40f && (base.gameObject.CompareTag("tank") || base.gameObject.CompareTag("watchtower") || base.gameObject.CompareTag("warship") || base.gameObject.CompareTag("enemyheli"))) || isFirstTimeHit))
+		DrawTargetDistance(transform);
+		if (!((Vector3.Distance(transform.position, Player.transform.position) <= FiringDistanceFromPlayer + 40f && (gameObject.CompareTag("tank") || gameObject.CompareTag("watchtower") || gameObject.CompareTag("warship") || gameObject.CompareTag("enemyheli"))) || isFirstTimeHit))
 		{
-			DrawTargetLockon(base.gameObject.transform, locked: false);
+			DrawTargetLockon(transform, locked: false);
 		}
 		else if (isFirstTimeHit)
 		{
-			DrawTargetLockon(base.gameObject.transform, locked: true);
+			DrawTargetLockon(transform, locked: true);
 		}
 		else
 		{
-			DrawTargetLockon(base.gameObject.transform, locked: true);
+			DrawTargetLockon(transform, locked: true);
 		}
 	}
 
@@ -951,28 +934,28 @@ public partial class EnemyTankAI : MonoBehaviour
 		}
 		if (locked && !isDestroyed)
 		{
-			Vector3 normalized = (aimtarget.position - CurrentCamera.transform.position).normalized;
-			float num = Vector3.Dot(normalized, CurrentCamera.transform.forward);
-			if (num > 0.5f)
+			Vector3 direction = (aimtarget.position - CurrentCamera.transform.position).normalized;
+			float facing = Vector3.Dot(direction, CurrentCamera.transform.forward);
+			if (facing > 0.5f)
 			{
-				Vector3 vector = CurrentCamera.WorldToScreenPoint(aimtarget.transform.position);
-				if (!base.gameObject.CompareTag("tempenemy") && !base.gameObject.CompareTag("Untagged"))
+				Vector3 screenPoint = CurrentCamera.WorldToScreenPoint(aimtarget.position);
+				if (!gameObject.CompareTag("tempenemy") && !gameObject.CompareTag("Untagged"))
 				{
-					GUI.DrawTexture(new Rect(vector.x - (float)arrowdown.width / 30f, (float)Screen.height - vector.y - (float)arrowdown.height / 45f * 7f, (float)arrowdown.width * (TotalHealth / TotalHealth * 0.06f), (float)arrowdown.height * 0.05f), arrowdown);
+					GUI.DrawTexture(new Rect(screenPoint.x - arrowdown.width / 30f, Screen.height - screenPoint.y - arrowdown.height / 45f * 7f, arrowdown.width * (TotalHealth / TotalHealth * 0.06f), arrowdown.height * 0.05f), arrowdown);
 				}
-				GUI.DrawTexture(new Rect(vector.x - (float)healthBar.width / 10f, (float)Screen.height - vector.y - (float)healthBar.height / 5f * 7f, (float)healthBar.width * (health / TotalHealth * 0.2f), (float)healthBar.height * 0.3f), healthBar);
+				GUI.DrawTexture(new Rect(screenPoint.x - healthBar.width / 10f, Screen.height - screenPoint.y - healthBar.height / 5f * 7f, healthBar.width * (health / TotalHealth * 0.2f), healthBar.height * 0.3f), healthBar);
 			}
 		}
 	}
 
 	private void DrawTargetDistance(Transform aimtarget)
 	{
-		Vector3 normalized = (aimtarget.position - CurrentCamera.transform.position).normalized;
-		float num = Vector3.Dot(normalized, CurrentCamera.transform.forward);
-		if (num > 0.5f)
+		Vector3 direction = (aimtarget.position - CurrentCamera.transform.position).normalized;
+		float facing = Vector3.Dot(direction, CurrentCamera.transform.forward);
+		if (facing > 0.5f)
 		{
-			Vector3 vector = CurrentCamera.WorldToScreenPoint(aimtarget.transform.position);
-			GUI.Label(new Rect(vector.x - (float)healthBar.width / 10f, (float)Screen.height - vector.y - 52f, (float)healthBar.width * (health / TotalHealth * 0.2f), (float)healthBar.height * 0.3f), Mathf.Floor(distance) * 13f + " m", style);
+			Vector3 screenPoint = CurrentCamera.WorldToScreenPoint(aimtarget.position);
+			GUI.Label(new Rect(screenPoint.x - healthBar.width / 10f, Screen.height - screenPoint.y - 52f, healthBar.width * (health / TotalHealth * 0.2f), healthBar.height * 0.3f), Mathf.Floor(distance) * 13f + " m", style);
 		}
 	}
 
@@ -982,14 +965,14 @@ public partial class EnemyTankAI : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 normalized = (aimtarget.position - CurrentCamera.transform.position).normalized;
-		float num = Vector3.Dot(normalized, CurrentCamera.transform.forward);
-		if (num > 0.5f)
+		Vector3 direction = (aimtarget.position - CurrentCamera.transform.position).normalized;
+		float facing = Vector3.Dot(direction, CurrentCamera.transform.forward);
+		if (facing > 0.5f)
 		{
-			Vector3 vector = CurrentCamera.WorldToScreenPoint(aimtarget.transform.position);
+			Vector3 screenPoint = CurrentCamera.WorldToScreenPoint(aimtarget.position);
 			if (locked)
 			{
-				GUI.DrawTexture(new Rect(vector.x - (float)healthBar.width / 10f, (float)Screen.height - vector.y - (float)healthBar.height / 5f * 7f, (float)healthBar.width * (health / TotalHealth * 0.2f), (float)healthBar.height * 0.3f), healthBar);
+				GUI.DrawTexture(new Rect(screenPoint.x - healthBar.width / 10f, Screen.height - screenPoint.y - healthBar.height / 5f * 7f, healthBar.width * (health / TotalHealth * 0.2f), healthBar.height * 0.3f), healthBar);
 			}
 		}
 	}
