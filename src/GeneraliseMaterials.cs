@@ -103,12 +103,12 @@ public partial class GeneraliseMaterials : MonoBehaviour
 				break;
 		}
 	}
-	void SetSkyBoxAndColors(int aa)
+	void SetSkyBoxAndColors(int skyboxIndex)
 	{
-		RenderSettings.skybox = skyboxesAndValues[aa].SkyboxMaterial;
-		DayWater.GetComponent<Renderer>().material = skyboxesAndValues[aa].Watermaterial;
-		RenderSettings.fogColor = skyboxesAndValues[aa].FogColor;
-		print("Set skybox: " + skyboxesAndValues[aa].SkyboxMaterial.name);
+		RenderSettings.skybox = skyboxesAndValues[skyboxIndex].SkyboxMaterial;
+		DayWater.GetComponent<Renderer>().material = skyboxesAndValues[skyboxIndex].Watermaterial;
+		RenderSettings.fogColor = skyboxesAndValues[skyboxIndex].FogColor;
+		print("Set skybox: " + skyboxesAndValues[skyboxIndex].SkyboxMaterial.name);
     }
 	// Update is called once per frame
 	void Update()
