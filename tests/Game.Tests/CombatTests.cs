@@ -1,5 +1,6 @@
-// The fighting in the gameplay scene (scene 2): jobs G3 to G6, G8, G11 to G13, the trial end of
-// M5, and the rules they rest on.
+// The fighting in the gameplay scene (scene 2): weapons, enemies, mission complete and failed,
+// missiles bought, repair and flares, allies, checkpoints, supplies, a trial gunship's end, and the
+// rules they rest on.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Sounds, cameras, aids and effects (jobs G16, G17, G18); level 20 holds no enemies.
+// Sounds, cameras, aids and effects; level 20 holds no enemies.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,5 @@
-// The gameplay scene (scene 2): jobs G1, G2, G7, G9, and the engine rules they rest on.
+// The gameplay scene (scene 2): starting a level, flying, pause and settings, the control switch,
+// radio and music, and the engine rules they rest on.
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;

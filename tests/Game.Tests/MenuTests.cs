@@ -1,4 +1,4 @@
-// The main menu (scene 1): jobs M1 to M11.
+// The main menu (scene 1).
 using UnityEngine.UI;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The older main menu (scene 1 with --old-menu): job M12.
+// The older main menu (scene 1 with --old-menu).
 using System.Linq;
 using Xunit;
 

@@ -1,5 +1,5 @@
-// The overlay FUO that the main menu makes (scene 1): job M13. Its buttons are clicked at the rects
-// its OnGUI draws on a 1920x1080 screen.
+// The overlay FUO that the main menu makes (scene 1). Its buttons are clicked at the rects its
+// OnGUI draws on a 1920x1080 screen.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

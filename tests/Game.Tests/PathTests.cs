@@ -1,5 +1,5 @@
-// Paths in the gameplay scene (scene 2): jobs G10 (waves, spawners, vehicles on paths and their
-// outcomes) and G19 (the path demos), and the rules they rest on.
+// Paths in the gameplay scene (scene 2): waves, spawners, vehicles on paths and their outcomes,
+// the path demos, and the rules they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using SWS;

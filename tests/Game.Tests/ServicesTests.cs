@@ -1,4 +1,4 @@
-// Ads, sign-in and store services (job G20).
+// Ads, sign-in and store services.
 using Xunit;
 
 namespace Game.Tests

@@ -1,5 +1,5 @@
-// The tutorials: the first play's hints in scene 2 (G14, TutorialNew) and the tutorial scene,
-// scene 3 (G15, TutorialManager), reached from the menu too; and the rules they rest on.
+// The tutorials: the first play's hints in scene 2 (TutorialNew) and the tutorial scene, scene 3
+// (TutorialManager), reached from the menu too; and the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
