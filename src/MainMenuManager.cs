@@ -764,8 +764,8 @@ public partial class MainMenuManager : MonoBehaviour {
 	public void show_mainmenu()
 	{
 
-		AndroidJavaObject obj = new AndroidJavaObject("com.zhang.fight.helicopter.Utils");
-		obj.CallStatic("show_menu");
+		AndroidJavaObject utils = new AndroidJavaObject("com.zhang.fight.helicopter.Utils");
+		utils.CallStatic("show_menu");
 
 	}
 
@@ -776,8 +776,8 @@ public partial class MainMenuManager : MonoBehaviour {
 
 	public void MyExit()
 	{
-		AndroidJavaObject obj = new AndroidJavaObject("com.zhang.fight.helicopter.Utils");
-		obj.CallStatic("MyExit");
+		AndroidJavaObject utils = new AndroidJavaObject("com.zhang.fight.helicopter.Utils");
+		utils.CallStatic("MyExit");
 	}
 
 
