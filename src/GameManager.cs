@@ -1448,21 +1448,21 @@ public partial class GameManager : MonoBehaviour
     }
     public void AddGameObjectToList(GameObject EnemyToAdd)
     {
-        GameObject r = (GameObject)Instantiate(DirArrowPrefab, transform.position, Quaternion.identity);
-        r.transform.localScale = new Vector3(1, 1, 1);
-        r.GetComponent<LookAtEnemyArrow>().TargetGameObject = EnemyToAdd;
+        GameObject arrow = Instantiate(DirArrowPrefab, transform.position, Quaternion.identity);
+        arrow.transform.localScale = new Vector3(1, 1, 1);
+        arrow.GetComponent<LookAtEnemyArrow>().TargetGameObject = EnemyToAdd;
     }
     public void ShowSuccess()
     {
-        AndroidJavaObject jc2 = new AndroidJavaObject(
+        AndroidJavaObject utils = new AndroidJavaObject(
                             "com.soldalix.fight.helicopter.Utils");
-        jc2.CallStatic("ShowSuccess");
+        utils.CallStatic("ShowSuccess");
     }
 
     public void ShowFail()
     {
-        AndroidJavaObject jc2 = new AndroidJavaObject(
+        AndroidJavaObject utils = new AndroidJavaObject(
                             "com.soldalix.fight.helicopter.Utils");
-        jc2.CallStatic("ShowFail");
+        utils.CallStatic("ShowFail");
     }
 }

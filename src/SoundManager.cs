@@ -236,7 +236,7 @@ public partial class SoundManager : MonoBehaviour {
 		if(PlayerPrefs.GetInt("sound") == 0 && NiceShotSoundDelay <= 0)
 		{
 			NiceShotSoundDelay = 4f;
-			GameObject audioSourceInstance = Instantiate(audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate(audioSource);
 			audioSourceInstance.name = "Nice Shot Sound Source";
 			audioSourceInstance.GetComponent<AutoDestroySoundSource>().gamemanager(gameManager);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
@@ -251,7 +251,7 @@ public partial class SoundManager : MonoBehaviour {
 		if(PlayerPrefs.GetInt("sound") == 0 && NiceShotSoundDelay <= 0)
 		{
 			NiceShotSoundDelay = 4.5f;
-			GameObject audioSourceInstance = Instantiate(audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate(audioSource);
 			audioSourceInstance.name = "Target Destroyed Sound Source";
 			audioSourceInstance.GetComponent<AutoDestroySoundSource>().gamemanager(gameManager);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
@@ -292,11 +292,11 @@ public partial class SoundManager : MonoBehaviour {
 		}
 	}
 
-	public void PlayMissileFireSound(int aa)
+	public void PlayMissileFireSound(int soundCode)
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			switch(aa)
+			switch(soundCode)
 			{
 			case 11:
 					if(!MissileFireSoundFast.isPlaying)
@@ -344,7 +344,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = BulletHitSound;
 			audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.65f, 2f);
@@ -356,7 +356,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = EnemyMissileFireSound;
 			audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.7f, 1f);
@@ -369,7 +369,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AutoDestroySoundSource>().gamemanager(gameManager);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = ArtillarySound;
@@ -382,7 +382,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = BulletShootSound [IndexBulletShootSound];
 			audioSourceInstance.GetComponent<AudioSource> ().volume = Random.Range (MinVol, MaxVol);
@@ -395,7 +395,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = EmptyGunSound;
 			audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.75f, 1.7f);
@@ -408,7 +408,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = BlastSound [Random.Range (0, BlastSound.Length)];;
 			audioSourceInstance.GetComponent<AudioSource> ().pitch = Random.Range (0.65f, 2f);
@@ -417,11 +417,11 @@ public partial class SoundManager : MonoBehaviour {
 		}
 	}
 	
-	public void PlayMissileAlertSound(int aaa)
+	public void PlayMissileAlertSound(int state)
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			if(aaa == 1)
+			if(state == 1)
 			{
 				if(!MissileAlertSnd.isPlaying)
 				{
@@ -449,7 +449,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = MissilePassingSound;
 			audioSourceInstance.GetComponent<AudioSource> ().volume = Random.Range (0.2f, 0.8f);
@@ -462,7 +462,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = bulletPassingSound [Random.Range (0, bulletPassingSound.Length)];
 			audioSourceInstance.GetComponent<AudioSource> ().volume = Random.Range (0.5f, 1f);
@@ -475,7 +475,7 @@ public partial class SoundManager : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetInt("sound") == 0)
 		{
-			GameObject audioSourceInstance = Instantiate (audioSource) as GameObject;
+			GameObject audioSourceInstance = Instantiate (audioSource);
 			audioSourceInstance.GetComponent<AudioSource> ().loop = false;
 			audioSourceInstance.GetComponent<AudioSource> ().clip = SupplyReceiveSound;
 			audioSourceInstance.GetComponent<AudioSource> ().volume = 1;

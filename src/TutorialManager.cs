@@ -368,9 +368,9 @@ public partial class TutorialManager : MonoBehaviour
     /// <summary>
     /// Takes a button number and hides that button's hint arrow; 1 also shows the direction arrow.
     /// </summary>
-    public void OnHideBtn(int ii)
+    public void OnHideBtn(int btnNumber)
     {
-        switch (ii)
+        switch (btnNumber)
         {
             case 1:
                 forwardBtnArrow.SetActive(false);

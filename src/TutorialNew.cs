@@ -124,12 +124,12 @@ public partial class TutorialNew : MonoBehaviour
 
     }
     /// <summary>
-    /// aa names the hint being dismissed: 1 joystick, 2 missile arrow, 3 fire arrow, 4 dodge image,
+    /// hintIndex names the hint being dismissed: 1 joystick, 2 missile arrow, 3 fire arrow, 4 dodge image,
     /// which ends the tutorial; 5 does nothing.
     /// </summary>
-    public void onBtnClick(int aa)
+    public void onBtnClick(int hintIndex)
     {
-        switch (aa)
+        switch (hintIndex)
         {
             case 1:
                 Time.timeScale = 1;
