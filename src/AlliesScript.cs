@@ -68,8 +68,8 @@ public partial class AlliesScript : MonoBehaviour
 						for (int i = 0; i < firePivot.Length; i++)
 						{
 							firePivot[i].transform.LookAt(TargetedObjects[0].transform.position);
-							GameObject touch = Instantiate(AlliesBullet, firePivot[i].transform.position, firePivot[i].transform.rotation);
-							touch.GetComponent<ExplodingProjectile>().IsAutoFired = true;
+							GameObject bullet = Instantiate(AlliesBullet, firePivot[i].transform.position, firePivot[i].transform.rotation);
+							bullet.GetComponent<ExplodingProjectile>().IsAutoFired = true;
 						}
 						FireDelay = UnityEngine.Random.Range(FireDelayMin, FireDelayMax);
 					}

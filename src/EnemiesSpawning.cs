@@ -37,38 +37,38 @@ public partial class EnemiesSpawning : MonoBehaviour
 	void SpawnTank()
 	{
 		int rnd = UnityEngine.Random.Range(0, SpawnPoints.Length);
-		GameObject T = Instantiate(EnemyTank, SpawnPoints[rnd].transform.position, SpawnPoints[rnd].transform.rotation);
-		T.tag = targetTag;
-		T.GetComponent<EnemyTankAI>().IsFire = true;
-		T.GetComponent<EnemyTankAI>().currentWeapon = EnemyTankAI.Weapon.Rocket;
-		T.GetComponent<SWS.splineMove>().pathContainer = SpawnPoints[rnd].GetComponent<SWS.PathManager>();
+		GameObject tank = Instantiate(EnemyTank, SpawnPoints[rnd].transform.position, SpawnPoints[rnd].transform.rotation);
+		tank.tag = targetTag;
+		tank.GetComponent<EnemyTankAI>().IsFire = true;
+		tank.GetComponent<EnemyTankAI>().currentWeapon = EnemyTankAI.Weapon.Rocket;
+		tank.GetComponent<SWS.splineMove>().pathContainer = SpawnPoints[rnd].GetComponent<SWS.PathManager>();
 
-		T.GetComponent<SWS.splineMove>().moveToPath = false;
-		T.GetComponent<SWS.splineMove>().loopType = SWS.splineMove.LoopType.none;
-		T.GetComponent<SWS.splineMove>().lockPosition = AxisConstraint.None;
-		T.GetComponent<SWS.splineMove>().speed = 3;
-		T.AddComponent<MovementScript>();
-		T.GetComponent<MovementScript>().WayPointsparent = SpawnPoints[rnd];
+		tank.GetComponent<SWS.splineMove>().moveToPath = false;
+		tank.GetComponent<SWS.splineMove>().loopType = SWS.splineMove.LoopType.none;
+		tank.GetComponent<SWS.splineMove>().lockPosition = AxisConstraint.None;
+		tank.GetComponent<SWS.splineMove>().speed = 3;
+		tank.AddComponent<MovementScript>();
+		tank.GetComponent<MovementScript>().WayPointsparent = SpawnPoints[rnd];
 	}
 	void SpawnSlodier()
 	{
 		int rnd = UnityEngine.Random.Range(0, SpawnPoints.Length);
-		GameObject T = Instantiate(EnemySoldier, SpawnPoints[rnd].transform.position, SpawnPoints[rnd].transform.rotation);
-		T.tag = tempEnemy;
-		if (!T.GetComponent<SWS.splineMove>())
+		GameObject soldier = Instantiate(EnemySoldier, SpawnPoints[rnd].transform.position, SpawnPoints[rnd].transform.rotation);
+		soldier.tag = tempEnemy;
+		if (!soldier.GetComponent<SWS.splineMove>())
 		{
-			T.AddComponent<SWS.splineMove>();
+			soldier.AddComponent<SWS.splineMove>();
 		}
-		T.GetComponent<EnemyTankAI>().IsFire = true;
-		T.GetComponent<SWS.splineMove>().pathContainer = SpawnPoints[rnd].GetComponent<SWS.PathManager>();
-		T.GetComponent<SWS.splineMove>().moveToPath = false;
-		T.GetComponent<SWS.splineMove>().loopType = SWS.splineMove.LoopType.none;
-		T.GetComponent<SWS.splineMove>().lockPosition = AxisConstraint.None;
-		T.GetComponent<SWS.splineMove>().speed = 3;
-		T.GetComponent<SWS.splineMove>().onStart = true;
-		T.transform.localScale *= 2;
-		T.AddComponent<MovementScript>();
-		T.GetComponent<MovementScript>().WayPointsparent = SpawnPoints[rnd];
+		soldier.GetComponent<EnemyTankAI>().IsFire = true;
+		soldier.GetComponent<SWS.splineMove>().pathContainer = SpawnPoints[rnd].GetComponent<SWS.PathManager>();
+		soldier.GetComponent<SWS.splineMove>().moveToPath = false;
+		soldier.GetComponent<SWS.splineMove>().loopType = SWS.splineMove.LoopType.none;
+		soldier.GetComponent<SWS.splineMove>().lockPosition = AxisConstraint.None;
+		soldier.GetComponent<SWS.splineMove>().speed = 3;
+		soldier.GetComponent<SWS.splineMove>().onStart = true;
+		soldier.transform.localScale *= 2;
+		soldier.AddComponent<MovementScript>();
+		soldier.GetComponent<MovementScript>().WayPointsparent = SpawnPoints[rnd];
 		SoldierDaltaTime = 0;
 	}
 }

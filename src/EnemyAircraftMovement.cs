@@ -66,8 +66,8 @@ public partial class EnemyAircraftMovement : MonoBehaviour
       RaycastLength = 35f;
       if (hitForFire.transform.CompareTag("Untagged") || hitForFire.transform.CompareTag("enemyheli") )
       {
-        float DistanceFromStar = Vector3.Distance(hitForFire.point, gameObject.transform.position);
-                if (DistanceFromStar <25f)
+        float DistanceFromHitPoint = Vector3.Distance(hitForFire.point, gameObject.transform.position);
+                if (DistanceFromHitPoint <25f)
                 {
           target.transform.position = new Vector3(hitForFire.point.x, hitForFire.point.y + 10, hitForFire.transform.position.z);
 

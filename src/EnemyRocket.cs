@@ -124,22 +124,22 @@ public partial class EnemyRocket : MonoBehaviour
         gameObject.transform.GetChild(0).transform.gameObject.SetActive(false);
         gameObject.transform.GetChild(1).transform.gameObject.SetActive(false);
 
-        GameObject[] forwardras = GameObject.FindGameObjectsWithTag("enemymissile");
+        GameObject[] enemyMissiles = GameObject.FindGameObjectsWithTag("enemymissile");
 
         IsGuidedMissile = false;
 
-        bool flag = false;
+        bool anyGuidedMissile = false;
 
-        for (var i = 0; i < forwardras.Length; i++)
+        for (var i = 0; i < enemyMissiles.Length; i++)
         {
 
-            if (forwardras[i].GetComponent<EnemyRocket>().IsGuidedMissile)
+            if (enemyMissiles[i].GetComponent<EnemyRocket>().IsGuidedMissile)
             {
-                flag = true;
+                anyGuidedMissile = true;
             }
         }
 
-        if (!flag)
+        if (!anyGuidedMissile)
         {
             soundManager.PlayMissileAlertSound(0);
             gameManager.MissileAlertImg.SetActive(false);

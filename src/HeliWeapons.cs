@@ -488,7 +488,7 @@ public partial class HeliWeapons : MonoBehaviour
 
             if ((bulletPrefab))
             {
-                GameObject _bullet = (GameObject)Instantiate(bulletPrefab, FireBulletsPivot[i].transform.position, FireBulletsPivot[i].transform.rotation);
+                GameObject _bullet = Instantiate(bulletPrefab, FireBulletsPivot[i].transform.position, FireBulletsPivot[i].transform.rotation);
                 if (currentHitObject)
                 {
                     _bullet.GetComponent<BulletScript>().target = currentHitObject;
@@ -537,7 +537,7 @@ public partial class HeliWeapons : MonoBehaviour
             }
         }
     }
-    private int iii;
+    private int missilePivotIndex;
     private IEnumerator FireRockets()
     {
         switch (MissileType)
@@ -546,10 +546,10 @@ public partial class HeliWeapons : MonoBehaviour
                 Missileprefab = AllMissiles[0];
                 ValuesSettingScript.instance.AddFastMissileCost();
                 soundManager.PlayMissileFireSound(11);
-                if (SmallMissileModel.Length > iii && SmallMissileModel[iii] != null)
+                if (SmallMissileModel.Length > missilePivotIndex && SmallMissileModel[missilePivotIndex] != null)
                 {
-                    StartCoroutine(SetGameObjectActive(SmallMissileModel[iii], FastMissileReloadTime, true));
-                    FireStingMissilePivot[iii].transform.position = SmallMissileModel[iii].transform.position;
+                    StartCoroutine(SetGameObjectActive(SmallMissileModel[missilePivotIndex], FastMissileReloadTime, true));
+                    FireStingMissilePivot[missilePivotIndex].transform.position = SmallMissileModel[missilePivotIndex].transform.position;
                 }
                 isFastMissileRefilling = true;
                 break;
@@ -558,10 +558,10 @@ public partial class HeliWeapons : MonoBehaviour
                 Missileprefab = AllMissiles[1];
                 ValuesSettingScript.instance.AddMediumMissileCost();
                 soundManager.PlayMissileFireSound(12);
-                if (MediumMissileModel.Length > iii && MediumMissileModel[iii] != null)
+                if (MediumMissileModel.Length > missilePivotIndex && MediumMissileModel[missilePivotIndex] != null)
                 {
-                    StartCoroutine(SetGameObjectActive(MediumMissileModel[iii], MedMissileReloadTime, true));
-                    FireStingMissilePivot[iii].transform.position = MediumMissileModel[iii].transform.position;
+                    StartCoroutine(SetGameObjectActive(MediumMissileModel[missilePivotIndex], MedMissileReloadTime, true));
+                    FireStingMissilePivot[missilePivotIndex].transform.position = MediumMissileModel[missilePivotIndex].transform.position;
                 }
                 isMedMissileRefilling = true;
                 break;
@@ -570,10 +570,10 @@ public partial class HeliWeapons : MonoBehaviour
                 Missileprefab = AllMissiles[2];
                 ValuesSettingScript.instance.AddSlowMissilePrice();
                 soundManager.PlayMissileFireSound(13);
-                if (BigMissileModel.Length > iii && BigMissileModel[iii] != null)
+                if (BigMissileModel.Length > missilePivotIndex && BigMissileModel[missilePivotIndex] != null)
                 {
-                    StartCoroutine(SetGameObjectActive(BigMissileModel[iii], SlowMissileReloadTime, true));
-                    FireStingMissilePivot[iii].transform.position = BigMissileModel[iii].transform.position;
+                    StartCoroutine(SetGameObjectActive(BigMissileModel[missilePivotIndex], SlowMissileReloadTime, true));
+                    FireStingMissilePivot[missilePivotIndex].transform.position = BigMissileModel[missilePivotIndex].transform.position;
                 }
                 isSlowMissileRefilling = true;
                 break;
@@ -582,8 +582,8 @@ public partial class HeliWeapons : MonoBehaviour
         {
             if ((Missileprefab))
             {
-                FireStingMissilePivot[iii].transform.LookAt(currentHitObject.transform);
-                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[iii].transform.position, Quaternion.Euler(new Vector3(FireStingMissilePivot[iii].transform.eulerAngles.x, FireStingMissilePivot[iii].transform.eulerAngles.y, FireStingMissilePivot[iii].transform.eulerAngles.z)));
+                FireStingMissilePivot[missilePivotIndex].transform.LookAt(currentHitObject.transform);
+                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[missilePivotIndex].transform.position, Quaternion.Euler(new Vector3(FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.x, FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.y, FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.z)));
                 if (targetEnemy != null)
                 {
                     MissileTemp.GetComponent<MissileScript>().target = targetEnemy;
@@ -598,12 +598,12 @@ public partial class HeliWeapons : MonoBehaviour
         {
             if ((Missileprefab))
             {
-                FireStingMissilePivot[iii].transform.LookAt(hitForFire.point);
+                FireStingMissilePivot[missilePivotIndex].transform.LookAt(hitForFire.point);
                 GameObject TempTarget = new GameObject("TempTargetForMissile");
                 TempTarget.AddComponent<SelfDestroy>();
                 TempTarget.GetComponent<SelfDestroy>().timeDelay = 5;
                 TempTarget.transform.position = hitForFire.point;
-                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[iii].transform.position, Quaternion.Euler(new Vector3(FireStingMissilePivot[iii].transform.eulerAngles.x, FireStingMissilePivot[iii].transform.eulerAngles.y, FireStingMissilePivot[iii].transform.eulerAngles.z)));
+                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[missilePivotIndex].transform.position, Quaternion.Euler(new Vector3(FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.x, FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.y, FireStingMissilePivot[missilePivotIndex].transform.eulerAngles.z)));
                 if (targetEnemy != null)
                 {
                     MissileTemp.GetComponent<MissileScript>().target = targetEnemy;
@@ -616,7 +616,7 @@ public partial class HeliWeapons : MonoBehaviour
 
             else if ((Missileprefab))
             {
-                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[iii].transform.position, Quaternion.Euler(new Vector3(MyCamera.transform.eulerAngles.x, MyCamera.transform.eulerAngles.y, MyCamera.transform.eulerAngles.z)));
+                MissileTemp = Instantiate(Missileprefab, FireStingMissilePivot[missilePivotIndex].transform.position, Quaternion.Euler(new Vector3(MyCamera.transform.eulerAngles.x, MyCamera.transform.eulerAngles.y, MyCamera.transform.eulerAngles.z)));
                 if (targetEnemy != null)
                 {
                     MissileTemp.GetComponent<MissileScript>().target = targetEnemy;
@@ -645,11 +645,11 @@ public partial class HeliWeapons : MonoBehaviour
         togglingForMissile = !togglingForMissile;
         if (togglingForMissile)
         {
-            iii = 1;
+            missilePivotIndex = 1;
         }
         else
         {
-            iii = 0;
+            missilePivotIndex = 0;
         }
         yield return new WaitForSeconds(0);
     }
